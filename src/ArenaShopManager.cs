@@ -1,0 +1,107 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Fills the arena shop row from the parallel arrays of a shop-list reply.
+/// </summary>
+public class ArenaShopManager : MonoBehaviour {
+
+    private static ArenaShopManager instance;
+    public UIAtlas atlEquip;
+    public UIAtlas atlSkill;
+    public UIAtlas atlItem;
+    GameObject ArenaPanel;
+
+	void Awake () {
+        instance = this;
+
+        ArenaPanel = gameObject.transform.parent.gameObject;
+	}
+
+
+    public static ArenaShopManager GetInstance()
+    {
+        return instance;
+    }
+
+    /// <summary>
+    /// 更新数据
+    /// </summary>
+    public void UpdateData(ArrayList ids, ArrayList price, ArrayList count, ArrayList store, ArrayList num_ls)
+    {
+        GameObject oriItem = ArenaPanel.transform.Find("ShopItem").gameObject;
+        GameObject shopList = ArenaPanel.transform.Find("Shop").gameObject;
+        // Hides the shop and its children, then re-enables only the shop root.
+        shopList.SetActiveRecursively(false);
+        shopList.active = true;
+
+        // The template must be active while it is cloned so the clones start active; it is hidden
+        // again at the end.
+        oriItem.SetActiveRecursively(true);
+
+        for (int i = 0, iMax = ids.Count; i < iMax; i++)
+        {
+            GameObject item;
+            // Compares the child count of the shop's parent, not of the shop itself, so whether
+            // slots are cloned or reused depends on how many siblings that parent holds.
+            if (shopList.transform.parent.childCount < iMax)
+            {
+                item = (GameObject)Instantiate(oriItem);
+                // Clones go under this object, while reused slots are looked up under the
+                // template's parent; both must be the same object for reuse to find them.
+                item.transform.parent = gameObject.transform;
+                item.transform.localScale = oriItem.transform.localScale;
+                // Slots are laid out left to right 138 units apart from x = -266, so slot 2 sits
+                // at x = 10.
+                item.transform.localPosition = new Vector3(-266 + i * 138, 0, 0);
+                item.name = "ShopItem" + i;
+            }
+            else
+            {
+                item = oriItem.transform.parent.FindChild("ShopItem" + i).gameObject;
+            }
+
+            // An id of an unknown stuff type keeps whatever atlas and sprite the slot already had.
+            switch (GameData.GetStuffType(ids[i].ToString()))
+            {
+                case StuffType.Equip: item.transform.FindChild("ItemSprite").GetComponent <UISprite>().atlas = atlEquip;
+                    item.transform.FindChild("ItemSprite").GetComponent<UISprite>().spriteName = StaticTableData.Get_EquipData_ForKey(ids[i].ToString()).Get_StrValue_ForKey("ImageID"); break;
+                case StuffType.Skill: item.transform.FindChild("ItemSprite").GetComponent<UISprite>().atlas = atlSkill;
+                     item.transform.FindChild("ItemSprite").GetComponent<UISprite>().spriteName = StaticTableData.Get_SkillData_ForKey(ids[i].ToString()).Get_StrValue_ForKey("ImageID"); break;
+                case StuffType.Item: item.transform.FindChild("ItemSprite").GetComponent<UISprite>().atlas = atlItem;
+                     item.transform.FindChild("ItemSprite").GetComponent<UISprite>().spriteName = StaticTableData.Get_Item_ForKey(ids[i].ToString()).Get_StrValue_ForKey("ImageID"); break;
+            }
+
+            item.SetActiveRecursively(true);
+            item.transform.FindChild("DiamodNumLabel").GetComponent<UILabel>().text = price[i].ToString();
+            // Description and name are always read from the item table, even for equipment and
+            // skills.
+            item.transform.FindChild("ItemInfoLabel").GetComponent<UILabel>().text =
+                StaticTableData.GetTips(108018) + "[FFFFFF]" + num_ls[i] + "[-]" +  StaticTableData.Get_Item_ForKey(ids[i].ToString()).Get_StrValue_ForKey("Explain");
+            item.transform.FindChild("ItemNameLabel").GetComponent<UILabel>().text =StaticTableData.Get_Item_ForKey(ids[i].ToString()).Get_StrValue_ForKey("Name");
+            item.transform.FindChild("ItemNumLabel").GetComponent<UILabel>().text = count[i].ToString();
+            // A new ArenaBuyGoods component is added on every refresh, so reused buttons collect
+            // one more each time.
+            item.transform.FindChild("BuyButton").gameObject.AddComponent<ArenaBuyGoods>().id = store[i].ToString();//添加按钮脚本
+        }
+
+        oriItem.SetActiveRecursively(false);
+    }
+
+    /// <summary>
+    /// 打开界面时
+    /// </summary>
+    public void Open()
+    {
+        new ArenaShopListMsg().Send();
+    }
+
+    /// <summary>
+    /// 关闭界面时
+    /// </summary>
+    public void Close()
+    {
+        gameObject.SetActiveRecursively(false);
+    }
+
+}

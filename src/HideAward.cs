@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class HideAward : MonoBehaviour 
+{	
+	void OnClick()
+	{
+		MissionUIManager.GetInstance().HideAward();
+	}
+}

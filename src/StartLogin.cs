@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class StartLogin : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		TipsManager.init();
+		LoginManager.getInstacne ().initGameObject ();	
+	}
+	
+}
