@@ -148,7 +148,7 @@ public class Action
 	{
 		if (isWaitEnd)//Here, Must  wait  animation  Compled
 		{
-			if (m_action_type == action_type.animation) {	//Is animation
+			if (m_action_type == action_type.anim) {	//Is animation
 					
 					// Without an Animation component the step counts as done at once.
 					if (m_animation.animation == null) {	//no animation compent,so no use
@@ -201,7 +201,7 @@ public class Action
 					
 		} else {//Here, Must Not wait
 			// A non-waiting animation starts and re-arms at once.
-			if (m_action_type == action_type.animation) {
+			if (m_action_type == action_type.anim) {
 					//Play the animation, -- not wait next action
 				if (m_animation.animation == null) {	//no animation compent,so no use
 					return true;
@@ -241,7 +241,7 @@ public class Action
 	}
 	
 	void Update () {
-		if (m_action_type == action_type.animation) {
+		if (m_action_type == action_type.anim) {
 			
 			if (!bool_playAnimationToEnd) {
 				// The animation is playing,no on trigger

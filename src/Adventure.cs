@@ -129,7 +129,7 @@ public class Adventure : MonoBehaviour
 		case AdventureAction.StandBy:
 			if( !GameScript.IsActive() )
 			{
-				TouchEvent t = GameInput.GetTouchEvent();
+				GameInput.TouchEvent t = GameInput.GetTouchEvent();
 				if( t.mType == TouchEventType.Drag )
 				{
 					// The screen drag is mapped onto the ground plane and negated, so the map
@@ -247,7 +247,7 @@ public class Adventure : MonoBehaviour
 			CloseMessageBox();
 			Log.ResetPageIndex();
 			mLblLogBoxU3D.text = Log.GetUserLog();
-			mCamUIAdventureU3D.isEnable = true;
+			mCamUIAdventureU3D.enabled = true;
 			mObjDarkU3D.SetActiveRecursively(false);
 			GameManager.ShowLevelUpMessage();
 			break;
@@ -273,7 +273,7 @@ public class Adventure : MonoBehaviour
 			// Leaving StandBy always locks the dice button and the adventure UI camera, so no
 			// second roll can start mid-move.
 			mBtnDiceU3D.isEnabled = false;
-			mCamUIAdventureU3D.isEnable = false;
+			mCamUIAdventureU3D.enabled = false;
 			break;
 		case AdventureAction.RollDice:
 			mDiceU3D.gameObject.transform.parent.gameObject.active = false;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using vp_FPSExample;
 
 public class ButtonFightSpeed : MonoBehaviour 
 {

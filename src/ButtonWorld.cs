@@ -15,9 +15,9 @@ public class ButtonWorld : MonoBehaviour
 	
 	protected void OnClick()
 	{
-		// build.none means the button has no required building. Otherwise the building's int
+		// build.None means the button has no required building. Otherwise the building's int
 		// value, as a string, must be a key in buildingActivity.
-		if ((dependedBuilding == build.none || MapWorldManage.buildingActivity.ContainsKey(((int)(dependedBuilding)).ToString())))
+		if ((dependedBuilding == build.None || MapWorldManage.buildingActivity.ContainsKey(((int)(dependedBuilding)).ToString())))
 		{
 			// While another UI is open, the click is ignored without a tip.
 			if (GameManager.isOpenUI())

@@ -120,7 +120,7 @@ public class FightMan
 
         // Only the left stand side gets the blessing, buff and debuff bonuses; the right side
         // keeps the card's plain sums.
-        if (a == stand_side.L)
+        if (a == stand_side.left)
         {
             if (GameData.IsBlessed)
             {

@@ -76,6 +76,7 @@ public class CreateActor : MyNetMsg
     }
 }
 
+#if DUPLICATE_COPY // built from its own file (ActorListMsg.cs, BoundInfoMsg.cs, ChangeNameMsg.cs)
 public class ActorListMsg : MyNetMsg
 {
     public ActorListMsg()
@@ -102,6 +103,7 @@ public class ActorListMsg : MyNetMsg
         return new ActorListMsg();
     }
 }
+#endif
 
 public class RandomName : MyNetMsg
 {
@@ -204,6 +206,7 @@ public class EeConnectMsg : MyNetMsg
     }
 }
 
+#if DUPLICATE_COPY // built from its own file (ActorListMsg.cs, BoundInfoMsg.cs, ChangeNameMsg.cs)
 public class BoundInfoMsg : MyNetMsg
 {
     /// <summary>
@@ -235,7 +238,9 @@ public class BoundInfoMsg : MyNetMsg
         return new BoundInfoMsg();
     }
 }
+#endif
 
+#if DUPLICATE_COPY // built from its own file (ActorListMsg.cs, BoundInfoMsg.cs, ChangeNameMsg.cs)
 public class ChangeNameMsg : MyNetMsg
 {
     public ChangeNameMsg()
@@ -264,6 +269,7 @@ public class ChangeNameMsg : MyNetMsg
         return new ChangeNameMsg();
     }
 }
+#endif
 
 public class OfflineExpMsg : MyNetMsg
 {

@@ -73,7 +73,7 @@ public class MyNetMsg
 		m_strMsg = "\"_msg_id\":" + m_ID;
 	}
 	
-	public void FormatValueToJson(string strProperty, string strValue, LitJson.JsonType type)
+	public void FormatValueToJson(string strProperty, string strValue, LitJson.JsonType type = LitJson.JsonType.String)
 	{
 		if ((type == LitJson.JsonType.Double) || (type == LitJson.JsonType.Int) || (type == LitJson.JsonType.Long))
 		{

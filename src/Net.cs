@@ -7,7 +7,9 @@ using System.Text;
 using System;
 using LitJson;
 
+#if DUPLICATE_COPY // built from GameEnumCommon.cs
 public delegate bool handle(JsonData data);
+#endif
 
 public class plugin
 {

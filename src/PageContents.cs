@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Welrovo.Game;
-using debug = Welrovo.Util.Debug;
 
 /// <summary>
 /// Pages a bag panel whose mType selects the data set: 0 items, 1 skill cards, 2 equipment. Three

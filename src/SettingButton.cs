@@ -1,6 +1,4 @@
 using UnityEngine;
-using debug = Welrovo.Util.Debug;
-using Welrovo.Game;
 
 public class SettingButton : ButtonParent
 {

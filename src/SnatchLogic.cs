@@ -1,4 +1,3 @@
-using Protocol;
 using UnityEngine;
 using System;
 using System.Text.RegularExpressions;
@@ -57,10 +56,10 @@ public class SnatchLogic
 
         //格式化请求数据
 
-        int id =SkillResearch.GetInstance().GetSkillFormula(ActorUIManager.mCurSelectSkillIndex).GetSkill().Id;
+        string id =SkillResearch.GetInstance().GetSkillFormula(ActorUIManager.mCurSelectSkillIndex).GetSkill().Id;
         // The fragment picked in the list (MsgSnatchList.index) of the currently selected skill
         // formula. It is sent with that formula's skill ID.
-        int starId = SkillResearch.GetInstance().GetSkillFormula(ActorUIManager.mCurSelectSkillIndex).GetFragment(MsgSnatchList.index).Id;
+        string starId = SkillResearch.GetInstance().GetSkillFormula(ActorUIManager.mCurSelectSkillIndex).GetFragment(MsgSnatchList.index).Id;
         msgSnatchList.SetTarget(id,starId);
         msgSnatchList.Send();
     }

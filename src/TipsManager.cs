@@ -75,7 +75,7 @@ public class TipsManager : MonoBehaviour
 
 
 	
-	public static void openTip(string tip,string title, ButtonSubmit ensure, ButtonCancel canel)
+	public static void openTip(string tip,string title = null, ButtonSubmit ensure = null, ButtonCancel canel = null)
 	{
 		// A null camera means init has not run yet, so the first open finds the objects.
 		if(_camera == null)
@@ -112,7 +112,7 @@ public class TipsManager : MonoBehaviour
 	/// <summary>
 	/// Single-button layout: only the middle button shows, and it calls the ensure callback.
 	/// </summary>
-	public static void openMidTip(string tip,string title, ButtonSubmit ensure)
+	public static void openMidTip(string tip,string title = null, ButtonSubmit ensure = null)
 	{
 		if(_camera == null)
 		{

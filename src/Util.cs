@@ -1,5 +1,4 @@
 using UnityEngine;
-using vp_FPSExample;
 using System;
 using System.Security.Cryptography;
 using System.IO;
