@@ -12,6 +12,7 @@ public class ActorUIManager : MonoBehaviour {
 
 	//define arrays
 	public static Hashtable mPanelList = new Hashtable ();
+	public enum PanelIndex { ETip = 2, EquipTipInfo = 2, SkillTip = 6, Streng = 7, EquipSuit = 15 }
 	/// <summary>
 	/// The Hashtables below are keyed by int, used as a slot or row index. Values are stored as
 	/// object, so readers cast back to GameObject, UILabel or UISprite.

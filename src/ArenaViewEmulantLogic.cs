@@ -11,6 +11,7 @@ public class ArenaViewEmulantLogic
     public bool isArenaViewEmulant = false;
     public ArenaTeam ATeam;
     public int ArenaViewEmulantSelectRole = 0;
+    public enum ArenaViewEmulantRoleSelect { RoleOne = 0, RoleTwo = 1, RoleThree = 2 }
     //------------------------------------------------------
     public static ArenaViewEmulantLogic _instance = null;
     public static ArenaViewEmulantLogic Get()

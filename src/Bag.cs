@@ -8,6 +8,7 @@ using UnityEngine;
 /// </summary>
 public class Bag
 {
+    public enum BagStaticIdType { PROP_102 = 1104000001 }
     private const int EQUIP_COUNT_MAX = 100;
 
     private const int SKILL_COUNT_MAX = 99;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 public class Fight : MonoBehaviour
 {
+	public enum mapState { normalMap = 1 }
 	#region 资源地址
 
 	private const string path_effect = "Data/FightEffect/";		//效果库

@@ -40,6 +40,8 @@ public enum LoginType
 	LT_RENREN,//人人账号
 	LT_91 = 7,//91账号
 	LT_UC = 12,//UC账号
+	Local = 3,
+	UCSDK = 12,
 }
 
 public enum MapChooseButtonType

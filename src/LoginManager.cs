@@ -94,6 +94,8 @@ public class LoginManager  {
 
 
         LoginUIManager.addCamera(0, camera);
+        LoginUIManager.addLoginInfo(0, panel.transform.FindChild("InputID/Label").gameObject.GetComponent<UILabel>());
+        LoginUIManager.addLoginInfo(1, panel.transform.FindChild("InputPassWord/Label").gameObject.GetComponent<UILabel>());
 
 
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using cn.uc.gamesdk.unity3d;
 
 /// <summary>
 /// One handler for all store buttons. The action depends on the GameObject name, and indexes are

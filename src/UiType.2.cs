@@ -19,10 +19,12 @@ public enum UiType
 	T_Scene1 = 9, //挑战关卡
 	T_Ui = 10, //挑战战术图
 	T_ChooseBP = 11, //挑战点击开打点BP
+	SelectTreasure = T_ChooseBP,
 	T_ChooseEquip = 12, //挑战装备选择
 	W_Scene = 13, //大世界关卡
 
 	W_ChooseMap = 14, //选择地图
+	W_MapSelect = W_ChooseMap,
 	None = 15,
     StarUp=16,//升星
     Shop = 17,//商店

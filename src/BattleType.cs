@@ -1,0 +1,6 @@
+public enum BattleType
+{
+	Normal,
+	Deputy,
+	Boss,
+}

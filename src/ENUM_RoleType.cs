@@ -1,0 +1,4 @@
+public enum ENUM_RoleType
+{
+	None = 0,
+}

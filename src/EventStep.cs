@@ -1,0 +1,9 @@
+/// <summary>
+/// Steps of a tile event; Activate is the default.
+/// </summary>
+public enum EventStep
+{
+	Activate,
+	Effect,
+	UI,
+}

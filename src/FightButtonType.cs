@@ -1,0 +1,10 @@
+public enum FightButtonType
+{
+	ReSee,
+	Ok,
+	ReFight,
+	BackWorld,
+	ComposeSkill,
+	ConscribeRole,
+	StrengthenEquip,
+}

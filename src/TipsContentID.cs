@@ -1,0 +1,12 @@
+/// <summary>
+/// Tips table keys of the adventure result panel.
+/// </summary>
+public enum TipsContentID
+{
+	TIPS_UI_ADVENTURE_RESULT_WIN = 103048,
+	TIPS_UI_ADVENTURE_RESULT_LOSE = 103049,
+	TIPS_UI_NEXT_CARD = 103050,
+	TIPS_UI_ADVENTURE_MAP = 103051,
+	TIPS_BTN_NEXT_CARD_SKILL_PRE = 103052,
+	TIPS_BTN_NEXT_CARD_SKILL_AFT = 103053,
+}
