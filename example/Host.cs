@@ -14,6 +14,7 @@ public static class Host
 	public static int FrameSleepMs = 10;   // wall time a frame waits, so the server's replies can arrive
 	public static int ArrayLength = 6;     // length of the inspector arrays the scene leaves unset
 
+	static int atlases;
 	static readonly List<GameObject> held = new List<GameObject>();
 	static readonly List<bool> heldActive = new List<bool>();
 
@@ -51,8 +52,10 @@ public static class Host
 		Release();
 	}
 
+	public static bool FakeTex; // TMPFAKE
 	public static void LoadScene(string name)
 	{
+		if (FakeTex && name == "Main") { var l = new List<Texture2D>(); foreach (string k in new[]{"1100111001","1100111002","1100112003","1100112004"}) { var t = new Texture2D(1,1); t.name = k; ResData.dic[k] = l.Count; l.Add(t);} ResData.PersonageTex = l.ToArray(); } // TMPFAKE
 		switch (name)
 		{
 			case "Main": SceneMain(); break;
@@ -120,6 +123,9 @@ public static class Host
 			if (root.StartsWith("UI") && root != "UILoading" && root != "UIScreenCover" || root == "Waitting" || root == "DemonSelectTreasure" || root.EndsWith("ShopUI"))
 				Active(root + "/Camera", false);
 		}
+		Atlas("UI ROLE INFO/Camera/Anchor/Panel/RoleManager/ArmyActor/actorId");
+		Atlas("UI ROLE INFO/Camera/Anchor/EngagePanel/Info/Info/Imgid");
+		Atlas("UI ROLE INFO/Camera/Anchor/TransferExpPanel/chuancheng_tx/kapian");
 		Active("UIScreenCover", false);
 		Active("UITaskFinish/TaskFinishCamera", false);
 	}
@@ -134,6 +140,8 @@ public static class Host
 		Add<LoginUIButton>("SelectSever/Camera/Anchor/Panel/ButtonStartGame");
 		Add<LoginUIButton>("SelectActor/Camera/Anchor/Panel/RandomName");
 		Add<LoginScroll>("SelectSever/Camera/Anchor/Panel/ActorCards");
+		for (int i = 0; i < ActorScroll._ID.Length; i++)
+			Atlas("SelectActor/Camera/Anchor/Panel/PanelCard/card" + i + "/card" + i);
 		foreach (string root in new[] { "SelectSever", "SelectActor", "UI REG", "UI CHANGE PASS", "UI FOR PASS" })
 			Active(root + "/Camera", false);
 	}
@@ -165,6 +173,14 @@ public static class Host
 		E e = Add<E>(root);
 		e.uiType = t;
 		return e;
+	}
+
+	// A sprite with its own atlas, as the scene's sprites whose atlas material the code sets.
+	static void Atlas(string path)
+	{
+		GameObject a = Obj("Atlases/Atlas" + atlases++);
+		Object.DontDestroyOnLoad(a);
+		Obj(path).GetComponent<UISprite>().atlas = a.GetComponent<UIAtlas>();
 	}
 
 	static void Active(string path, bool on)

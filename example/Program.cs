@@ -1,5 +1,6 @@
 // The host program: starts the server stand-in, the first scene, then plays the typed lines of stdin.
 using System;
+using System.Linq;
 
 public static class Program
 {
@@ -19,6 +20,7 @@ public static class Program
 					Console.Error.WriteLine("usage: Example [--uc] [--no-server] [--repo DIR] [--frames N] < commands");
 					return 2;
 			}
+		AppDomain.CurrentDomain.FirstChanceException += (s, e) => { if (!(e.Exception is System.Net.Sockets.SocketException)) Console.WriteLine("FCE: " + e.Exception.GetType().Name + ": " + e.Exception.Message + "\n" + new System.Diagnostics.StackTrace(1, true).ToString().Split("\n").Take(8).Aggregate((a, b) => a + "\n" + b)); };
 		Host.Setup(Host.FindRepo(repo));
 		GameServer.Server srv = null;
 		if (server)
@@ -26,6 +28,7 @@ public static class Program
 			srv = new GameServer.Server(39001) { Log = s => Console.WriteLine("server: " + s) };
 			srv.Start();
 		}
+		if (Environment.GetEnvironmentVariable("TMPFAKE") != null) Host.FakeTex = true; // TMPFAKE
 		Host.Boot(uc);
 		Host.Frames(frames);
 		string line;

@@ -184,7 +184,7 @@ public class Buff
         DamageChangeForSkill = 403,       // 对部分技能和装备的效果进行必要的强化或弱化
         Stun = 404,                     // 眩晕
         Invincible = 405,               // 无敌
-        Invincibility = Invincible,
+        Invincibility = 407,
         Silence = 406                  // 沉默
         #endregion
     }

@@ -12,7 +12,7 @@ public class UIAtlas : MonoBehaviour
 		public Rect inner = new Rect(0f, 0f, 1f, 1f);
 	}
 
-	public Material spriteMaterial = new Material((Shader)null);
+	public Material spriteMaterial = new Material();
 	public List<Sprite> spriteList = new List<Sprite>();
 
 	// A sprite the atlas art would hold: looked up by name, added blank when missing.

@@ -1,19 +1,12 @@
-// Stand-in for NGUI 2.x UIButton: isEnabled holds the state and switches the button's collider.
+// Stand-in for NGUI 2.x UIButton: isEnabled is held by the button's collider, as NGUI keeps it.
 using UnityEngine;
 
 [StandIn]
 public class UIButton : MonoBehaviour
 {
-	bool mEnabled = true;
-
 	public bool isEnabled
 	{
-		get { return mEnabled; }
-		set
-		{
-			mEnabled = value;
-			Collider c = collider;
-			if (c != null) c.enabled = value;
-		}
+		get { return collider.enabled; }
+		set { collider.enabled = value; }
 	}
 }

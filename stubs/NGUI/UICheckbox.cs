@@ -26,7 +26,6 @@ public class UICheckbox : MonoBehaviour
 	public virtual void SetDisale()
 	{
 		enabled = false;
-		Collider c = collider;
-		if (c != null) c.enabled = false;
+		collider.enabled = false;
 	}
 }
