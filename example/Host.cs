@@ -8,7 +8,7 @@ using System.Threading;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
-public static class Host
+public static partial class Host
 {
 	public static string Repo;
 	public static int FrameSleepMs = 10;   // wall time a frame waits, so the server's replies can arrive
@@ -52,10 +52,8 @@ public static class Host
 		Release();
 	}
 
-	public static bool FakeTex; // TMPFAKE
 	public static void LoadScene(string name)
 	{
-		if (FakeTex && name == "Main") { var l = new List<Texture2D>(); foreach (string k in new[]{"1100111001","1100111002","1100112003","1100112004"}) { var t = new Texture2D(1,1); t.name = k; ResData.dic[k] = l.Count; l.Add(t);} ResData.PersonageTex = l.ToArray(); } // TMPFAKE
 		switch (name)
 		{
 			case "Main": SceneMain(); break;
@@ -74,6 +72,8 @@ public static class Host
 		"UI Root (2D) SelectItem", "DemonSelectTreasure", "UIMessageBox", "UI TASK", "UITaskFinish", "UI ROLE INFO", "UI CardPlant",
 		"UI Engage", "UI Army", "UI Store", "UI Store Gift", "DiamondShopUI", "GiftShopUI", "UIVIP", "UI EveryLogin", "UI LeavelGaming",
 		"UIMission", "UIActivities", "UI Setting", "UI BOUND", "UI Rename", "UI PopUp", "UIArena", "UISystemMessage", "UIMessage", "UIResult" };
+
+	static readonly string[] mainShown = { "GameManager", "UIScreenCover", "UILoading", "GameInput", "Audio", "MainTipsShow", "UITaskFinish" };
 
 	// Main (loaded additively once): what lives through the whole game.
 	static void SceneMain()
@@ -120,8 +120,7 @@ public static class Host
 		foreach (string root in mainRoots)
 		{
 			Object.DontDestroyOnLoad(Obj(root));
-			if (root.StartsWith("UI") && root != "UILoading" && root != "UIScreenCover" || root == "Waitting" || root == "DemonSelectTreasure" || root.EndsWith("ShopUI"))
-				Active(root + "/Camera", false);
+			if (Array.IndexOf(mainShown, root) < 0) Active(root + "/Camera", false);
 		}
 		Atlas("UI ROLE INFO/Camera/Anchor/Panel/RoleManager/ArmyActor/actorId");
 		Atlas("UI ROLE INFO/Camera/Anchor/EngagePanel/Info/Info/Imgid");

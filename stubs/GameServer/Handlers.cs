@@ -24,7 +24,7 @@ namespace GameServer
 		public const int NameTaken = 9, NoNewRole = 18;
 	}
 
-	class Handlers
+	partial class Handlers
 	{
 		static readonly string[,] GiftCards =
 		{

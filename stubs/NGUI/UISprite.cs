@@ -4,7 +4,13 @@ using UnityEngine;
 [StandIn]
 public class UISprite : UIWidget
 {
-	public UIAtlas atlas;
+	UIAtlas mAtlas;
+	// A scene's sprite always has its atlas: one is attached beside the sprite when none was set.
+	public UIAtlas atlas
+	{
+		get { if (mAtlas == null) mAtlas = gameObject.GetComponent<UIAtlas>(); return mAtlas; }
+		set { mAtlas = value; }
+	}
 	public string spriteName = "";
 
 	public UIAtlas.Sprite sprite

@@ -125,8 +125,17 @@ namespace UnityEngine
 			}
 			return cache[key] = o;
 		}
-		public static Object[] LoadAll(string path) { return new Object[0]; }
-		public static Object[] LoadAll(string path, Type t) { return new Object[0]; }
+		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
+		// One blank placeholder of the asked kind for each file of ResourcesFolder/path, named as the file.
+		public static Object[] LoadAll(string path, Type t)
+		{
+			string dir = Engine.ResourcesFolder == null ? null : Path.Combine(Engine.ResourcesFolder, path);
+			if (dir == null || !Directory.Exists(dir)) return new Object[0];
+			List<Object> all = new List<Object>();
+			foreach (string f in Directory.GetFiles(dir))
+				all.Add(Load(path + "/" + Path.GetFileNameWithoutExtension(f), t));
+			return all.ToArray();
+		}
 	}
 
 	public class AssetBundle : Object
