@@ -59,7 +59,8 @@ public static partial class Host
 			case "Main": SceneMain(); break;
 			case "Login": case "Login_91": SceneLogin(); break;
 			case "WorldMap": SceneWorldMap(); break;
-			default: Console.WriteLine("host: scene \"" + name + "\" has no setup here; it loads empty"); break;
+			case "Work": SceneWork(); break;
+			default: if (!SceneBoard(name)) Console.WriteLine("host: scene \"" + name + "\" has no setup here; it loads empty"); break;
 		}
 		Release();
 	}
@@ -89,6 +90,7 @@ public static partial class Host
 
 		Fight fight = Add<Fight>("UI Root (2D) Fight");
 		Panel<EnableFight>("UI Root (2D) Fight", UiType.Fight).m_Fight = fight;
+		SceneFight(fight);
 		Add<ChooseMap>("UI Root (2D) StroyShow");
 		Panel<EnableUI>("UI Root (2D) StroyShow", UiType.W_ChooseMap);
 		Add<TowerManager>("UITower");
@@ -116,6 +118,12 @@ public static partial class Host
 		Panel<EnableArena>("UIArena", UiType.Arena);
 		Panel<EnableUI>("UISystemMessage", UiType.SystemMessage);
 		Panel<EnableUI>("UIMessage", UiType.PVPMessage);
+		MessagesMain();
+		ArenaMain();
+		StoreMain();
+		MainWorld();
+		TasksMain();
+		RolesMain();
 
 		foreach (string root in mainRoots)
 		{
@@ -138,6 +146,8 @@ public static partial class Host
 			Add<LoginUIButton>("UI LOGIN/Camera/AnchorCenter/Panel/" + b);
 		Add<LoginUIButton>("SelectSever/Camera/Anchor/Panel/ButtonStartGame");
 		Add<LoginUIButton>("SelectActor/Camera/Anchor/Panel/RandomName");
+		Add<UCSDKLogin>("UI LOGIN/Camera/AnchorCenter/Panel/UCSDKLogin");
+		Add<EnterUserCenter>("UI LOGIN/Camera/AnchorCenter/Panel/EnterUserCenter");
 		Add<LoginScroll>("SelectSever/Camera/Anchor/Panel/ActorCards");
 		for (int i = 0; i < ActorScroll._ID.Length; i++)
 			Atlas("SelectActor/Camera/Anchor/Panel/PanelCard/card" + i + "/card" + i);
@@ -149,7 +159,18 @@ public static partial class Host
 	static void SceneWorldMap()
 	{
 		Obj("UI Root (2D)WorldMap/Camra/AnchorTopLeft/Panel");
-		Add<MapWorldManage>("mapWorldManage");
+		MapWorldManage world = Add<MapWorldManage>("mapWorldManage");
+		MessagesWorldMap();
+		foreach (UiType id in new[] { UiType.Exit, UiType.Store, UiType.Task, UiType.PlayerEquip, UiType.ETotem, UiType.EveryDayLogin,
+			UiType.Setting, UiType.VIP, UiType.Mission, UiType.Activity, UiType.Arena, UiType.EngageArmy, UiType.DiamondShop, UiType.GiftShop })
+		{
+			ButtonWorld b = Add<ButtonWorld>("mapWorldManage/Buttons/ButtonWorld " + id);
+			b.ID = id;
+			b.target = world;
+		}
+		StoreWorldMap();
+		RolesWorldMap();
+		WorldMapParts(world);
 	}
 
 	// ---- scene building ----
@@ -368,6 +389,7 @@ public static partial class Host
 				case "click": Click(rest); break;
 				case "frames": case "wait": Frames(int.Parse(rest)); break;
 				case "labels": Labels(rest); break;
+				case "tap": Tap(rest); break;
 				case "quit": return false;
 				case "drag":
 					string[] w = rest.Split(' ');

@@ -15,6 +15,7 @@ public class ButtonWorld : MonoBehaviour
 	
 	protected void OnClick()
 	{
+		GameScript.CheckButtonWaited(name);
 		// build.None means the button has no required building. Otherwise the building's int
 		// value, as a string, must be a key in buildingActivity.
 		if ((dependedBuilding == build.None || MapWorldManage.buildingActivity.ContainsKey(((int)(dependedBuilding)).ToString())))

@@ -338,11 +338,13 @@ public static class GameScript
 	
 	/// <summary>
 	/// Data is a flat list of id, status pairs; a trailing odd item is ignored. Only status "0"
-	/// tasks go into the mission list, but every pair goes into mhstEvents.
+	/// tasks go into the mission list, but every pair goes into mhstEvents, which is rebuilt from
+	/// the list so another account's events do not linger.
 	/// </summary>
 	public static void UpdateEvents (ArrayList data)
 	{
 		Mission.Clear ();
+		mhstEvents.Clear ();
 		
 		for (int i = 0; i < (data.Count - 1); i += 2)
 		{

@@ -36,6 +36,7 @@ public class LoginManager  {
     /// </summary>
     public void initGameObject()
     {
+        _severIndex = -1;
         initLgoinUIGameObj();
         initSeverUIGameObj();
         initSelectActorUIGameObj();

@@ -71,7 +71,7 @@ public class LoginUIButton : ButtonParent
 				Debug.Log ("SButtonBack");
 				((GameObject)LoginUIManager._cameraList [2]).active = false;
 				((GameObject)LoginUIManager._cameraList [0]).active = true;
-				
+				LoginManager.getInstacne ()._severIndex = -1;
 				MyMsgLogic.Get().SendLogout();
 				MyNetLogic.Get().Disconnect();
 				MyNetLogic.Get().init();

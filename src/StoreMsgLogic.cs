@@ -206,6 +206,7 @@ public class StoreMsgLogic
 		}
 		
 		StoreData.getInstance().updateStoreEquip(equipId,price);
+		StoreUIManager.initEquipView(store_c);
 		
 		StoreUIManager.setTab(0);
 		StoreUIManager.updatePageData(0);

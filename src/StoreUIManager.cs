@@ -875,6 +875,7 @@ public class StoreUIManager : MonoBehaviour
     public static void closeBaiduStore()
     {
         UnityEngine.Debug.Log("closeBaiduStore");
+        if (baiduStoreObj == null) return;
 
         {
             baiduStoreObj.SetActiveRecursively(false);

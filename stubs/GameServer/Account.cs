@@ -31,6 +31,15 @@ namespace GameServer
 		public bool GiftTaken;
 		/// <summary>The card (1-5) the daily-gift draw (93) gave today; 0 before the draw.</summary>
 		public int GiftChance;
+		/// <summary>Equipment pieces and skill cards, worn ones too (a hero's Gear and Skills hold the same objects).</summary>
+		public List<Piece> Equips = new List<Piece>(), Skills = new List<Piece>();
+		/// <summary>Skill fragment id to count; the skills (Skill keys) whose formulas the account knows.</summary>
+		public Dictionary<string, int> Fragments = new Dictionary<string, int>();
+		public List<string> Formulas = new List<string>();
+		public int NextUid = 100;
+		/// <summary>The totem wall: when each of its three draws is free again, and the free low draws left.</summary>
+		public DateTime[] TotemFree = new DateTime[3];
+		public int TotemCount = 5;
 	}
 
 	public class Role
@@ -41,6 +50,8 @@ namespace GameServer
 		public int Exp;
 		/// <summary>Three seats; an empty seat is null.</summary>
 		public Hero[] Team = new Hero[3];
+		/// <summary>Every hero the role holds, the seated ones too.</summary>
+		public List<Hero> Heroes = new List<Hero>();
 	}
 
 	public class Hero
@@ -49,5 +60,15 @@ namespace GameServer
 		public string Tid;
 		public int Level = 1;
 		public int Exp;
+		public int GeniusLevel = 1;
+		/// <summary>Worn equipment by category (1-5) less one; skill cards in slots 1-3.</summary>
+		public Piece[] Gear = new Piece[5], Skills = new Piece[3];
+	}
+
+	/// <summary>An equipment piece (EquipDes key) or a skill card (Skill key).</summary>
+	public class Piece
+	{
+		public string Uid, Tid;
+		public int Level = 1, Quality;
 	}
 }

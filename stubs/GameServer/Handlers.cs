@@ -64,6 +64,13 @@ namespace GameServer
 				[Ids.OfflineExpTake] = OfflineExpTake,
 				[Ids.Building] = Building,
 			};
+			AddFight();
+			AddRoles();
+			AddMessages();
+			AddArena();
+			AddStore();
+			AddTasks();
+			AddWorld();
 		}
 
 		public void Handle(Session s, Req r)
@@ -71,7 +78,7 @@ namespace GameServer
 			lock (accounts)
 			{
 				if (table.TryGetValue(r.Id, out var handler))
-					handler(s, r);
+					Run(handler, s, r);
 				else
 					server.Log?.Invoke("no handler for message " + r.Id);
 			}
@@ -209,6 +216,7 @@ namespace GameServer
 			}
 			a.Role = new Role { Id = nextRoleId++, Name = name };
 			a.Role.Team[0] = new Hero { Tid = r.Str("tid") };
+			StarterKit(a);
 			s.Send(Msg(Ids.CreateRole).Add("code", 0).Add("level", a.Role.Level).Add("name", name));
 		}
 
@@ -271,8 +279,10 @@ namespace GameServer
 			s.Send(Msg(Ids.Vip).Add("vip", a.Vip).Add("vip_exp", a.VipExp).Add("vip_exp_max", 100 * (a.Vip + 1)));
 			s.Send(Msg(Ids.Energy).Add("interval", 600).Add("cur_energy", a.Energy).Add("max_energy", a.EnergyMax));
 			PushTeam(s);
+			PushBags(s);
 			s.Send(Msg(Ids.BuildingList).Add("build_data", a.Buildings.ToArray<object>()));
 			s.Send(Msg(Ids.MapOpened).Add("map_opened", a.MapOpened));
+			PushEvents(s);
 			s.Send(Msg(Ids.DailyGift).Add("code", a.GiftTaken ? 1 : 0).Add("day", a.GiftStreak));
 			s.Send(Msg(Ids.OfflineExp).Add("exp", a.OfflineExp).Add("exp_hero", a.OfflineExp).Add("cur_time", offline));
 			var notice = new Obj().Add("chat_id", 1).Add("gid", 0).Add("type", 1).Add("name", "Notice")
@@ -285,7 +295,7 @@ namespace GameServer
 		void PushRole(Session s)
 		{
 			Account a = s.Account;
-			s.Send(Msg(Ids.RoleInfo).Add("task_amt_1", 0).Add("task_amt_2", 0).Add("gid", a.Gid).Add("grid", a.Role.Id)
+			s.Send(Msg(Ids.RoleInfo).Add("task_amt_1", DoneToday(a)).Add("task_amt_2", 0).Add("gid", a.Gid).Add("grid", a.Role.Id)
 				.Add("exp", a.Role.Exp).Add("exp_max", ExpMax(a.Role.Level)).Add("level", a.Role.Level).Add("money", a.Gold));
 			s.Send(Msg(Ids.RoleGold).Add("gold", a.Diamonds));
 		}
@@ -299,9 +309,8 @@ namespace GameServer
 			{
 				Hero h = a.Role.Team[i];
 				var seat = new Obj().Add("tid", h?.Tid ?? "0").Add("fid", i + 1).Add("hero_level", h?.Level ?? 0)
-					.Add("exp_hero", h?.Exp ?? 0).Add("exp_max", ExpMax(h?.Level ?? 0)).Add("genius_lv", h == null ? 0 : 1);
-				foreach (string part in new[] { "weapon", "cuirass", "armet", "glove", "ornament", "skill1", "skill2", "skill3", "skill4" })
-					seat.Add(part + "_uid", "0").Add(part + "_tid", "0").Add(part + "_lv", 0);
+					.Add("exp_hero", h?.Exp ?? 0).Add("exp_max", ExpMax(h?.Level ?? 0)).Add("genius_lv", h?.GeniusLevel ?? 0);
+				AddGear(seat, h);
 				seats[i] = seat;
 			}
 			s.Send(Msg(Ids.Team).Add("gid", a.Gid.ToString()).Add("level", a.Role.Level).Add("data", seats));

@@ -9,7 +9,7 @@ using System.Text.RegularExpressions;
 
 namespace GameServer
 {
-	public class Server
+	public partial class Server
 	{
 		/// <summary>GameNet inflates into a buffer of this size; a longer reply would not fit.</summary>
 		public const int ClientMaxMessage = 10240;

@@ -35,12 +35,14 @@ namespace cn.uc.gamesdk.unity3d
 			EnablePayHistory = enablePayHistory;
 			EnableLogout = enableLogout;
 			Initialized = true;
+			UnityEngine.Debug.Log("UC SDK: initSDK cpId=" + cpId + " gameId=" + gameId + " serverId=" + serverId + " debug=" + debugMode);
 		}
 
 		public static void login(bool enableGuest, string accountName)
 		{
 			LoginCalls++;
 			LoggedInUser = Initialized ? SignedInUser : null;
+			UnityEngine.Debug.Log(LoggedInUser == null ? "UC SDK: login, no user signed in" : "UC SDK: login, user " + LoggedInUser);
 		}
 
 		public static void enterUserCenter()

@@ -223,6 +223,7 @@ namespace UnityEngine
 		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Count ? names[layer] : ""; }
 	}
 
+	// A ray that starts inside a collider does not hit it, as in Unity.
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = -5;
@@ -236,7 +237,7 @@ namespace UnityEngine
 			hit = new RaycastHit();
 			float best = dist;
 			foreach (Collider c in Engine.Colliders())
-				if (((1 << c.gameObject.layer) & mask) != 0 && c.bounds.IntersectRay(ray, out float d) && d <= best)
+				if (((1 << c.gameObject.layer) & mask) != 0 && !c.bounds.Contains(from) && c.bounds.IntersectRay(ray, out float d) && d <= best)
 				{
 					best = d;
 					hit = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };

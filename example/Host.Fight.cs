@@ -1,0 +1,71 @@
+// The host's part: the fight panel's objects in Main (cards, numbers, skill slots, end screens and their buttons).
+using UnityEngine;
+
+public static partial class Host
+{
+	const string FightCam = "UI Root (2D) Fight/Camera";
+
+	// Everything the fight shows sits under its camera (shown with the panel), the root away from the boards' colliders;
+	// the six cards stand apart in front of the camera, each with a collider for the touch that inspects it.
+	static void SceneFight(Fight f)
+	{
+		Transform root = Obj("UI Root (2D) Fight").transform, cam = Obj(FightCam).transform;
+		root.position = new Vector3(0, 1000, 0);
+		for (int i = root.childCount - 1; i >= 0; i--) if (root.GetChild(i) != cam) root.GetChild(i).parent = cam;
+		for (int i = 0; i < 6; i++)
+		{
+			Transform slot = Obj(FightCam + "/Card" + i).transform;
+			slot.localPosition = new Vector3(9 + 2 * i + (i < 3 ? 0 : 2), 0, 10);
+			f.gobj_card_LR[i].transform.parent = slot;
+			f.gobj_card_LR[i].GetComponent<BoxCollider>();
+			f.renderer_card_LR[i].transform.parent = f.gobj_card_LR[i].transform;
+		}
+		string[] nums = { "show_number_L", "show_number_R", "show_number_sL", "show_number_sR", "show_number_No_L", "show_number_No_R" };
+		ShowNumber[] shown = new ShowNumber[6];
+		for (int i = 0; i < 6; i++) shown[i] = Add<ShowNumber>(FightCam + "/" + nums[i]);
+		f.show_number_L = shown[0]; f.show_number_R = shown[1]; f.show_number_sL = shown[2];
+		f.show_number_sR = shown[3]; f.show_number_No_L = shown[4]; f.show_number_No_R = shown[5];
+		f.mSkill0L = Add<Skill0>(FightCam + "/Skill0L");
+		f.mSkill0R = Add<Skill0>(FightCam + "/Skill0R");
+		f.skillName_L = Add<SkillName>(FightCam + "/SkillNameL");
+		f.skillName_R = Add<SkillName>(FightCam + "/SkillNameR");
+		f.skillName_L.m_Particle = Add<ParticleSystemInterFace>(FightCam + "/SkillNameL/Particle");
+		f.skillName_R.m_Particle = Add<ParticleSystemInterFace>(FightCam + "/SkillNameR/Particle");
+		Add<ButtonFightSkip>(PathOf(f.BtnSkip));
+		Add<ButtonFightSpeed>(FightCam + "/ButtonFightSpeed").mFight = f;
+
+		Under(f.m_UILabel, f.m_UILabelName, f.m_UILabelLevel, f.m_UILabel0, f.m_UILabel1, f.m_UILabel2, f.m_UILabel3, f.m_UILabel4,
+			f.m_UILabel5, f.m_UILabel6, f.m_UILabel7, f.m_UILabelM0, f.m_UILabelM1, f.m_UILabelM2);
+		Under(f.m_UIEnd_w, f.mEndEquip0, f.mEndEquipB0, f.mEndEquip1, f.mEndEquipB1, f.mEndEquip2, f.mEndEquipB2, f.mName1, f.mName2, f.mName3,
+			f.mLWinGoldNum, f.mLWinScoreNum);
+		Under(f.m_UIEnd_l, f.m_UILabelReGold, f.m_BtnReChallenge, f.m_BtnComposeSkill, f.m_BtnConscribeRole, f.m_BtnStrengthenEquip,
+			f.m_UILabelG, f.m_UILabelG1, f.m_Diamond, f.mLLoseGoldNum, f.mLLoseScoreNum);
+		f.mObjWinRoleInfo = new GameObject[3];
+		f.mObjLoseRoleInfo = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			f.mObjWinRoleInfo[i] = f.m_UIEnd_w.transform.Find("ResultRoleInfoWin_" + i).gameObject;
+			f.mObjLoseRoleInfo[i] = f.m_UIEnd_l.transform.Find("ResultRoleInfoLose_" + i).gameObject;
+		}
+		FightButton(f, f.m_UIEnd_w, "ButtonOk", FightButtonType.Ok);
+		FightButton(f, f.m_UIEnd_w, "ButtonReSee", FightButtonType.ReSee);
+		FightButton(f, f.m_UIEnd_l, "ButtonBackWorld", FightButtonType.BackWorld);
+		FightButton(f, f.m_UIEnd_l, f.m_BtnReChallenge.name, FightButtonType.ReFight);
+		FightButton(f, f.m_UIEnd_l, f.m_BtnComposeSkill.name, FightButtonType.ComposeSkill);
+		FightButton(f, f.m_UIEnd_l, f.m_BtnConscribeRole.name, FightButtonType.ConscribeRole);
+		FightButton(f, f.m_UIEnd_l, f.m_BtnStrengthenEquip.name, FightButtonType.StrengthenEquip);
+		foreach (GameObject g in new[] { f.m_UIEnd_w, f.m_UIEnd_l, f.m_UILabel }) Active(PathOf(g), false);
+	}
+
+	static void Under(GameObject parent, params Object[] items)
+	{
+		foreach (Object o in items) (o as GameObject ?? ((Component)o).gameObject).transform.parent = parent.transform;
+	}
+
+	static void FightButton(Fight f, GameObject screen, string name, FightButtonType id)
+	{
+		ButtonFight b = Add<ButtonFight>(PathOf(screen) + "/" + name);
+		b.ID = id;
+		b.mFight = f;
+	}
+}

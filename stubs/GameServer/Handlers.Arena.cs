@@ -1,0 +1,418 @@
+// Stand-in for the game's server (plain, not the game's rules): the arena (arenaLadder 25, challenge 57 and its
+// result 26, a rival's team 131, shop 58/59, points 47), the altar's mercenaries (27-31, 33, 121) and raids (102-104).
+namespace GameServer
+{
+	partial class Handlers
+	{
+		public const int ArenaList = 25, ArenaResult = 26, ArenaChallenge = 57, ArenaShop = 58, ArenaBuy = 59, ArenaView = 131,
+			ArenaPoints = 47, AltarList = 27, AltarHire = 28, AltarDismiss = 29, AltarHired = 30, AltarJoin = 31, AltarTime = 33,
+			AltarRefresh = 121, RaidStart = 102, RaidEnd = 103, RaidList = 104;
+		/// <summary>Energy a challenge or a raid takes; challenges a day; the points a newcomer to the arenaLadder holds;
+		/// the altar's offer lasts AltarPeriod seconds, AltarFreeRefreshes a period, then a refresh costs AltarRefreshPrice diamonds.</summary>
+		const int PvpEnergy = 5, ChallengesADay = 5, ArenaStartPoints = 100, AltarPeriod = 7200, AltarFreeRefreshes = 1, AltarRefreshPrice = 10,
+			AltarSlots = 4, PvpRefillPrice = 10;
+
+		/// <summary>The arenaLadder's first rungs, before any player: name, level, three heroes (RoleDes keys, "0" empty).</summary>
+		static readonly string[][] ArenaRivals =
+		{
+			new[] { "Aldric", "12", "1101100001", "1101100002", "1101100003" },
+			new[] { "Brenna", "10", "1101100004", "1101100005", "0" },
+			new[] { "Cedric", "8", "1101100006", "1101100001", "0" },
+			new[] { "Dagny", "6", "1101100002", "0", "0" },
+			new[] { "Eamon", "4", "1101100003", "0", "0" },
+			new[] { "Fiona", "2", "1101100005", "0", "0" },
+		};
+
+		/// <summary>The altar's heroes: RoleDes key, price in diamonds, star rank (1-5).</summary>
+		static readonly string[,] Altar =
+		{
+			{ "1101100001", "10", "3" }, { "1101100002", "10", "3" }, { "1101100003", "10", "3" },
+			{ "1101100004", "15", "4" }, { "1101100005", "15", "4" }, { "1101100006", "20", "5" },
+		};
+
+		/// <summary>The arena shop: store id, item (Item key), price in points, stock.</summary>
+		static readonly string[,] ArenaGoods =
+		{
+			{ "1", "1104000001", "30", "5" }, { "2", "1104000002", "20", "5" }, { "3", "1104000003", "50", "2" }, { "4", "1104000006", "150", "1" },
+		};
+
+		/// <summary>What an account holds in the arena, at the altar and in a raid.</summary>
+		class ArenaCamp
+		{
+			public int Points = ArenaStartPoints, Fights, Refreshes = AltarFreeRefreshes;
+			public DateTime FightDay, OfferAt;
+			public Dictionary<string, int> Bought = new Dictionary<string, int>();
+			public List<Hero> Hired = new List<Hero>();
+			public List<string> Offer = new List<string>();
+			public string Chip;
+			public List<string[]> RaidRivals = new List<string[]>();
+		}
+
+		readonly Dictionary<Account, ArenaCamp> arenaCamps = new Dictionary<Account, ArenaCamp>();
+		/// <summary>The arena arenaLadder, best first: rival rows (string[]) and accounts.</summary>
+		readonly List<object> arenaLadder = new List<object>(ArenaRivals);
+
+		void AddArena()
+		{
+			table[ArenaList] = ArenaRankList;
+			table[ArenaChallenge] = ChallengeRival;
+			table[ArenaResult] = ArenaFightResult;
+			table[ArenaView] = (s, r) => ArenaViewRival(s, LadderEntry(r.Str("d_gid")));
+			table[ArenaShop] = (s, r) => ArenaShopList(s);
+			table[ArenaBuy] = ArenaShopBuy;
+			table[AltarList] = (s, r) => { PushAltarHired(s); AltarOfferList(s); };
+			table[AltarTime] = (s, r) => s.Send(Msg(AltarTime).Add("data", Math.Max(0, AltarPeriod - (int)(DateTime.Now - ArenaCampOf(s.Account).OfferAt).TotalSeconds)));
+			table[AltarRefresh] = AltarRefreshOffer;
+			table[AltarHire] = AltarHireHero;
+			table[AltarDismiss] = AltarDismissHero;
+			table[AltarJoin] = AltarJoinHero;
+			table[RaidList] = RaidListRivals;
+			table[RaidStart] = RaidStartFight;
+			table[RaidEnd] = RaidEndFight;
+		}
+
+		ArenaCamp ArenaCampOf(Account a) => arenaCamps.TryGetValue(a, out ArenaCamp c) ? c : arenaCamps[a] = new ArenaCamp();
+
+		// ---- arena ----
+
+		static string LadderGid(object entry) => entry is Account a ? a.Gid.ToString() : (9001 + Array.IndexOf(ArenaRivals, entry)).ToString();
+
+		object LadderEntry(string gid) => arenaLadder.Find(e => LadderGid(e) == gid);
+
+		int LadderRank(object entry) => arenaLadder.IndexOf(entry) + 1;
+
+		/// <summary>An entry's three heroes: tid ("0" empty) and level.</summary>
+		static (string, int)[] LadderTeam(object entry)
+		{
+			var team = new (string, int)[3];
+			for (int i = 0; i < 3; i++)
+				team[i] = entry is Account a ? (a.Role.Team[i]?.Tid ?? "0", a.Role.Team[i]?.Level ?? 0)
+					: (((string[])entry)[2 + i], int.Parse(((string[])entry)[1]));
+			return team;
+		}
+
+		/// <summary>Rank list: every entry, the account joining at the bottom on its first visit; then its points (47).</summary>
+		void ArenaRankList(Session s, Req r)
+		{
+			Account a = s.Account;
+			if (a?.Role == null)
+				return;
+			if (!arenaLadder.Contains(a))
+				arenaLadder.Add(a);
+			var rows = new List<object>();
+			foreach (object e in arenaLadder)
+			{
+				var team = LadderTeam(e);
+				rows.Add(new Obj().Add("gid", LadderGid(e)).Add("ranking", LadderRank(e)).Add("name", e is Account o ? o.Role.Name : ((string[])e)[0])
+					.Add("level", e is Account p ? p.Role.Level : int.Parse(((string[])e)[1]))
+					.Add("tid_0", team[0].Item1).Add("tid_1", team[1].Item1).Add("tid_2", team[2].Item1));
+			}
+			s.Send(Msg(ArenaList).Add("data", rows.ToArray()));
+			s.Send(Msg(ArenaPoints).Add("score", ArenaCampOf(a).Points.ToString()));
+		}
+
+		/// <summary>The heroes of a team as the fight reads them: no equipment, no skills.</summary>
+		static object[] RivalSeats((string, int)[] team)
+		{
+			var seats = new object[team.Length];
+			for (int i = 0; i < team.Length; i++)
+			{
+				var seat = new Obj().Add("tid", team[i].Item1).Add("fid", i + 1).Add("grid", team[i].Item1).Add("hero_level", team[i].Item2)
+					.Add("genius_lv", team[i].Item1 == "0" ? 0 : 1);
+				foreach (string part in new[] { "weapon", "cuirass", "armet", "glove", "ornament", "skill1", "skill2", "skill3", "skill4" })
+					seat.Add(part + "_uid", "0").Add(part + "_tid", "0").Add(part + "_lv", 0);
+				seats[i] = seat;
+			}
+			return seats;
+		}
+
+		/// <summary>Code 1: the rival is gone from that rank or ranks no better; 3: no challenges left today; 2: too little energy.</summary>
+		void ChallengeRival(Session s, Req r)
+		{
+			Account a = s.Account;
+			object rival = LadderEntry(r.Str("d_gid"));
+			ArenaCamp c = ArenaCampOf(a);
+			if (c.FightDay != DateTime.Today)
+			{
+				c.FightDay = DateTime.Today;
+				c.Fights = 0;
+			}
+			if (rival == null || LadderRank(rival) != r.Int("d_ranking") || !arenaLadder.Contains(a) || LadderRank(rival) >= LadderRank(a))
+				s.Send(Msg(ArenaChallenge).Add("code", 1));
+			else if (c.Fights >= ChallengesADay)
+				s.Send(Msg(ArenaChallenge).Add("code", 3));
+			else if (a.Energy < PvpEnergy)
+				s.Send(PvpNoEnergy(ArenaChallenge, a));
+			else
+			{
+				c.Fights++;
+				a.Energy -= PvpEnergy;
+				s.Send(Msg(Ids.Energy).Add("interval", 600).Add("cur_energy", a.Energy).Add("max_energy", a.EnergyMax));
+				s.Send(Msg(ArenaChallenge).Add("code", 0).Add("gid", LadderGid(rival)).Add("data", RivalSeats(LadderTeam(rival))));
+			}
+		}
+
+		/// <summary>The refill offer: its price, the energy it gives, refills today and allowed.</summary>
+		Obj PvpNoEnergy(int id, Account a) => Msg(id).Add("code", id == ArenaChallenge ? 2 : 1).Add("diamond", PvpRefillPrice).Add("energy", a.EnergyMax)
+			.Add("vip", a.Vip).Add("energy_count", 0).Add("energy_count_max", a.Vip + 1);
+
+		/// <summary>A win over a better-ranked rival swaps their rungs (1); a win that no longer climbs is 3; a loss 0.</summary>
+		void ArenaFightResult(Session s, Req r)
+		{
+			Account a = s.Account;
+			object rival = LadderEntry(r.Str("d_gid"));
+			int code = 0;
+			if (r.Str("win") == "1")
+			{
+				code = 3;
+				if (rival != null && LadderRank(rival) < LadderRank(a))
+				{
+					int mine = arenaLadder.IndexOf(a), theirs = arenaLadder.IndexOf(rival);
+					arenaLadder[mine] = rival;
+					arenaLadder[theirs] = a;
+					code = 1;
+				}
+			}
+			s.Send(Msg(ArenaResult).Add("code", code));
+		}
+
+		void ArenaViewRival(Session s, object rival)
+		{
+			if (rival == null)
+				s.Send(Msg(ArenaView).Add("code", 1));
+			else
+				s.Send(Msg(ArenaView).Add("code", 0).Add("gid", LadderGid(rival)).Add("data", RivalSeats(LadderTeam(rival))));
+		}
+
+		void ArenaShopList(Session s)
+		{
+			ArenaCamp c = ArenaCampOf(s.Account);
+			int n = ArenaGoods.GetLength(0);
+			object[] items = new object[n], prices = new object[n], left = new object[n], ids = new object[n], owned = new object[n];
+			for (int i = 0; i < n; i++)
+			{
+				ids[i] = ArenaGoods[i, 0];
+				items[i] = ArenaGoods[i, 1];
+				prices[i] = int.Parse(ArenaGoods[i, 2]);
+				left[i] = int.Parse(ArenaGoods[i, 3]) - c.Bought.GetValueOrDefault(ArenaGoods[i, 0]);
+				owned[i] = s.Account.Bag.GetValueOrDefault(ArenaGoods[i, 1]);
+			}
+			s.Send(Msg(ArenaShop).Add("item_ls", items).Add("price_ls", prices).Add("count", left).Add("store_ls", ids).Add("num_ls", owned));
+		}
+
+		/// <summary>Code 3: no such goods; 2: sold out; 1: too few points; 0: bought, into the bag, then the points (47).</summary>
+		void ArenaShopBuy(Session s, Req r)
+		{
+			Account a = s.Account;
+			ArenaCamp c = ArenaCampOf(a);
+			int i = 0, n = ArenaGoods.GetLength(0);
+			while (i < n && ArenaGoods[i, 0] != r.Str("store_id"))
+				i++;
+			int code = i == n ? 3 : c.Bought.GetValueOrDefault(ArenaGoods[i, 0]) >= int.Parse(ArenaGoods[i, 3]) ? 2
+				: c.Points < int.Parse(ArenaGoods[i, 2]) ? 1 : 0;
+			if (code == 0)
+			{
+				c.Points -= int.Parse(ArenaGoods[i, 2]);
+				c.Bought[ArenaGoods[i, 0]] = c.Bought.GetValueOrDefault(ArenaGoods[i, 0]) + 1;
+				a.Bag[ArenaGoods[i, 1]] = a.Bag.GetValueOrDefault(ArenaGoods[i, 1]) + 1;
+			}
+			s.Send(Msg(ArenaBuy).Add("code", code.ToString()));
+			if (code == 0)
+				s.Send(Msg(ArenaPoints).Add("score", c.Points.ToString()));
+		}
+
+		// ---- the altar's mercenaries ----
+
+		static int AltarRow(string tid)
+		{
+			for (int i = 0; i < Altar.GetLength(0); i++)
+				if (Altar[i, 0] == tid)
+					return i;
+			return -1;
+		}
+
+		/// <summary>Every hero the account holds: the team's, then the hired ones out of it.</summary>
+		List<Hero> HeldHeroes(Account a)
+		{
+			var all = new List<Hero>();
+			foreach (Hero h in a.Role.Team)
+				if (h != null)
+					all.Add(h);
+			foreach (Hero h in ArenaCampOf(a).Hired)
+				if (!all.Contains(h))
+					all.Add(h);
+			return all;
+		}
+
+		/// <summary>Hired list (30): the flat layout the client cuts after a 32-character prefix.</summary>
+		void PushAltarHired(Session s)
+		{
+			Account a = s.Account;
+			var rows = new List<object>();
+			foreach (Hero h in HeldHeroes(a))
+			{
+				int row = AltarRow(h.Tid);
+				rows.Add(new Obj().Add("rank", row < 0 ? 1 : int.Parse(Altar[row, 2])).Add("price", row < 0 ? 0 : int.Parse(Altar[row, 1]))
+					.Add("fid", Array.IndexOf(a.Role.Team, h) + 1).Add("hero_level", h.Level).Add("exp_hero", h.Exp)
+					.Add("exp_max", ExpMax(h.Level)).Add("tid", h.Tid));
+			}
+			s.Send(Msg(AltarHired).Add("count", rows.Count).Add("data", rows.ToArray()));
+		}
+
+		/// <summary>The offer (27): AltarSlots heroes drawn afresh once a period has passed.</summary>
+		void AltarOfferList(Session s)
+		{
+			Account a = s.Account;
+			ArenaCamp c = ArenaCampOf(a);
+			if (c.Offer.Count == 0 || (DateTime.Now - c.OfferAt).TotalSeconds >= AltarPeriod)
+				DrawAltarOffer(c);
+			var rows = new List<object>();
+			foreach (string tid in c.Offer)
+				rows.Add(new Obj().Add("tid", tid).Add("price", int.Parse(Altar[AltarRow(tid), 1]))
+					.Add("is_hire", HeldHeroes(a).Exists(h => h.Tid == tid) ? 1 : 0));
+			s.Send(Msg(AltarList).Add("data", rows.ToArray()).Add("count", rows.Count).Add("refresh_count", c.Refreshes));
+		}
+
+		void DrawAltarOffer(ArenaCamp c)
+		{
+			var pool = new List<string>();
+			for (int i = 0; i < Altar.GetLength(0); i++)
+				pool.Add(Altar[i, 0]);
+			c.Offer.Clear();
+			while (c.Offer.Count < AltarSlots)
+			{
+				int k = random.Next(pool.Count);
+				c.Offer.Add(pool[k]);
+				pool.RemoveAt(k);
+			}
+			c.OfferAt = DateTime.Now;
+			c.Refreshes = AltarFreeRefreshes;
+		}
+
+		/// <summary>A new offer, free while refreshes are left, then for diamonds (1 when too few); then the offer (27).</summary>
+		void AltarRefreshOffer(Session s, Req r)
+		{
+			Account a = s.Account;
+			ArenaCamp c = ArenaCampOf(a);
+			int left = c.Refreshes;
+			if (left == 0 && a.Diamonds < AltarRefreshPrice)
+			{
+				s.Send(Msg(AltarRefresh).Add("code", 1));
+				return;
+			}
+			if (left == 0)
+				a.Diamonds -= AltarRefreshPrice;
+			DrawAltarOffer(c);
+			c.Refreshes = Math.Max(0, left - 1);
+			s.Send(Msg(AltarRefresh).Add("code", 0).Add("count", c.Offer.Count));
+			if (left == 0)
+				s.Send(Msg(Ids.RoleGold).Add("gold", a.Diamonds));
+			AltarOfferList(s);
+		}
+
+		/// <summary>Code 1: not on offer or already held; 5: too few diamonds; 0: hired, then diamonds (64), the list (30) and the offer (27).</summary>
+		void AltarHireHero(Session s, Req r)
+		{
+			Account a = s.Account;
+			ArenaCamp c = ArenaCampOf(a);
+			string tid = r.Str("tid");
+			int code = !c.Offer.Contains(tid) || HeldHeroes(a).Exists(h => h.Tid == tid) ? 1
+				: a.Diamonds < int.Parse(Altar[AltarRow(tid), 1]) ? 5 : 0;
+			if (code == 0)
+			{
+				a.Diamonds -= int.Parse(Altar[AltarRow(tid), 1]);
+				c.Hired.Add(new Hero { Tid = tid });
+			}
+			s.Send(Msg(AltarHire).Add("code", code));
+			if (code != 0)
+				return;
+			s.Send(Msg(Ids.RoleGold).Add("gold", a.Diamonds));
+			PushAltarHired(s);
+			AltarOfferList(s);
+		}
+
+		/// <summary>A hired hero out of the team leaves (0); any other is refused (1).</summary>
+		void AltarDismissHero(Session s, Req r)
+		{
+			Account a = s.Account;
+			Hero h = ArenaCampOf(a).Hired.Find(x => x.Tid == r.Str("tid"));
+			bool ok = h != null && Array.IndexOf(a.Role.Team, h) < 0;
+			if (ok)
+				ArenaCampOf(a).Hired.Remove(h);
+			s.Send(Msg(AltarDismiss).Add("code", ok ? 0 : 1));
+		}
+
+		/// <summary>A held hero out of the team takes seat fid (or uid_src's seat), the one there stays held; then the team (105) and the list (30).</summary>
+		void AltarJoinHero(Session s, Req r)
+		{
+			Account a = s.Account;
+			Hero h = HeldHeroes(a).Find(x => x.Tid == r.Str("uid_obj"));
+			int seat = Array.FindIndex(a.Role.Team, x => x != null && x.Tid == r.Str("uid_src"));
+			if (seat < 0)
+				seat = r.Int("fid") - 1;
+			bool ok = h != null && Array.IndexOf(a.Role.Team, h) < 0 && seat >= 0 && seat < 3;
+			if (ok)
+			{
+				Hero old = a.Role.Team[seat];
+				if (old != null && !ArenaCampOf(a).Hired.Contains(old))
+					ArenaCampOf(a).Hired.Add(old);
+				a.Role.Team[seat] = h;
+			}
+			s.Send(Msg(AltarJoin).Add("code", ok ? 0 : 1));
+			if (!ok)
+				return;
+			PushTeam(s);
+			PushAltarHired(s);
+		}
+
+		// ---- raids ----
+
+		/// <summary>Three rivals said to hold the fragment: name, level, three heroes.</summary>
+		void RaidListRivals(Session s, Req r)
+		{
+			ArenaCamp c = ArenaCampOf(s.Account);
+			c.Chip = r.Str("chip_id");
+			c.RaidRivals.Clear();
+			var pool = new List<string[]>(ArenaRivals);
+			var reply = Msg(RaidList);
+			for (int i = 0; i < 3; i++)
+			{
+				string[] row = pool[random.Next(pool.Count)];
+				pool.Remove(row);
+				c.RaidRivals.Add(row);
+				reply.Add("r" + (i + 1), row.Cast<object>().ToArray());
+			}
+			s.Send(reply);
+		}
+
+		/// <summary>Code 1 with the refill offer when energy is short; else the rival's team (0).</summary>
+		void RaidStartFight(Session s, Req r)
+		{
+			Account a = s.Account;
+			ArenaCamp c = ArenaCampOf(a);
+			int i = r.Int("index") - 1;
+			if (i < 0 || i >= c.RaidRivals.Count)
+				return;
+			if (a.Energy < PvpEnergy)
+			{
+				s.Send(PvpNoEnergy(RaidStart, a));
+				return;
+			}
+			a.Energy -= PvpEnergy;
+			s.Send(Msg(Ids.Energy).Add("interval", 600).Add("cur_energy", a.Energy).Add("max_energy", a.EnergyMax));
+			s.Send(Msg(RaidStart).Add("code", 0).Add("data", RivalSeats(LadderTeam(c.RaidRivals[i]))));
+		}
+
+		/// <summary>A win (0) takes the fragment into the bag; a loss is 1.</summary>
+		void RaidEndFight(Session s, Req r)
+		{
+			Account a = s.Account;
+			ArenaCamp c = ArenaCampOf(a);
+			bool won = r.Str("result") == "1" && c.Chip != null;
+			if (won)
+				a.Bag[c.Chip] = a.Bag.GetValueOrDefault(c.Chip) + 1;
+			c.Chip = null;
+			s.Send(Msg(RaidEnd).Add("code", won ? 0 : 1));
+		}
+	}
+}
