@@ -32,7 +32,7 @@ public static class Boot
 	public static void Until(Func<bool> cond, int maxFrames = 400)
 	{
 		for (int i = 0; i < maxFrames && !cond(); i++) Host.Frames(1);
-		Assert.True(cond(), "condition not reached in " + maxFrames + " frames (state " + GameManager.GetState() + ", panel open " + GameManager.isOpenUI() + ", tip open " + TipsManager.isOpenTip() + ")");
+		Assert.True(cond(), "condition not reached in " + maxFrames + " frames (state " + GameManager.GetState() + ", panel open " + GameManager.isOpenUI() + ", tip open " + TipsManager.isOpenTip() + " " + Host.Lookup("UI Tip/Camera/Anchor/Panel/Tip").GetComponent<UILabel>().text + ")");
 	}
 
 	// The login screen, logging out of the world map first (MapWorldManage's Exit) when the game is in it.
@@ -73,7 +73,7 @@ public static class Boot
 	{
 		for (int i = 0; i < 10 && (GameManager.isOpenUI() || TipsManager.isOpenTip()); i++)
 		{
-			if (TipsManager.isOpenTip()) Host.Click("UI Tip/Camera/Anchor/Panel/TButtonMidEnsure");
+			if (TipsManager.isOpenTip()) Host.Click(Shown("UI Tip/Camera/Anchor/Panel/TButtonMidEnsure") ? "UI Tip/Camera/Anchor/Panel/TButtonMidEnsure" : "UI Tip/Camera/Anchor/Panel/TButtonCancel");
 			else GameManager.CloseNowUI();
 			Host.Frames(2);
 		}
