@@ -20,11 +20,8 @@ public static partial class Host
 			f.gobj_card_LR[i].GetComponent<BoxCollider>();
 			f.renderer_card_LR[i].transform.parent = f.gobj_card_LR[i].transform;
 		}
-		string[] nums = { "show_number_L", "show_number_R", "show_number_sL", "show_number_sR", "show_number_No_L", "show_number_No_R" };
-		ShowNumber[] shown = new ShowNumber[6];
-		for (int i = 0; i < 6; i++) shown[i] = Add<ShowNumber>(FightCam + "/" + nums[i]);
-		f.show_number_L = shown[0]; f.show_number_R = shown[1]; f.show_number_sL = shown[2];
-		f.show_number_sR = shown[3]; f.show_number_No_L = shown[4]; f.show_number_No_R = shown[5];
+		foreach (string n in new[] { "show_number_L", "show_number_R", "show_number_sL", "show_number_sR", "show_number_No_L", "show_number_No_R" })
+			typeof(Fight).GetField(n).SetValue(f, Add<ShowNumber>(FightCam + "/" + n));
 		f.mSkill0L = Add<Skill0>(FightCam + "/Skill0L");
 		f.mSkill0R = Add<Skill0>(FightCam + "/Skill0R");
 		f.skillName_L = Add<SkillName>(FightCam + "/SkillNameL");

@@ -7,7 +7,8 @@ public static partial class Host
 	const string RoleAnchor = "UI ROLE INFO/Camera/Anchor/", TotemAnchor = "UI CardPlant/Camera/Anchor/";
 
 	// Main: the bag's three pages (items, skills, equipment) with the backs a swipe turns them by, the equipment
-	// list's row, the totem wall with its three draws and its success effect, and the pop-up's root scale (NGUI's UIRoot).
+	// list's row, the totem wall with its three draws and its success effect, the role screen's pop-up panels
+	// and the draw's success hidden until shown, and the pop-up's root scale (NGUI's UIRoot).
 	static void RolesMain()
 	{
 		string[] clips = { "PanelClipItem", "PanelClipSkill", "PanelClipEquip" };
@@ -21,6 +22,11 @@ public static partial class Host
 		Add<TotemEffectController>(TotemAnchor + "gongfang_tx").target = Obj(TotemAnchor + "SuccessFinish");
 		for (int i = 1; i <= 3; i++)
 			Add<ETotem_btn>(TotemAnchor + "Panel/ETotem_btn" + i).Index = i;
+		foreach (string panel in new[] { "EListPanel", "ETipPanel", "GrabPanel", "SkillComposePanel", "SListPanel", "STipPanel", "StrengPanel",
+			"SUpdatePanel", "ItemPanel", "PropTipPanel", "EngageListPanel", "EngagePanel", "SiftPanel", "RewardPanel", "ETipSuitPanel", "TransferExpPanel" })
+			Active(RoleAnchor + panel, false);
+		Active(TotemAnchor + "gongfang_tx", false);
+		Active(TotemAnchor + "SuccessFinish", false);
 		if (Has<GEquipDraw>(Obj("UI PopUp")) == null) Add<GEquipDraw>("UI PopUp");
 		Obj("UI PopUp").transform.localScale = Vector3.one * (2f / Screen.height);
 	}

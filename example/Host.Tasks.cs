@@ -22,6 +22,7 @@ public static partial class Host
 		Obj("UIMission/Camera/Anchor/Panel/List/Mission0");
 		Add<MissionUIManager>("UIMission");
 		Add<HideAward>("UIMission/Camera/Anchor/Panel/Award/BtnHideAward");
+		Active("UIMission/Camera/Anchor/Panel/Award", false);
 
 		Add<ActivityManager>("UIActivities");
 		foreach (string id in new[] { "101001", "101002", "101003", "102001", "102002", "102003", "102004", "102005" })
@@ -50,6 +51,20 @@ public static partial class Host
 			}
 			Active(page, false);
 		}
+	}
+
+	// WorldMap: the four taverns (locked until the script opens them), and the task button showing the held tasks.
+	static void TasksWorldMap(MapWorldManage world)
+	{
+		for (int i = 1; i <= 4; i++)
+			Building("Tavern" + i, "to_tavern_20200" + i, world);
+		Has<ButtonWorld>(Obj("mapWorldManage/Buttons/ButtonWorld Task")).Task = (int)ENUM_TASK_COND_TYPE.TASK_ADVENTURE;
+	}
+
+	// Work: the board's button showing the held tasks, with their count.
+	static void TasksWork()
+	{
+		Add<BtnShowTask>("UIAdventure/Camera/AnchorTopRight/BtnShowTask").mAdventureU3D = Has<Adventure>(Obj("Player"));
 	}
 
 	static UIButton ActivityButton(string path, string id, string funcId)

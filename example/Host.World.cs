@@ -18,7 +18,7 @@ public static partial class Host
 {
 	// The board: a spine of tiles going north from the origin "1" to the chief boss "13"; beside each spine tile
 	// a dead-end tile, east and west in turn, named 21..31 and holding these events (null: the transport to "3").
-	public static readonly object[] BoardSides = {
+	static readonly object[] BoardSides = {
 		AdventureEvent.Buff, AdventureEvent.Debuff, AdventureEvent.PowerDown, AdventureEvent.PowerUp, AdventureEvent.Sale,
 		AdventureEvent.Treasure, AdventureEvent.Equip, AdventureEvent.Item, AdventureEvent.LoseGold, null, AdventureEvent.Battle };
 

@@ -59,7 +59,7 @@ public static partial class Host
 			case "Main": SceneMain(); break;
 			case "Login": case "Login_91": SceneLogin(); break;
 			case "WorldMap": SceneWorldMap(); break;
-			case "Work": SceneWork(); break;
+			case "Work": SceneWork(); TasksWork(); break;
 			default: if (!SceneBoard(name)) Console.WriteLine("host: scene \"" + name + "\" has no setup here; it loads empty"); break;
 		}
 		Release();
@@ -171,6 +171,7 @@ public static partial class Host
 		StoreWorldMap();
 		RolesWorldMap();
 		WorldMapParts(world);
+		TasksWorldMap(world);
 	}
 
 	// ---- scene building ----
@@ -390,6 +391,7 @@ public static partial class Host
 				case "frames": case "wait": Frames(int.Parse(rest)); break;
 				case "labels": Labels(rest); break;
 				case "tap": Tap(rest); break;
+				case "swipe": Swipe(rest.Substring(0, rest.LastIndexOf(' ')), float.Parse(rest.Substring(rest.LastIndexOf(' ') + 1))); break;
 				case "quit": return false;
 				case "drag":
 					string[] w = rest.Split(' ');

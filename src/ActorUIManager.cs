@@ -447,6 +447,11 @@ public class ActorUIManager : MonoBehaviour {
 				((GameObject)mRewardList [i]).SetActiveRecursively (false);
 			}
 		}
+		// A task that rewards no card still shows its finish screen (experience and gold).
+		if (TaskManager.isTaskFinish && tfUI != null) {
+			tfUI.ShowTaskFinish(reard, reard.Length);
+			TaskManager.isTaskFinish = false;
+		}
 	}
 
 	//整身装备面板

@@ -423,7 +423,7 @@ public class EngageMsgLogic
                     if (EngageUIManager.objEngageAppointEff!=null)
                     {
                         EngageUIManager.objEngageAppointEff.SetActiveRecursively(true);
-                        EngageUIManager.psEngageAppointEff.Play();
+                        EngageUIManager.objEngageAppointParticle.GetComponent<ParticleSystem>().Play();
                     }
                 }
             }

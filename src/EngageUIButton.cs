@@ -119,14 +119,14 @@ public class EngageUIButton : ButtonParent {
 			// A hero in the team cannot be dismissed; confirming the prompt sends the fire
 			// request.
 			if(!((EngageActor)EngageData._engageList[EngageData.getInstance()._keys[index]])._isInArmy){
-				EngageData.getInstance()._curEngageIndex = index;
+				ActorUIManager.mSelectEngageIndex = index;
 				TipsManager.openTip(StaticTableData.GetTips(110009.ToString()) + ((EngageActor)EngageData._engageList[EngageData.getInstance()._keys[index]])._name + StaticTableData.GetTips(110010.ToString()), string.Empty, (TipsManager.ButtonSubmit)this.ensureUnengage, null);
 			}
 			break;
 		case 1:
 			// Joining the team needs the hero to be out of it and the team to have room.
 			if(!((EngageActor)EngageData._engageList[EngageData.getInstance()._keys[index]])._isInArmy && !EngageData.getInstance().isArmyFull()){
-				EngageData.getInstance()._curEngageIndex = index;
+				ActorUIManager.mSelectEngageIndex = index;
 				EngageMsgLogic.Get().sendEngageJoinTeamMsg();
 			}
 			break;

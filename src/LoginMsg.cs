@@ -30,10 +30,11 @@ public class LoginMsg : MyNetMsg
     public override string FormatJsonMsg()
     {
         BeginFormat();
-        // For these login types the stored user info supplies the credentials. If a field is null,
-        // the temporary info typed in the form is used instead.
+        // For these login types the stored user info supplies the credentials (Game Center's are its
+        // player's). If a field is null, the temporary info typed in the form is used instead.
         if (DataManager.Get().m_nCurLoginType == (int)LOGIN_TYPE.LT_BLUEEAGLE ||
-            DataManager.Get().m_nCurLoginType == (int)LOGIN_TYPE.LT_360)
+            DataManager.Get().m_nCurLoginType == (int)LOGIN_TYPE.LT_360 ||
+            DataManager.Get().m_nCurLoginType == (int)LOGIN_TYPE.LT_GAMECENTERLOGIN)
         {
             account = DataManager.Get().GetUserInfo().m_strAccount;
             pwd = DataManager.Get().GetUserInfo().m_strPassword;

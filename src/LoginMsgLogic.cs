@@ -299,7 +299,9 @@ public class LoginMsgLogic
     {
         Debug.Log(strData);
         string new_name = JsonForIOS.GetValue(strData, "name");
-        LoginUIManager._newActorName.text = new_name;
+        // The rename screen's dice asks for a name too; it goes to whichever screen is open.
+        UILabel nameLabel = ReNameManager.getInstance().isOpenReName() ? ReNameManager.getInstance()._renameInput : LoginUIManager._newActorName;
+        nameLabel.text = new_name;
     }
 
     //发送 账号登陆消息 2013/1/10

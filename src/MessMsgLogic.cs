@@ -1116,7 +1116,6 @@ public partial class RoleMsgLogic
 
         HeroTeam.Get().TeamEnergy = cur_point;
         HeroTeam.Get().TeamEnergyMax = max_point;
-        ActorUIManager.initGrabPanel();
 
         MapWorldManage.setEnergyTime(interval, cur_point, max_point);
         if (ArenaManager.GetInstance() != null)

@@ -170,9 +170,9 @@ public class MyMsgLogic
 
     public void RecvGameCenterLogin()
     {
-        // Logs in only when the user is authenticated. The login type is switched first because
-        // LoginMsg reads it while formatting.
-        if (DataManager.Get().GetUserInfo().m_bIsAuth)
+        // Logs in only when the user is authenticated, connecting first as the login buttons do. The
+        // login type is switched first because LoginMsg reads it while formatting.
+        if (DataManager.Get().GetUserInfo().m_bIsAuth && MyNetLogic.Get().ConnectGameServer())
         {
             DataManager.Get().m_nCurLoginType = (int)LOGIN_TYPE.LT_GAMECENTERLOGIN;
             SendLoginMsg();

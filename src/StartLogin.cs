@@ -6,6 +6,7 @@ public class StartLogin : MonoBehaviour {
 	void Start () {
 		TipsManager.init();
 		LoginManager.getInstacne ().initGameObject ();	
+		DataManager.Get().GetGameCenterInfo();
 	}
 	
 }

@@ -42,7 +42,17 @@ public static class Boot
 		if (GameManager.GetState() != state.login)
 		{
 			CloseAll();
-			Host.Click("ButtonWorld Exit");
+			if (GameManager.GetState() == state.WorldMap) Host.Click("ButtonWorld Exit");
+			else
+			{
+				// Off the world map (a board, the tower) a test leaves as the world map's Exit does.
+				GameManager.Set_state(state.login);
+				MyMsgLogic.Get().SendLogout();
+				MyNetLogic.Get().Disconnect();
+				MyNetLogic.Get().init();
+				Waitting.connSucc(false);
+				Waitting.endLoad();
+			}
 		}
 		Until(() => GameManager.GetState() == state.login && LoginUIManager._cameraList.ContainsKey(0) && ((GameObject)LoginUIManager._cameraList[0]).active);
 	}

@@ -9,19 +9,22 @@ public class MessagesTests
 	[Fact]
 	public void NoticesOpenAfterEnteringAndReopen()
 	{
-		Boot.ToWorldMap();
+		string account = Boot.ToWorldMap();
 		string role = HeroTeam.Get().TeamName;
+		Relogin(account);
 		Assert.True(Boot.Shown("UISystemMessage/Camera"));
 		Assert.Equal(UiType.SystemMessage, GameManager.GetUI());
 		Assert.Equal("Notice", Text("MessageSys_Panel/Message0/Title"));
 		Assert.Equal("\nWelcome, " + role + ".\n", Text("MessageSys_Panel/Message0/Content"));
 		Host.Press("UISystemMessage/Camera/Anchor/ButtonX_OLMsg");
 		Assert.False(Boot.Shown("UISystemMessage/Camera"));
-		Assert.Equal(UiType.EveryDayLogin, GameManager.GetUI());   // the daily gift waits behind the notices
+		Boot.CloseAll();
 		Host.Click("BtnOpenOffLineMessage");
 		Assert.True(Boot.Shown("MessageSys_Panel/Message0"));
 		Assert.Equal(UiType.SystemMessage, GameManager.GetUI());
-		Assert.Contains(role, Text("MessageSys_Panel/Message0/Content"));
+		Host.Press("UISystemMessage/Camera/Anchor/ButtonX_OLMsg");
+		Assert.False(Boot.Shown("UISystemMessage/Camera"));
+		Assert.Equal(UiType.EveryDayLogin, GameManager.GetUI());   // the day's gift, not taken yet, comes next
 	}
 
 	// Logs the account in again from the world map, as LoginTests does; the game sends what waited (107).
@@ -67,5 +70,274 @@ public class MessagesTests
 		Relogin(account);   // read on the server: nothing unread comes back
 		Assert.Equal(2, PVPMsgManager.PVPMsgr.Count);
 		Assert.Empty(MessMsgLogic.NotReadMsgAlist);
+	}
+
+	[Fact]
+	public void MarqueeShowsEachKindLowestTypeFirst()
+	{
+		Boot.ToWorldMap();
+		UILabel label = Host.Lookup("ScrollingMessage/label").GetComponent<UILabel>();
+		Boot.Server.Broadcast(1, "", "0", "Server restarts at noon.");
+		Boot.Until(() => label.text == "Server restarts at noon.");
+		Boot.Server.Broadcast(10, "Ann", "1101100002", "");
+		Boot.Server.Broadcast(9, "Bob", "1103000002", "the forge");
+		Boot.Server.Broadcast(7, "Cid", "1103000001", "");
+		Boot.Server.Broadcast(6, "Dee", "1102000001", "the tower");
+		Boot.Until(() => ScrollingMessage.messageList.Count == 4);
+		string[] expected = {
+			"[fd9a00]Dee[-] got [fd9a00]Dragon Sword[-] from the tower!",
+			"[fd9a00]Cid[-] learned [fd9a00]Power Strike[-]!",
+			"[fd9a00]Bob[-] made [fd9a00]Fire Ball[-] from the forge!",
+			"[fd9a00]Ann[-] hired [fd9a00]Mage[-]!" };
+		for (int i = 0; i < 4; i++)
+			Assert.Equal(expected[i], ((MessMsg)ScrollingMessage.messageList[i]).content);
+		Assert.Equal("Server restarts at noon.", label.text);
+		Boot.Until(() => label.text == expected[0]);
+		Assert.Equal(3, ScrollingMessage.messageList.Count);
+	}
+
+	static string Tip() { return Text("UI Tip/Camera/Anchor/Panel/Tip"); }
+
+	[Fact]
+	public void SettingsBindTheAccountAndRenameTheRole()
+	{
+		string account = Boot.ToWorldMap();
+		Host.Click("ButtonWorld Setting");
+		Assert.Equal(UiType.Setting, GameManager.GetUI());
+		Assert.True(Boot.Shown("UI Setting/Camera"));
+
+		const string bound = "UI BOUND/Camera/Anchor/Panel/";
+		Host.Press("SettingBound");
+		Assert.True(Boot.Shown("UI BOUND/Camera"));
+		Host.Type(bound + "InputID/Label", account);
+		Host.Type(bound + "InputPassWord/Label", "secret9");
+		Host.Type(bound + "InputMail/Label", "me@mail.com");
+		Host.Type(bound + "InputPhone/Label", "13800138000");
+		Host.Press(bound + "ButtonResureChange");
+		Boot.Until(() => TipsManager.isOpenTip());
+		Assert.Equal(StaticTableData.GetTips((int)GameTipsData.BNE), Tip());
+		Host.Click("TButtonEnsure");
+		Host.Type(bound + "InputPassWord/Label", "secret1");
+		Host.Press(bound + "ButtonResureChange");
+		Boot.Until(() => TipsManager.isOpenTip());
+		Assert.Equal(StaticTableData.GetTips((int)GameTipsData.BAO), Tip());
+		Host.Click("TButtonEnsure");
+		Host.Press(bound + "ButtonCancelChange");
+		Assert.False(Boot.Shown("UI BOUND/Camera"));
+
+		const string rename = "UI Rename/Camera/Anchor/Panel/";
+		Host.Press("SettingInfo");
+		Assert.True(Boot.Shown("UI Rename/Camera"));
+		Host.Press(rename + "ButtoncReName");
+		Assert.True(TipsManager.isOpenTip());
+		Assert.Equal(StaticTableData.GetTips(102047), Tip());
+		Host.Click("TButtonCancel");
+		Host.Press(rename + "ButtonDiceName");
+		Boot.Until(() => Text(rename + "InputID/Label") != "");
+		string name = Text(rename + "InputID/Label");
+		Host.Press(rename + "ButtoncReName");
+		Boot.Until(() => !Boot.Shown("UI Rename/Camera"));
+		Assert.Equal(name, HeroTeam.Get().RoleTeam[0].Get_string_Name());
+
+		Host.Press("ButtonSettingX");
+		Assert.False(Boot.Shown("UI Setting/Camera"));
+		Assert.Equal(UiType.None, GameManager.GetUI());
+	}
+
+	[Fact]
+	public void MenusSlideOutAndTheGenericButtonsAct()
+	{
+		Boot.ToWorldMap();
+		Transform menu = Host.Lookup("MenuSetting/_Target").transform, menu2 = Host.Lookup("MenuSettingL2/_Target").transform;
+		Assert.Equal(-45f, menu.localPosition.x);
+		Host.Press("MenuSetting");
+		Host.Frames(2);
+		Assert.Equal(50f, menu.localPosition.x);
+		Host.Press("MenuSettingL2");
+		Host.Frames(2);
+		Assert.Equal(50f, menu2.localPosition.x);
+		Host.Press("MenuSetting");
+		Host.Frames(2);
+		Assert.Equal(-45f, menu.localPosition.x);
+		Assert.Equal(50f, menu2.localPosition.x);
+
+		GameObject target = Host.Lookup("BtnSwitch/mObjTargetU3D");
+		Host.Press("BtnSwitch");
+		Assert.False(target.active);
+		Host.Press("BtnSwitch");
+		Assert.True(target.active);
+
+		Host.Click("ButtonWorld Setting");
+		Host.Click("BtnShowLockingNotice");
+		Assert.Equal(StaticTableData.GetTips("101053"), Tip());
+		Assert.True(Boot.Shown("TButtonMidEnsure"));
+		Assert.False(Boot.Shown("TButtonEnsure"));
+		Host.Click("UI Setting/Camera/Anchor/Panel/CloseUI");   // not under an open tip
+		Assert.Equal(UiType.Setting, GameManager.GetUI());
+		Host.Click("TButtonMidEnsure");
+		Assert.False(Boot.Shown("UI Tip/Camera"));
+		Host.Click("UI Setting/Camera/Anchor/Panel/CloseUI");
+		Assert.Equal(UiType.None, GameManager.GetUI());
+		Host.Click("ButtonWorld Setting");
+		Host.Press("UI Setting/Camera/Anchor/Panel/ButtonCloseUI");
+		Assert.False(Boot.Shown("UI Setting/Camera"));
+		Assert.Equal(UiType.None, GameManager.GetUI());
+
+		const string role = "UI ROLE INFO/Camera/Anchor/";
+		Host.Press("ButtonWorld PlayerEquip");
+		Host.Press(role + "Panel/BackGround/btnTitleList/Image Button_Item");
+		Host.Press(role + "ItemPanel/BtnPanel/BtnCardSellEquip");   // selling: the quality boxes start unticked
+		Assert.Equal(new int[5], CheckBoxMessage.mStar);
+		Host.Press(role + "SiftPanel/Checkbox3");
+		Assert.Equal(new[] { 0, 0, 1, 0, 0 }, CheckBoxMessage.mStar);
+		Host.Press(role + "SiftPanel/Checkbox3");
+		Assert.Equal(new int[5], CheckBoxMessage.mStar);
+	}
+
+	[Fact]
+	public void MusicFollowsTheStateAndSoundsPlay()
+	{
+		Boot.ToWorldMap();
+		Audio audio = Host.Has<Audio>(Host.Lookup("Audio"));
+		AudioSource music = audio.audio;
+		Assert.Equal("BG_World", music.clip.name);
+		Assert.True(music.isPlaying && music.loop);
+		Host.Press("MapBig/Monster01");
+		Host.Press("btnChoose1");
+		Boot.Until(() => GameManager.GetState() == state.AdventureMap && !GameManager.IsLoading);
+		Assert.Equal("level", music.clip.name);
+		Assert.True(music.isPlaying);
+		Host.Press("BtnRollDice");
+		Boot.Until(() => System.Array.Exists(audio.mSoundSources, s => s.isPlaying && s.clip.name == "dice"));
+		Host.Press("BtnBackToWorld");
+		Boot.Until(() => GameManager.GetState() == state.WorldMap && !GameManager.IsLoading);
+		Assert.Equal("BG_World", music.clip.name);
+		Boot.AtLogin();
+		Assert.False(music.isPlaying);
+	}
+
+	[Fact]
+	public void TipsRunTheirEnsureAndCancelButtons()
+	{
+		Boot.AtLogin();
+		string said = "";
+		TipsManager.openTip("Leave?", "Exit", () => said += "ensure", () => said += "cancel");
+		Assert.Equal("Leave?", Tip());
+		Assert.Equal("Exit", Text("UI Tip/Camera/Anchor/Panel/Title"));
+		Assert.True(Boot.Shown("TButtonEnsure") && Boot.Shown("TButtonCancel") && !Boot.Shown("TButtonMidEnsure"));
+		Host.Click("TButtonCancel");
+		Assert.Equal("cancel", said);
+		Assert.False(TipsManager.isOpenTip());
+		Assert.False(Boot.Shown("UI Tip/Camera"));
+		TipsManager.openTip("Leave?", "Exit", () => said += "ensure", () => said += "cancel");
+		Host.Click("TButtonEnsure");
+		Assert.Equal("cancelensure", said);
+		TipsManager.openMidTip("Saved.", null, () => said += " mid");
+		Assert.Equal("", Text("UI Tip/Camera/Anchor/Panel/Title"));
+		Assert.True(Boot.Shown("TButtonMidEnsure") && !Boot.Shown("TButtonEnsure") && !Boot.Shown("TButtonCancel"));
+		Host.Click("TButtonMidEnsure");
+		Assert.Equal("cancelensure mid", said);
+		TipsManager.openTip("Only text.");
+		Host.Click("TButtonEnsure");
+		Assert.False(TipsManager.isOpenTip());
+	}
+
+	// The back key goes down for a frame and up again.
+	static void Back()
+	{
+		Engine.KeysDown.Add(KeyCode.Escape);
+		Host.Frames(1);
+		Engine.KeysDown.Clear();
+		Host.Frames(1);
+	}
+
+	[Fact]
+	public void BackKeyOnAndroidAsksThenQuits()
+	{
+		Boot.AtLogin();
+		Back();
+		Assert.False(TipsManager.isOpenTip());   // not on this platform
+		try
+		{
+			Engine.Platform = RuntimePlatform.Android;
+			Back();
+			Assert.Equal(StaticTableData.GetTips(121042), Tip());
+			Host.Click("TButtonCancel");
+			Assert.False(Engine.QuitRequested);
+			Back();
+			Host.Click("TButtonEnsure");
+			Assert.True(Engine.QuitRequested);
+		}
+		finally
+		{
+			Engine.Platform = RuntimePlatform.WindowsPlayer;
+			Engine.QuitRequested = false;
+		}
+	}
+
+	[Fact]
+	public void GameCenterSignedInLogsIn()
+	{
+		Boot.ToWorldMap();
+		Assert.False(DataManager.Get().IsMeAuth());   // no one signed in: the login screen waits for the player
+		Social.SignedInUser = new UnityEngine.SocialPlatforms.LocalUserStandIn("gcplayer1", "G:1", false);
+		try
+		{
+			Host.Click("ButtonWorld Exit");
+			Boot.Until(() => Boot.Shown("SelectSever/Camera"));
+			Assert.True(DataManager.Get().IsMeAuth());
+			Assert.Equal("gcplayer1", DataManager.Get().GetUserInfo().m_strAccount);
+			Assert.Equal("gcplayer1", DataManager.Get().m_tempInfo.m_strPassword);
+			Host.Press("Item0");
+			Boot.Until(() => Boot.Shown("SelectActor/Camera"));   // a new account: make its role
+		}
+		finally
+		{
+			Social.SignedInUser = null;
+		}
+		Host.Press("SelectActor/Camera/Anchor/Panel/AButtonBack");
+		Boot.Until(() => Boot.Shown("UI LOGIN/Camera"));
+	}
+
+	[Fact]
+	public void CaptionsOfTheScreensComeFromTheTipsTable()
+	{
+		Boot.AtLogin();
+		Assert.Equal(StaticTableData.GetTips(102063), Text("UI Rename/Camera/Anchor/Panel/LabelcTile"));
+		Assert.Equal(StaticTableData.GetTips(102001), Text("UI BOUND/Camera/Anchor/Panel/LabelID"));
+		Assert.Equal(StaticTableData.GetTips(111014), Text("TaskFinishPanel/TaskFinishBK/LTaskFinishWord"));   // the last MainTipsShow fills
+		Assert.Equal(StaticTableData.GetTips(121011), Text("RecomLoginSever/Item0/Label_1"));   // the last LoginTipsShow fills
+	}
+
+	[Fact]
+	public void EachMailTypeReadsFromItsFields()
+	{
+		Boot.ToWorldMap();
+		string role = HeroTeam.Get().TeamName;
+		int before = MessMsgLogic.MsgAList.Count;
+		Boot.Server.Mail(role, 9, "Rival");
+		Boot.Server.Mail(role, 10, "Thief", skillChip: 1105000002);
+		Boot.Server.Mail(role, 11, "Thief", skillChip: 1105000001);
+		Boot.Until(() => MessMsgLogic.MsgAList.Count == before + 3);
+		string[] expected = {
+			"[fd9a00]Rival[-] beat you in the arena.",
+			"[fd9a00]Thief[-] took your fragment [fd9a00]Power Strike Page 2[-] and won.",
+			"[fd9a00]Thief[-] took your fragment [fd9a00]Power Strike Page 1[-] and failed." };
+		for (int i = 0; i < 3; i++)
+			Assert.Equal(expected[i], ((LeaveMessage)MessMsgLogic.MsgAList[before + i]).content);
+		Assert.False(Boot.Server.Mail("nobody here", 9, "Rival"));
+	}
+
+	[Fact]
+	public void NoticesAreCutIntoRowsAndAngleBracketsBecomeColourMarks()
+	{
+		Boot.ToWorldMap();
+		string notice = "{\"chat_id\":N,\"gid\":0,\"type\":1,\"name\":\"<ff0000>Event N\",\"content\":\"Gold <b>x2<->\",\"date\":\"2026-12-24\",\"duration\":0,\"time\":1,\"count\":1}";
+		MyNetMsg.Get().GetMsgByID("23").Execute("{\"_msg_id\":23,\"code\":0,\"count\":2,\"data\":[" + notice.Replace("N", "1") + "," + notice.Replace("N", "2") + "]}");
+		Boot.Until(() => GameManager.worldManage != null && !GameManager.IsLoading && Boot.Shown("MessageSys_Panel/Message1"));
+		Assert.Equal("[ff0000]Event 1", Text("MessageSys_Panel/Message0/Title"));
+		Assert.Equal("[ff0000]Event 2", Text("MessageSys_Panel/Message1/Title"));
+		Assert.Equal("\nGold [b]x2[-]\n", Text("MessageSys_Panel/Message1/Content"));
+		Assert.True(Host.Lookup("MessageSys_Panel/Message1").transform.localPosition.y < Host.Lookup("MessageSys_Panel/Message0").transform.localPosition.y);
 	}
 }

@@ -1,11 +1,11 @@
-// Stand-in for the game's server (plain, not the game's rules): the arena (arenaLadder 25, challenge 57 and its
-// result 26, a rival's team 131, shop 58/59, points 47), the altar's mercenaries (27-31, 33, 121) and raids (102-104).
+// Stand-in for the game's server (plain, not the game's rules): the arena (ladder 25, challenge 57 and its
+// result 26, a rival's team 131, shop 58/59, points 47), the altar's mercenaries (27-29, 31, 33, 121) and raids (102-104).
 namespace GameServer
 {
 	partial class Handlers
 	{
 		public const int ArenaList = 25, ArenaResult = 26, ArenaChallenge = 57, ArenaShop = 58, ArenaBuy = 59, ArenaView = 131,
-			ArenaPoints = 47, AltarList = 27, AltarHire = 28, AltarDismiss = 29, AltarHired = 30, AltarJoin = 31, AltarTime = 33,
+			ArenaPoints = 47, AltarList = 27, AltarHire = 28, AltarDismiss = 29, AltarJoin = 31, AltarTime = 33,
 			AltarRefresh = 121, RaidStart = 102, RaidEnd = 103, RaidList = 104;
 		/// <summary>Energy a challenge or a raid takes; challenges a day; the points a newcomer to the arenaLadder holds;
 		/// the altar's offer lasts AltarPeriod seconds, AltarFreeRefreshes a period, then a refresh costs AltarRefreshPrice diamonds.</summary>
@@ -42,7 +42,6 @@ namespace GameServer
 			public int Points = ArenaStartPoints, Fights, Refreshes = AltarFreeRefreshes;
 			public DateTime FightDay, OfferAt;
 			public Dictionary<string, int> Bought = new Dictionary<string, int>();
-			public List<Hero> Hired = new List<Hero>();
 			public List<string> Offer = new List<string>();
 			public string Chip;
 			public List<string[]> RaidRivals = new List<string[]>();
@@ -60,7 +59,7 @@ namespace GameServer
 			table[ArenaView] = (s, r) => ArenaViewRival(s, LadderEntry(r.Str("d_gid")));
 			table[ArenaShop] = (s, r) => ArenaShopList(s);
 			table[ArenaBuy] = ArenaShopBuy;
-			table[AltarList] = (s, r) => { PushAltarHired(s); AltarOfferList(s); };
+			table[AltarList] = (s, r) => { PushHeroes(s); AltarOfferList(s); };
 			table[AltarTime] = (s, r) => s.Send(Msg(AltarTime).Add("data", Math.Max(0, AltarPeriod - (int)(DateTime.Now - ArenaCampOf(s.Account).OfferAt).TotalSeconds)));
 			table[AltarRefresh] = AltarRefreshOffer;
 			table[AltarHire] = AltarHireHero;
@@ -231,60 +230,26 @@ namespace GameServer
 			return -1;
 		}
 
-		/// <summary>Every hero the account holds: the team's, then the hired ones out of it.</summary>
-		List<Hero> HeldHeroes(Account a)
-		{
-			var all = new List<Hero>();
-			foreach (Hero h in a.Role.Team)
-				if (h != null)
-					all.Add(h);
-			foreach (Hero h in ArenaCampOf(a).Hired)
-				if (!all.Contains(h))
-					all.Add(h);
-			return all;
-		}
-
-		/// <summary>Hired list (30): the flat layout the client cuts after a 32-character prefix.</summary>
-		void PushAltarHired(Session s)
-		{
-			Account a = s.Account;
-			var rows = new List<object>();
-			foreach (Hero h in HeldHeroes(a))
-			{
-				int row = AltarRow(h.Tid);
-				rows.Add(new Obj().Add("rank", row < 0 ? 1 : int.Parse(Altar[row, 2])).Add("price", row < 0 ? 0 : int.Parse(Altar[row, 1]))
-					.Add("fid", Array.IndexOf(a.Role.Team, h) + 1).Add("hero_level", h.Level).Add("exp_hero", h.Exp)
-					.Add("exp_max", ExpMax(h.Level)).Add("tid", h.Tid));
-			}
-			s.Send(Msg(AltarHired).Add("count", rows.Count).Add("data", rows.ToArray()));
-		}
-
-		/// <summary>The offer (27): AltarSlots heroes drawn afresh once a period has passed.</summary>
+		/// <summary>The offer (27): AltarSlots heroes, drawn afresh once a period has passed.</summary>
 		void AltarOfferList(Session s)
 		{
 			Account a = s.Account;
 			ArenaCamp c = ArenaCampOf(a);
 			if (c.Offer.Count == 0 || (DateTime.Now - c.OfferAt).TotalSeconds >= AltarPeriod)
-				DrawAltarOffer(c);
+				DrawAltarOffer(a, c);
 			var rows = new List<object>();
 			foreach (string tid in c.Offer)
-				rows.Add(new Obj().Add("tid", tid).Add("price", int.Parse(Altar[AltarRow(tid), 1]))
-					.Add("is_hire", HeldHeroes(a).Exists(h => h.Tid == tid) ? 1 : 0));
+				rows.Add(new Obj().Add("tid", tid).Add("price", int.Parse(Altar[AltarRow(tid), 1])).Add("is_hire", Holds(a, tid) ? 1 : 0));
 			s.Send(Msg(AltarList).Add("data", rows.ToArray()).Add("count", rows.Count).Add("refresh_count", c.Refreshes));
 		}
 
-		void DrawAltarOffer(ArenaCamp c)
+		static bool Holds(Account a, string tid) => a.Role.Heroes.Exists(h => h.Tid == tid);
+
+		/// <summary>Heroes the account lacks come first, in a random order.</summary>
+		void DrawAltarOffer(Account a, ArenaCamp c)
 		{
-			var pool = new List<string>();
-			for (int i = 0; i < Altar.GetLength(0); i++)
-				pool.Add(Altar[i, 0]);
-			c.Offer.Clear();
-			while (c.Offer.Count < AltarSlots)
-			{
-				int k = random.Next(pool.Count);
-				c.Offer.Add(pool[k]);
-				pool.RemoveAt(k);
-			}
+			c.Offer = Enumerable.Range(0, Altar.GetLength(0)).Select(i => Altar[i, 0]).OrderBy(t => Holds(a, t)).ThenBy(t => random.Next())
+				.Take(AltarSlots).ToList();
 			c.OfferAt = DateTime.Now;
 			c.Refreshes = AltarFreeRefreshes;
 		}
@@ -302,7 +267,7 @@ namespace GameServer
 			}
 			if (left == 0)
 				a.Diamonds -= AltarRefreshPrice;
-			DrawAltarOffer(c);
+			DrawAltarOffer(a, c);
 			c.Refreshes = Math.Max(0, left - 1);
 			s.Send(Msg(AltarRefresh).Add("code", 0).Add("count", c.Offer.Count));
 			if (left == 0)
@@ -310,59 +275,49 @@ namespace GameServer
 			AltarOfferList(s);
 		}
 
-		/// <summary>Code 1: not on offer or already held; 5: too few diamonds; 0: hired, then diamonds (64), the list (30) and the offer (27).</summary>
+		/// <summary>Code 1: not on offer or already held; 5: too few diamonds; 0: hired, then diamonds (64), the heroes (30) and the offer (27).</summary>
 		void AltarHireHero(Session s, Req r)
 		{
 			Account a = s.Account;
-			ArenaCamp c = ArenaCampOf(a);
 			string tid = r.Str("tid");
-			int code = !c.Offer.Contains(tid) || HeldHeroes(a).Exists(h => h.Tid == tid) ? 1
-				: a.Diamonds < int.Parse(Altar[AltarRow(tid), 1]) ? 5 : 0;
-			if (code == 0)
-			{
-				a.Diamonds -= int.Parse(Altar[AltarRow(tid), 1]);
-				c.Hired.Add(new Hero { Tid = tid });
-			}
+			int code = !ArenaCampOf(a).Offer.Contains(tid) || Holds(a, tid) ? 1 : a.Diamonds < int.Parse(Altar[AltarRow(tid), 1]) ? 5 : 0;
 			s.Send(Msg(AltarHire).Add("code", code));
 			if (code != 0)
 				return;
+			a.Diamonds -= int.Parse(Altar[AltarRow(tid), 1]);
+			a.Role.Heroes.Add(new Hero { Tid = tid });
 			s.Send(Msg(Ids.RoleGold).Add("gold", a.Diamonds));
-			PushAltarHired(s);
+			PushHeroes(s);
 			AltarOfferList(s);
 		}
 
-		/// <summary>A hired hero out of the team leaves (0); any other is refused (1).</summary>
+		/// <summary>A held hero out of the team leaves (0); any other is refused (1).</summary>
 		void AltarDismissHero(Session s, Req r)
 		{
 			Account a = s.Account;
-			Hero h = ArenaCampOf(a).Hired.Find(x => x.Tid == r.Str("tid"));
+			Hero h = a.Role.Heroes.Find(x => x.Tid == r.Str("tid"));
 			bool ok = h != null && Array.IndexOf(a.Role.Team, h) < 0;
 			if (ok)
-				ArenaCampOf(a).Hired.Remove(h);
+				a.Role.Heroes.Remove(h);
 			s.Send(Msg(AltarDismiss).Add("code", ok ? 0 : 1));
 		}
 
-		/// <summary>A held hero out of the team takes seat fid (or uid_src's seat), the one there stays held; then the team (105) and the list (30).</summary>
+		/// <summary>A held hero out of the team takes uid_src's seat, or seat fid; then the team (105) and the heroes (30).</summary>
 		void AltarJoinHero(Session s, Req r)
 		{
 			Account a = s.Account;
-			Hero h = HeldHeroes(a).Find(x => x.Tid == r.Str("uid_obj"));
+			Hero h = a.Role.Heroes.Find(x => x.Tid == r.Str("uid_obj"));
 			int seat = Array.FindIndex(a.Role.Team, x => x != null && x.Tid == r.Str("uid_src"));
 			if (seat < 0)
 				seat = r.Int("fid") - 1;
 			bool ok = h != null && Array.IndexOf(a.Role.Team, h) < 0 && seat >= 0 && seat < 3;
 			if (ok)
-			{
-				Hero old = a.Role.Team[seat];
-				if (old != null && !ArenaCampOf(a).Hired.Contains(old))
-					ArenaCampOf(a).Hired.Add(old);
 				a.Role.Team[seat] = h;
-			}
 			s.Send(Msg(AltarJoin).Add("code", ok ? 0 : 1));
 			if (!ok)
 				return;
 			PushTeam(s);
-			PushAltarHired(s);
+			PushHeroes(s);
 		}
 
 		// ---- raids ----
@@ -403,16 +358,18 @@ namespace GameServer
 			s.Send(Msg(RaidStart).Add("code", 0).Add("data", RivalSeats(LadderTeam(c.RaidRivals[i]))));
 		}
 
-		/// <summary>A win (0) takes the fragment into the bag; a loss is 1.</summary>
+		/// <summary>A win (0) takes the fragment, then the fragments (101); a loss is 1.</summary>
 		void RaidEndFight(Session s, Req r)
 		{
 			Account a = s.Account;
 			ArenaCamp c = ArenaCampOf(a);
 			bool won = r.Str("result") == "1" && c.Chip != null;
 			if (won)
-				a.Bag[c.Chip] = a.Bag.GetValueOrDefault(c.Chip) + 1;
+				a.Fragments[c.Chip] = a.Fragments.GetValueOrDefault(c.Chip) + 1;
 			c.Chip = null;
 			s.Send(Msg(RaidEnd).Add("code", won ? 0 : 1));
+			if (won)
+				PushFragments(s);
 		}
 	}
 }

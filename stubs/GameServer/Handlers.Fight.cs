@@ -6,16 +6,17 @@ namespace GameServer
 	{
 		public const int StartBattle = 68, EndBattle = 69, RestartBattle = 74, RoleMoney = 61;
 		/// <summary>ClientErrCode ERROR_PVE_RESULT_FAILD: a lost fight, answered with the restart price.</summary>
-		public const int FightLost = 2, NoDiamonds = 3, RestartPrice = 5;
+		public const int FightLost = 2, NoDiamonds = 3, RestartPrice = 5, EliteLevels = 9;
 
-		/// <summary>A map's rows: its monsters, its boss (type 2) and chief (type 3, MapDescribe BOSSRoleID) and the chief's drop;
-		/// a tower's floor (2xxxxx treasure, 3xxxxx train) has the monsters of the map of its number.</summary>
+		/// <summary>A map's rows: its monsters, its boss (type 2, an elite EliteLevels above the map), its chief (type 3,
+		/// MapDescribe BOSSRoleID) and the chief's drop; a tower's floor (2xxxxx treasure, 3xxxxx train) has the rows of the
+		/// map of its number.</summary>
 		class MapRow { public string[] Monsters; public string Boss, Chief, Drop; }
 
 		static readonly Dictionary<string, MapRow> Maps = new Dictionary<string, MapRow>
 		{
-			["101001"] = new MapRow { Monsters = new[] { "1106000001", "1106000002" }, Boss = "1106000002", Chief = "1106000101", Drop = "1102000006" },
-			["101002"] = new MapRow { Monsters = new[] { "1106000002", "1106000001" }, Boss = "1106000101", Chief = "1106000102", Drop = "1102000008" },
+			["101001"] = new MapRow { Monsters = new[] { "1106000001", "1106000002" }, Boss = "1106000103", Chief = "1106000101", Drop = "1102000006" },
+			["101002"] = new MapRow { Monsters = new[] { "1106000002", "1106000001" }, Boss = "1106000103", Chief = "1106000102", Drop = "1102000008" },
 			["101003"] = new MapRow { Monsters = new[] { "1106000001", "1106000002" }, Boss = "1106000102", Chief = "1106000103", Drop = "1102000001" },
 		};
 
@@ -44,7 +45,7 @@ namespace GameServer
 			int type = r.Int("type"), level = int.Parse(map.Substring(3));
 			var b = new Battle { Map = map, Type = type };
 			if (type == 3) { b.Ids.Add(row.Chief); b.Levels.Add(level); b.Drop = row.Drop; }
-			else if (type == 2) { b.Ids.Add(row.Boss); b.Levels.Add(level); }
+			else if (type == 2) { b.Ids.Add(row.Boss); b.Levels.Add(level + EliteLevels); }
 			else foreach (string id in row.Monsters) { b.Ids.Add(id); b.Levels.Add(level); }
 			battles[s.Account] = b;
 			var mon = new List<object>();
@@ -71,18 +72,13 @@ namespace GameServer
 				return;
 			}
 			battles.Remove(a);
-			var exp = new List<object>();
-			var money = new List<object>();
-			foreach (int lv in b.Levels) { exp.Add(10 * lv); money.Add(20 * lv); }
-			int gained = 0, gold = 0;
-			foreach (int lv in b.Levels) { gained += 10 * lv; gold += 20 * lv; }
-			a.Gold += gold;
+			object[] exp = b.Levels.Select(lv => (object)(10 * lv)).ToArray(), money = b.Levels.Select(lv => (object)(20 * lv)).ToArray();
+			int gained = 10 * b.Levels.Sum();
+			a.Gold += 20 * b.Levels.Sum();
 			for (a.Role.Exp += gained; a.Role.Exp >= ExpMax(a.Role.Level); a.Role.Level++) a.Role.Exp -= ExpMax(a.Role.Level);
-			var reply = Msg(EndBattle).Add("code", 0).Add("exp_c", exp.Count).Add("exp", exp.ToArray())
-				.Add("exp_hero_c", exp.Count).Add("exp_hero", exp.ToArray()).Add("money_c", money.Count).Add("money", money.ToArray());
 			object[] drop = b.Drop == null ? new object[0] : new object[] { b.Drop };
-			if (b.Drop != null) a.Bag[b.Drop] = a.Bag.GetValueOrDefault(b.Drop) + 1;
-			reply.Add("equip_c", drop.Length).Add("equip", drop);
+			var reply = Msg(EndBattle).Add("code", 0).Add("exp_c", exp.Length).Add("exp", exp).Add("exp_hero_c", exp.Length)
+				.Add("exp_hero", exp).Add("money_c", money.Length).Add("money", money).Add("equip_c", drop.Length).Add("equip", drop);
 			for (int i = 0; i < 3; i++)
 			{
 				Hero h = a.Role.Team[i];
@@ -92,6 +88,11 @@ namespace GameServer
 				reply.Add("fid" + (i + 1), ups);
 			}
 			s.Send(reply.Add("map_state", b.Map[0] - '0'));
+			if (b.Drop != null)
+			{
+				NewEquip(a, b.Drop);
+				PushEquips(s);
+			}
 			string next = (int.Parse(b.Map) + 1).ToString();
 			if (b.Type == 3 && b.Map == a.MapOpened && Maps.ContainsKey(next))
 			{

@@ -51,13 +51,13 @@ namespace GameServer
 			};
 		}
 
-		/// <summary>Runs a handler; when it raised the role's level, pushes the level-up (63) and the role info.</summary>
+		/// <summary>Runs a handler; when it raised the level of the role in play, pushes the level-up (63) and the role info.</summary>
 		void Run(Action<Session, Req> handler, Session s, Req r)
 		{
-			int from = s.Account?.Role?.Level ?? 0;
-			handler(s, r);
 			Role role = s.Account?.Role;
-			if (role == null || role.Level <= from)
+			int from = role?.Level ?? 0;
+			handler(s, r);
+			if (role == null || role != s.Account?.Role || role.Level <= from)
 				return;
 			s.Send(Msg(LevelUp).Add("exp_max", ExpMax(role.Level)).Add("exp", role.Exp).Add("level", role.Level));
 			PushRole(s);

@@ -19,18 +19,20 @@ namespace GameServer
 			["1102000001"] = 4, ["1102000002"] = 4, ["1102000003"] = 4, ["1102000004"] = 4, ["1102000005"] = 4,
 			["1102000006"] = 1, ["1102000007"] = 2, ["1102000008"] = 3, ["1102000009"] = 2, ["1102000010"] = 5,
 		};
-		/// <summary>Skill Quality, and the fragments of each skill's formula (SkillFormulaDes).</summary>
+		/// <summary>Skill Quality.</summary>
 		static readonly Dictionary<string, int> SkillQuality = new Dictionary<string, int>
 		{
 			["1103000001"] = 3, ["1103000002"] = 4, ["1103000003"] = 3, ["1103000004"] = 3, ["1103000005"] = 2,
 		};
+		/// <summary>The fragments of a skill's formula (SkillFormulaDes): pages 2k-1, 2k and 10+k of skill k.</summary>
 		static string[] FormulaOf(string skill)
 		{
 			int k = skill[^1] - '0';
 			return new[] { 2 * k - 1, 2 * k, 10 + k }.Select(n => "11050000" + n.ToString("00")).ToArray();
 		}
-		/// <summary>Chests (Item FunctionID 107) and their keys (108), opened together by 112; what 46 opens for gold or diamonds.</summary>
+		/// <summary>Chests (Item FunctionID 107) and their keys (108), opened together by 112.</summary>
 		static readonly string[,] Chests = { { "1104000011", "1104000014" }, { "1104000012", "1104000015" }, { "1104000013", "1104000016" } };
+		/// <summary>Items 46 opens (FunctionID 109, 110) and what they give.</summary>
 		const string GoldPile = "1104000009", DiamondOre = "1104000010";
 		const int GoldPileGold = 500, DiamondOreDiamonds = 5;
 		/// <summary>The totem wall's three draws: diamond price (GameConfig EquipExtractDiaL/M/H), wait after a free one, pieces.</summary>
@@ -83,7 +85,7 @@ namespace GameServer
 			first.Skills[0] = NewSkill(a, "1103000005", 1);
 			NewSkill(a, "1103000001", 2);
 			NewSkill(a, "1103000003", 2);
-			NewSkill(a, "1103000004", 1);
+			NewSkill(a, "1103000004", 2);
 			a.Formulas.AddRange(new[] { "1103000001", "1103000002" });
 			foreach (string f in FormulaOf("1103000001").Concat(FormulaOf("1103000002").Take(2)))
 				a.Fragments[f] = 1;
@@ -126,7 +128,7 @@ namespace GameServer
 				}
 		}
 
-		/// <summary>A seat's worn pieces as team 105 lists them (weapon, cuirass, armet, glove, ornament by category).</summary>
+		/// <summary>A seat's worn pieces as team 105 lists them: gear by category (weapon, armet, cuirass, glove, ornament), cards.</summary>
 		static void AddGear(Obj seat, Hero h)
 		{
 			string[] parts = { "weapon", "armet", "cuirass", "glove", "ornament", "skill1", "skill2", "skill3", "skill4" };

@@ -8,7 +8,7 @@ namespace GameServer
 		public readonly Dictionary<int, List<string>> Pools = new Dictionary<int, List<string>>();
 		public readonly Dictionary<int, DateTime> Drawn = new Dictionary<int, DateTime>();
 		public readonly List<HeldTask> Held = new List<HeldTask>();
-		public int NextUnique = 1;
+		public int NextUnique = 1, Draws;
 		/// <summary>Daily tasks rewarded today.</summary>
 		public int Done;
 		public DateTime Day;
@@ -38,7 +38,7 @@ namespace GameServer
 		};
 		/// <summary>Activities listed (in rank order) with their step counts.</summary>
 		static readonly string[] Activities = { "101001", "101002", "101003", "102001", "102002", "102003", "102004", "102005" };
-		const int PoolSize = 6, HeldMax = 5, QuickCost = 30, RefreshCost = 6, PrayMax = 1;
+		const int PoolSize = 9, HeldMax = 5, QuickCost = 40, RefreshCost = 6, PrayMax = 1;
 		const string RefreshCard = "1104000006";
 		static readonly TimeSpan PoolLife = TimeSpan.FromHours(1);
 
@@ -82,12 +82,14 @@ namespace GameServer
 
 		// ---- the taverns' pools ----
 
+		/// <summary>A store's pool: the tavern tasks not held, in table order turned one further each draw.</summary>
 		List<string> Pool(TaskBook b, int store)
 		{
 			if (!b.Pools.ContainsKey(store) || PoolLeft(b, store) == 0)
 			{
-				var ids = TaskRows.Select(t => t.Split(' ')[0]).Where(id => id.StartsWith("1107") && !b.Held.Any(h => h.Id == id));
-				b.Pools[store] = ids.OrderBy(_ => random.Next()).Take(PoolSize).ToList();
+				var ids = TaskRows.Select(t => t.Split(' ')[0]).Where(id => id.StartsWith("1107") && !b.Held.Any(h => h.Id == id)).ToList();
+				int skip = b.Draws++ % ids.Count;
+				b.Pools[store] = ids.Skip(skip).Concat(ids.Take(skip)).Take(PoolSize).ToList();
 				b.Drawn[store] = DateTime.Now;
 			}
 			return b.Pools[store];

@@ -1,6 +1,6 @@
 // Stand-in for the game's server (plain, not the game's rules): entering and leaving a map for stamina points (86),
-// the board's tiles and reward cards (17, 70-73), items used on the board (88), buying points or energy (128),
-// the treasure tower and the train (135, 137) and the adventure's result after a chief (87).
+// the board's tiles and reward cards (17, 70-73), items used on the board (88) and the diamonds they take (64),
+// buying points or energy (128), the treasure tower and the train (135, 137), the adventure's result after a chief (87).
 namespace GameServer
 {
 	partial class Handlers
@@ -51,6 +51,7 @@ namespace GameServer
 			table[BuyPoints] = Buy;
 			table[TreasureTower] = (s, r) => Towers(s, r, TreasureTower);
 			table[TrainTower] = (s, r) => Towers(s, r, TrainTower);
+			table.TryAdd(Ids.RoleGold, SpendDiamonds);
 			var enter = table[Ids.EnterGame];
 			table[Ids.EnterGame] = (s, r) => { enter(s, r); if (s.InGame) PushPoints(s); };
 		}
@@ -138,6 +139,18 @@ namespace GameServer
 				PushItems(s);
 			}
 			s.Send(Msg(UseItemMap).Add("code", code).Add("funcid", func));
+		}
+
+		/// <summary>64 {gold: a negative change}: diamonds the client spends (on an item on the board), when it has them;
+		/// answers the diamonds held.</summary>
+		void SpendDiamonds(Session s, Req r)
+		{
+			Account a = s.Account;
+			if (a == null)
+				return;
+			if (r.Int("gold") < 0 && a.Diamonds + r.Int("gold") >= 0)
+				a.Diamonds += r.Int("gold");
+			s.Send(Msg(Ids.RoleGold).Add("gold", a.Diamonds));
 		}
 
 		/// <summary>Type "1" buys stamina points, any other energy: 0 bought, 1 none left today, 2 too few diamonds.</summary>

@@ -264,7 +264,7 @@ namespace GameServer
 			if (a.LastSeen != default)
 			{
 				offline = (int)Math.Min((DateTime.Now - a.LastSeen).TotalSeconds, 8 * 3600);
-				a.OfflineExp += offline / 60 * a.Role.Level;
+				a.OfflineExp += offline * a.Role.Level;
 				a.LastSeen = default;
 			}
 			DateTime today = DateTime.Today;

@@ -22,10 +22,9 @@ public class UICheckbox : MonoBehaviour
 		if (enabled) isChecked = !isChecked;
 	}
 
-	// Makes the box stop taking touches.
+	// Shows the box unticked, without a message (its caller clears what the box stands for itself).
 	public virtual void SetDisale()
 	{
-		enabled = false;
-		collider.enabled = false;
+		mChecked = false;
 	}
 }

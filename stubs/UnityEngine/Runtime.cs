@@ -114,6 +114,7 @@ namespace UnityEngine
 		public static Object Load(string path, Type t)
 		{
 			string file = Engine.ResourcesFolder == null ? null : Path.Combine(Engine.ResourcesFolder, path + ".txt");
+			if (t == typeof(Object) && file != null && File.Exists(Path.ChangeExtension(file, ".wav"))) t = typeof(AudioClip);
 			if (file != null && t.IsAssignableFrom(typeof(TextAsset)) && File.Exists(file)) return new TextAsset(Path.GetFileName(path), File.ReadAllText(file));
 			string key = path + "|" + t.FullName;
 			if (cache.TryGetValue(key, out Object o)) return o;
