@@ -25,6 +25,8 @@ public static partial class Host
 		Active("UIMission/Camera/Anchor/Panel/Award", false);
 
 		Add<ActivityManager>("UIActivities");
+		int length = ArrayLength;
+		ArrayLength = 0;   // the pages' arrays are set below
 		foreach (string id in new[] { "101001", "101002", "101003", "102001", "102002", "102003", "102004", "102005" })
 		{
 			Add<SwitchPage>(Activities + "List/" + id);
@@ -51,6 +53,7 @@ public static partial class Host
 			}
 			Active(page, false);
 		}
+		ArrayLength = length;
 	}
 
 	// WorldMap: the four taverns (locked until the script opens them), and the task button showing the held tasks.

@@ -113,7 +113,7 @@ public static partial class Host
 		for (int a = 1; a <= 11; a++)
 		{
 			string side = Tile((a + 20).ToString(), a, a % 2 == 1 ? 1 : -1);
-			if (BoardSides[a - 1] == null) Add<TileTransport>(side).mTargetU3D = Obj("3");
+			if (BoardSides[a - 1] == null) Add<TileTransport>(side).mTargetU3D = Obj("/3");
 			else Add<TileEvent>(side).mTypeU3D = (AdventureEvent)BoardSides[a - 1];
 		}
 		return true;
@@ -121,7 +121,7 @@ public static partial class Host
 
 	static string Tile(string name, int north, int east)
 	{
-		GameObject g = Obj(name);
+		GameObject g = Obj("/" + name);
 		g.layer = LayerMask.NameToLayer("Tile");
 		g.transform.position = BoardPos(north, east);
 		BoxCollider c = g.GetComponent<BoxCollider>();

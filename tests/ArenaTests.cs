@@ -122,8 +122,9 @@ public class ArenaTests
 		Assert.Equal("5", Text(item + "ItemNumLabel"));
 		Assert.Equal(StaticTableData.GetTips(108018) + "[FFFFFF]0[-]Roll the number you choose.", Text(item + "ItemInfoLabel"));
 		Assert.Equal("1100400001", Host.Lookup(item + "ItemSprite").GetComponent<UISprite>().spriteName);
+		int dice = Bag.GetBagInstance().getCurPropNum("1104000001");
 		Host.Press(item + "BuyButton");
-		Boot.Until(() => Text(Arena + "Panel/objMessage/LblScore") == "70");
+		Boot.Until(() => Text(Arena + "Panel/objMessage/LblScore") == "70" && Bag.GetBagInstance().getCurPropNum("1104000001") == dice + 1);
 		Assert.Equal(StaticTableData.GetTips(108004), PopUp());
 		Host.Press(Arena + "ShopPanel/Shop/ShopItem3/BuyButton");
 		Boot.Until(() => TipsManager.isOpenTip());
@@ -292,6 +293,7 @@ public class ArenaTests
 		Host.Press(grab + "BtnGrab1");
 		Boot.Until(() => GameManager.GetUI() == UiType.Fight && SnatchLogic.Get().snatchCodeID >= 0);
 		Assert.Equal(fightType.PvP_skill_chip_snatch, GameData.fight_type);
+		Assert.Equal(5, HeroTeam.Get().TeamEnergy);
 		Assert.False(Boot.Shown(role.TrimEnd('/')));
 		Assert.False(Boot.Shown(role + "GrabPanel"));
 		bool won = Fight._resultFight == 1;

@@ -291,10 +291,10 @@ public class FightTests
 	{
 		// Wolf (attack 35, defence 12) against the Orc Chief (attack 80, defence 40).
 		List<string> steps = Play(Card("1106000002"), Card("1106000103"));
-		Assert.All(steps.Where(s => s[0] == 'r'), s => Assert.Equal("r1", s));
-		Assert.All(steps.Where(s => s[0] == 'l'), s => Assert.Equal("l68", s));
+		Assert.Equal(new[] { "r1" }, steps.Where(s => s[0] == 'r').Distinct());
+		Assert.Equal(new[] { "l68" }, steps.Where(s => s[0] == 'l').Distinct());
 		// The Orc Chief on the left, blessed: attack 80 + BleChallengeRise 10% = 88 against the Wolf's 12.
-		Assert.All(Play(Card("1106000103"), Card("1106000002"), true).Where(s => s[0] == 'r'), s => Assert.Equal("r76", s));
+		Assert.Equal(new[] { "r76" }, Play(Card("1106000103"), Card("1106000002"), true).Where(s => s[0] == 'r').Distinct());
 	}
 
 	[Fact]

@@ -196,13 +196,14 @@ public class TasksTests
 	{
 		ToQuietMap();
 		OpenTavern(1);
-		Boot.Until(() => TaskManager.getInstance()._delayMaxTime > 0);
+		Boot.Until(() => Heard(53).Count > 0);
+		Host.Frames(5);
+		Assert.Equal("{\"_msg_id\":53,\"store_id\":1}", Heard(53)[0]);
 		Assert.InRange(TaskManager.getInstance()._delayMaxTime, 3500, 3600);
 		Assert.Matches("^00:5[89]:[0-5][0-9]$", Text(Task + "static/UpdateTime"));
 		Assert.Equal(StaticTableData.GetTips("101018"), Text(Task + "ButtonTaskUpdate/Label"));
 
-		string held = RowTask(0)._id;
-		AcceptDaily(-1);
+		string held = RowTask(AcceptDaily(-1))._id;
 		Boot.Until(() => TaskManager.getInstance()._acceptedTaskNum == 1);
 		Assert.True(TaskManager.getInstance()._normalTaskPool.ContainsKey(held));
 		int diamonds = Bag.GetBagInstance().Get_int_Diamond();
@@ -215,10 +216,11 @@ public class TasksTests
 		for (int i = 0; i < count; i++) Assert.Equal(RowTask(i)._name, Text(Row(i) + "/Label"));
 	}
 
-	// The board as the world issue lays it out: side tile "21" beside spine tile "2" holds a blessing (Buff).
-	static bool At(string tile)
+	// The board as the world issue lays it out: the fork at spine tile "2" (north 1), its side tile "21" east holding
+	// a blessing (Buff).
+	static bool On(int north, int east)
 	{
-		Vector3 p = GameManager.adventure.transform.position, q = Host.BoardPos(int.Parse(tile) - 20, 1);
+		Vector3 p = GameManager.adventure.transform.position, q = Host.BoardPos(north, east);
 		return Mathf.Abs(p.x - q.x) < 0.01f && Mathf.Abs(p.z - q.z) < 0.01f;
 	}
 
@@ -249,15 +251,15 @@ public class TasksTests
 			Host.Press("btnChoose1");
 			Boot.Until(() => GameManager.GetState() == state.AdventureMap && GameManager.adventure != null && !GameManager.IsLoading);
 			Boot.Until(() => Text("BtnShowTask/LblCount") == "1");
-			for (int i = 0; i < 30 && !At("21"); i++)
+			for (int i = 0; i < 30 && !On(1, 1); i++)
 			{
 				if (GameManager.adventure.GetAction() == AdventureAction.ChooseDirection)
-					Host.Tap("Player/Dir" + (At("2") || Vector3.Distance(GameManager.adventure.transform.position, Host.BoardPos(1, 0)) < 0.01f ? 1 : 0));
+					Host.Tap("Player/Dir" + (On(1, 0) ? 1 : 0));
 				else
 					Host.Press("BtnRollDice");
 				Settled();
 			}
-			Assert.True(At("21"));
+			Assert.True(On(1, 1));
 			Task held = (Task)TaskManager.getInstance()._taskNormalList[task._id];
 			Boot.Until(() => held.isFinish() && Heard(51).Count == 1);
 			Assert.Equal("{\"_msg_id\":51,\"unique_id\":" + held._uniqueId + ",\"task_id\":" + task._id + ",\"pos\":1,\"m_amount\":0,\"e_amount\":1}", Heard(51)[0]);
@@ -330,6 +332,15 @@ public class TasksTests
 		Assert.Contains(Text("UIActivities/Camera/Anchor/RewardPanel/imgInfo0/name"),
 			Array.ConvertAll(gear, id => StaticTableData.Get_EquipData_ForKey(id).Get_StrValue_ForKey("Name")));
 		Assert.True(Boot.Shown("UIActivities/Camera/Anchor/RewardPanel"));
+
+		// The login reward: days logged in against the days it needs; claimed too early, it is refused.
+		Host.Press(Activity + "List/102001");
+		string login = Activity + "Content/102001/";
+		Boot.Until(() => Text(login + "Label0") != "" && !Waitting.isWaitting());
+		Assert.Equal(StaticTableData.GetTips("204002") + "[FFFFFF]1[-]" + StaticTableData.GetTips("204003") + "[FFFFFF]3[-]" + StaticTableData.GetTips("204004"), Text(login + "Label0"));
+		Host.Press(login + "Button1");
+		Boot.Until(() => TipsManager.isOpenTip());
+		Assert.Equal(StaticTableData.GetTips("200002"), Tip());
 	}
 
 	[Fact]
@@ -444,5 +455,54 @@ public class TasksTests
 		Boot.Until(() => Boot.Shown("UIMission/Camera"));
 		Assert.Equal(Table("1001002").Get_StrValue_ForKey("Name"), Text(list + "Mission0/LblTitle"));
 		Assert.False(Boot.Shown(list + "Mission1"));
+	}
+
+	[Fact]
+	public void TakingIsRefusedForATaskTakenOrAFullList()
+	{
+		ToQuietMap();
+		OpenTavern(1);
+		int row = AcceptDaily(-1);
+		Boot.Until(() => TaskManager.getInstance()._acceptedTaskNum == 1);
+		Host.Press(Row(row));
+		Host.Press(Task + "ButtonAccOrDelTask");
+		Boot.Until(() => TipsManager.isOpenTip());
+		Assert.Equal(StaticTableData.GetTips("111016"), Tip());
+		Assert.Equal(2, Heard(49).Count);
+		Host.Press("UI Tip/Camera/Anchor/Panel/TButtonEnsure");
+		for (int n = 2; n <= 5; n++)
+		{
+			row = AcceptDaily(row);
+			Boot.Until(() => TaskManager.getInstance()._acceptedTaskNum == n);
+		}
+		AcceptDaily(-1);
+		Assert.Equal(StaticTableData.GetTips("111009"), Tip());
+		Host.Frames(10);
+		Assert.Equal(6, Heard(49).Count);
+	}
+
+	// The held tasks' reply is cut at a fixed prefix: 32 characters before the first object, 33 from ten tasks on.
+	[Fact]
+	public void HeldReplyIsCutIntoItsTasks()
+	{
+		foreach (int n in new[] { 2, 10 })
+		{
+			var rows = new string[n];
+			for (int i = 0; i < n; i++) rows[i] = "{\"task_id\":\"110710100" + (i % 6 + 1) + "\",\"unique_id\":\"" + (i + 1) + "\",\"cur_e_amount\":" + i + "}";
+			string[] cut = TaskMsgLogic.Get().getArrayFromJson("{\"_msg_id\":50,\"count\":" + n + ",\"data\":[" + string.Join(",", rows) + "]}", 32, 33);
+			for (int i = 0; i < n; i++) Assert.Equal(rows[i], cut[i]);
+		}
+	}
+
+	// The gift's day text: the day the server sends, from the first to the seventh.
+	[Fact]
+	public void GiftDayIsKeptWithinTheWeek()
+	{
+		Boot.Start();
+		foreach (int day in new[] { 0, 1, 4, 7, 9 })
+		{
+			LoginGiftManager.setCurday(day);
+			Assert.Equal(StaticTableData.GetTips((101046 + Math.Clamp(day - 1, 0, 6)).ToString()), Text("UI EveryLogin/Camera/Anchor/Panel/static/LEveryDay"));
+		}
 	}
 }

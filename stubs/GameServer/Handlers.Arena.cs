@@ -7,12 +7,12 @@ namespace GameServer
 		public const int ArenaList = 25, ArenaResult = 26, ArenaChallenge = 57, ArenaShop = 58, ArenaBuy = 59, ArenaView = 131,
 			ArenaPoints = 47, AltarList = 27, AltarHire = 28, AltarDismiss = 29, AltarJoin = 31, AltarTime = 33,
 			AltarRefresh = 121, RaidStart = 102, RaidEnd = 103, RaidList = 104;
-		/// <summary>Energy a challenge or a raid takes; challenges a day; the points a newcomer to the arenaLadder holds;
+		/// <summary>Energy a challenge or a raid takes; challenges a day; the points a newcomer to the ladder holds;
 		/// the altar's offer lasts AltarPeriod seconds, AltarFreeRefreshes a period, then a refresh costs AltarRefreshPrice diamonds.</summary>
 		const int PvpEnergy = 5, ChallengesADay = 5, ArenaStartPoints = 100, AltarPeriod = 7200, AltarFreeRefreshes = 1, AltarRefreshPrice = 10,
 			AltarSlots = 4, PvpRefillPrice = 10;
 
-		/// <summary>The arenaLadder's first rungs, before any player: name, level, three heroes (RoleDes keys, "0" empty).</summary>
+		/// <summary>The ladder's first rungs, before any player: name, level, three heroes (RoleDes keys, "0" empty).</summary>
 		static readonly string[][] ArenaRivals =
 		{
 			new[] { "Aldric", "12", "1101100001", "1101100002", "1101100003" },
@@ -23,11 +23,10 @@ namespace GameServer
 			new[] { "Fiona", "2", "1101100005", "0", "0" },
 		};
 
-		/// <summary>The altar's heroes: RoleDes key, price in diamonds, star rank (1-5).</summary>
+		/// <summary>The altar's heroes: RoleDes key, price in diamonds.</summary>
 		static readonly string[,] Altar =
 		{
-			{ "1101100001", "10", "3" }, { "1101100002", "10", "3" }, { "1101100003", "10", "3" },
-			{ "1101100004", "15", "4" }, { "1101100005", "15", "4" }, { "1101100006", "20", "5" },
+			{ "1101100001", "10" }, { "1101100002", "10" }, { "1101100003", "10" }, { "1101100004", "15" }, { "1101100005", "15" }, { "1101100006", "20" },
 		};
 
 		/// <summary>The arena shop: store id, item (Item key), price in points, stock.</summary>
@@ -48,7 +47,7 @@ namespace GameServer
 		}
 
 		readonly Dictionary<Account, ArenaCamp> arenaCamps = new Dictionary<Account, ArenaCamp>();
-		/// <summary>The arena arenaLadder, best first: rival rows (string[]) and accounts.</summary>
+		/// <summary>The arena ladder, best first: rival rows (string[]) and accounts.</summary>
 		readonly List<object> arenaLadder = new List<object>(ArenaRivals);
 
 		void AddArena()
@@ -145,10 +144,16 @@ namespace GameServer
 			else
 			{
 				c.Fights++;
-				a.Energy -= PvpEnergy;
-				s.Send(Msg(Ids.Energy).Add("interval", 600).Add("cur_energy", a.Energy).Add("max_energy", a.EnergyMax));
+				SpendPvpEnergy(s);
 				s.Send(Msg(ArenaChallenge).Add("code", 0).Add("gid", LadderGid(rival)).Add("data", RivalSeats(LadderTeam(rival))));
 			}
+		}
+
+		void SpendPvpEnergy(Session s)
+		{
+			Account a = s.Account;
+			a.Energy -= PvpEnergy;
+			s.Send(Msg(Ids.Energy).Add("interval", 600).Add("cur_energy", a.Energy).Add("max_energy", a.EnergyMax));
 		}
 
 		/// <summary>The refill offer: its price, the energy it gives, refills today and allowed.</summary>
@@ -199,7 +204,7 @@ namespace GameServer
 			s.Send(Msg(ArenaShop).Add("item_ls", items).Add("price_ls", prices).Add("count", left).Add("store_ls", ids).Add("num_ls", owned));
 		}
 
-		/// <summary>Code 3: no such goods; 2: sold out; 1: too few points; 0: bought, into the bag, then the points (47).</summary>
+		/// <summary>Code 3: no such goods; 2: sold out; 1: too few points; 0: bought, into the bag, then the points (47) and items (45).</summary>
 		void ArenaShopBuy(Session s, Req r)
 		{
 			Account a = s.Account;
@@ -216,8 +221,10 @@ namespace GameServer
 				a.Bag[ArenaGoods[i, 1]] = a.Bag.GetValueOrDefault(ArenaGoods[i, 1]) + 1;
 			}
 			s.Send(Msg(ArenaBuy).Add("code", code.ToString()));
-			if (code == 0)
-				s.Send(Msg(ArenaPoints).Add("score", c.Points.ToString()));
+			if (code != 0)
+				return;
+			s.Send(Msg(ArenaPoints).Add("score", c.Points.ToString()));
+			PushItems(s);
 		}
 
 		// ---- the altar's mercenaries ----
@@ -353,8 +360,7 @@ namespace GameServer
 				s.Send(PvpNoEnergy(RaidStart, a));
 				return;
 			}
-			a.Energy -= PvpEnergy;
-			s.Send(Msg(Ids.Energy).Add("interval", 600).Add("cur_energy", a.Energy).Add("max_energy", a.EnergyMax));
+			SpendPvpEnergy(s);
 			s.Send(Msg(RaidStart).Add("code", 0).Add("data", RivalSeats(LadderTeam(c.RaidRivals[i]))));
 		}
 

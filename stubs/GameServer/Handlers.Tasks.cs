@@ -178,16 +178,38 @@ namespace GameServer
 				s.Send(Msg(Ids.RoleGold).Add("gold", a.Diamonds));
 		}
 
-		/// <summary>Team exp, hero exp and gold (and diamonds, an item) of a task row to the account.</summary>
-		void Reward(Account a, string[] row)
+		/// <summary>An item, an equipment piece or a skill card to the account, and that bag to the client.</summary>
+		void Give(Session s, string id)
 		{
+			Account a = s.Account;
+			if (id.StartsWith("1102"))
+			{
+				NewEquip(a, id);
+				PushEquips(s);
+			}
+			else if (id.StartsWith("1103"))
+			{
+				NewSkill(a, id, 1);
+				PushSkills(s);
+			}
+			else
+			{
+				a.Bag[id] = a.Bag.GetValueOrDefault(id) + 1;
+				PushItems(s);
+			}
+		}
+
+		/// <summary>Team exp, hero exp and gold (and diamonds, an item) of a task row to the account.</summary>
+		void Reward(Session s, string[] row)
+		{
+			Account a = s.Account;
 			a.Role.Exp += int.Parse(row[4]);
 			foreach (Hero hero in a.Role.Team)
 				if (hero != null)
 					hero.Exp += int.Parse(row[5]);
 			a.Gold += int.Parse(row[6]);
 			if (row[7] != "0")
-				a.Bag[row[7]] = a.Bag.GetValueOrDefault(row[7]) + 1;
+				Give(s, row[7]);
 			if (row.Length > 8)
 				a.Diamonds += int.Parse(row[8]);
 		}
@@ -207,7 +229,7 @@ namespace GameServer
 			if (h.Type == "1")
 				b.Done++;
 			string[] row = Row(h.Id);
-			Reward(a, row);
+			Reward(s, row);
 			Obj reply = Msg(52).Add("code", 0).Add("exp", int.Parse(row[4])).Add("exp_hero", int.Parse(row[5])).Add("money", int.Parse(row[6]));
 			for (int i = 0; i < 3; i++)
 				reply.Add("level" + (i + 1), a.Role.Team[i]?.Level ?? 0);
@@ -263,7 +285,7 @@ namespace GameServer
 			if (b.Events.GetValueOrDefault(id) == "0")
 			{
 				b.Events[id] = "1";
-				Reward(s.Account, Row(id));
+				Reward(s, Row(id));
 				PushRole(s);
 				PushTeam(s);
 			}
@@ -343,7 +365,7 @@ namespace GameServer
 				if (pray)
 				{
 					string card = aid == "101002" ? "110200000" + random.Next(1, 7) : "110300000" + random.Next(1, 6);
-					a.Bag[card] = a.Bag.GetValueOrDefault(card) + 1;
+					Give(s, card);
 					reply.Add("func_id", card).Add("count", taken + 1);
 				}
 			}
