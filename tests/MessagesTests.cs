@@ -321,8 +321,8 @@ public class MessagesTests
 		Boot.Until(() => MessMsgLogic.MsgAList.Count == before + 3);
 		string[] expected = {
 			"[fd9a00]Rival[-] beat you in the arena.",
-			"[fd9a00]Thief[-] took your fragment [fd9a00]Power Strike Page 2[-] and won.",
-			"[fd9a00]Thief[-] took your fragment [fd9a00]Power Strike Page 1[-] and failed." };
+			"[fd9a00]Thief[-] tried to take your fragment [fd9a00]Power Strike Page 2[-] and succeeded.",
+			"[fd9a00]Thief[-] tried to take your fragment [fd9a00]Power Strike Page 1[-] and failed." };
 		for (int i = 0; i < 3; i++)
 			Assert.Equal(expected[i], ((LeaveMessage)MessMsgLogic.MsgAList[before + i]).content);
 		Assert.False(Boot.Server.Mail("nobody here", 9, "Rival"));

@@ -106,12 +106,12 @@ public class RolesTests
 		Assert.Equal("Wooden Sword", Text(Role + "ETipPanel/info/value/name"));
 		Host.Press(Role + "ETipPanel/BtnChangeEquip");
 		Boot.Until(() => Bag.GetBagInstance().Get_int_Money() == 1020);
-		Assert.Equal("Sold for +20", PopUp());
+		Assert.Equal("Sold! Gold +20", PopUp());
 		Assert.Equal(12, MarkPageForData.getInstance().equipNum);
 		// The worn Dragon Sword (purple) asks first; the server keeps a worn piece.
 		Host.Press(Role + "ItemPanel/PanelClipEquip/page2/page_20");
 		Host.Press(Role + "ETipSuitPanel/BtnChangeEquip");
-		Assert.Equal("Sell this equipment?", Tip());
+		Assert.Equal("Rare equipment will be sold. Continue?", Tip());
 		Host.Press("UI Tip/Camera/Anchor/Panel/TButtonEnsure");
 		Boot.Until(() => TipsManager.isOpenTip());
 		Assert.Equal("Sell failed.", Tip());
@@ -131,7 +131,7 @@ public class RolesTests
 		});
 		Assert.Contains("\"quality_1\":1,\"quality_2\":1,\"quality_3\":0,\"quality_4\":0,\"quality_5\":0", sent);
 		// Two wooden swords (20 each), two leather caps and two iron gloves (40 each).
-		Assert.Equal("Sold for +200", PopUp());
+		Assert.Equal("Sold! Gold +200", PopUp());
 		Assert.Equal(6, MarkPageForData.getInstance().equipNum);
 		Assert.Equal("1", Text(Role + "ItemPanel/PanelClipEquip/Page/MaxPage"));
 		Assert.False(Boot.Shown(Role + "SiftPanel"));
