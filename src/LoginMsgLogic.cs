@@ -626,6 +626,7 @@ public class LoginMsgLogic
         {
             string new_name = JsonForIOS.GetValue(strData, "name");
             HeroTeam.Get().RoleTeam[0].Set_string_Name(new_name);
+            HeroTeam.Get().TeamName = new_name;
             ReNameManager.getInstance().closeRename();
             GameManager.Refresh();
         }

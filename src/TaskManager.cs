@@ -316,7 +316,8 @@ public class TaskManager
 	}
 	
 	/// <summary>
-	/// Only type "1" (daily) tasks move the selection back one row. When the selection reaches the
+	/// Only type "1" (daily) tasks join the held list, with the unique id and position the server gave,
+	/// and move the selection back one row once the rows are drawn without it. When the selection reaches the
 	/// top, the detail panel in _taskObjPool[3] is hidden and the reward cards are cleared. Other
 	/// types change nothing here.
 	/// </summary>
@@ -324,6 +325,10 @@ public class TaskManager
 	{
 		if(_curTaskType == "1")//日常
 		{
+			Task task = getTaskByBag(_curTaskId);
+			task._uniqueId = unique;
+			task._pos = pos;
+			TaskUIManager.updateTaskPoolShowPage();
 			_acceptedTaskNum++;
 			_curTaskPoolIndex--;
 			if(_curTaskPoolIndex<=0)

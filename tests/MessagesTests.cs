@@ -28,7 +28,7 @@ public class MessagesTests
 	}
 
 	// Logs the account in again from the world map, as LoginTests does; the game sends what waited (107).
-	static void Relogin(string account)
+	internal static void Relogin(string account)
 	{
 		Boot.AtLogin();
 		Host.Type("UI LOGIN/Camera/AnchorCenter/Panel/InputID/Label", account);
@@ -138,6 +138,7 @@ public class MessagesTests
 		Host.Press(rename + "ButtoncReName");
 		Boot.Until(() => !Boot.Shown("UI Rename/Camera"));
 		Assert.Equal(name, HeroTeam.Get().RoleTeam[0].Get_string_Name());
+		Assert.Equal(name, Text("mapWorldManage/playerName"));
 
 		Host.Press("ButtonSettingX");
 		Assert.False(Boot.Shown("UI Setting/Camera"));

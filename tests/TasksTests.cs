@@ -59,10 +59,10 @@ public class TasksTests
 
 	static TableData Table(string id) { return StaticTableData.getTaskTable(id); }
 
-	// Selects the first daily row after the given one and accepts its task.
-	static int AcceptDaily(int after)
+	// Selects the first daily row and accepts its task (a task taken leaves the rows).
+	static int AcceptDaily()
 	{
-		int row = after + 1;
+		int row = 0;
 		while (RowTask(row)._type != "1") row++;
 		Host.Press(Row(row));
 		Host.Press(Task + "ButtonAccOrDelTask");
@@ -107,7 +107,7 @@ public class TasksTests
 		Assert.Equal("0/5", Text(Task + "Value/taskNum"));
 		Assert.Equal("0/5", Text(Task + "Value/todayTask"));
 
-		AcceptDaily(-1);
+		AcceptDaily();
 		Boot.Until(() => TaskManager.getInstance()._acceptedTaskNum == 1);
 		Assert.Equal("1/5", Text(Task + "Value/taskNum"));
 
@@ -119,14 +119,13 @@ public class TasksTests
 		Boot.Until(() => GameManager.GetUI() == UiType.None && !GameScript.IsActive());
 		OpenTavern(1);
 		Assert.Equal("1/5", Text(Task + "Value/todayTask"));
-		int row = -1;
 		for (int n = 1; n <= 4; n++)
 		{
-			row = AcceptDaily(row);
+			AcceptDaily();
 			Boot.Until(() => TaskManager.getInstance()._acceptedTaskNum == n);
 		}
 		int asked = Heard(49).Count;
-		AcceptDaily(-1);
+		AcceptDaily();
 		Assert.Equal(StaticTableData.GetTips("111011"), Tip());
 		Host.Frames(10);
 		Assert.Equal(asked, Heard(49).Count);
@@ -139,10 +138,9 @@ public class TasksTests
 	{
 		ToQuietMap();
 		OpenTavern(1);
-		int row = -1;
 		for (int n = 1; n <= 3; n++)
 		{
-			row = AcceptDaily(row);
+			AcceptDaily();
 			Boot.Until(() => TaskManager.getInstance()._acceptedTaskNum == n);
 		}
 		OpenHeld();
@@ -203,7 +201,7 @@ public class TasksTests
 		Assert.Matches("^00:5[89]:[0-5][0-9]$", Text(Task + "static/UpdateTime"));
 		Assert.Equal(StaticTableData.GetTips("101018"), Text(Task + "ButtonTaskUpdate/Label"));
 
-		string held = RowTask(AcceptDaily(-1))._id;
+		string held = RowTask(AcceptDaily())._id;
 		Boot.Until(() => TaskManager.getInstance()._acceptedTaskNum == 1);
 		Assert.True(TaskManager.getInstance()._normalTaskPool.ContainsKey(held));
 		int diamonds = Bag.GetBagInstance().Get_int_Diamond();
@@ -231,10 +229,13 @@ public class TasksTests
 			|| GameManager.adventure.GetAction() == AdventureAction.TriggerEvent, 600);
 	}
 
-	[Fact]
-	public void AdventureEventCountsTowardAHeldTask()
+	// Straight from the tavern, or after logging in again (the held tasks come with entering the game).
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void AdventureEventCountsTowardAHeldTask(bool relog)
 	{
-		ToQuietMap();
+		string account = ToQuietMap();
 		OpenTavern(1);
 		int row = 0;
 		while (RowTask(row)._eventAim != TaskManager.TASK_GET_BUFF) row++;
@@ -242,9 +243,13 @@ public class TasksTests
 		Host.Press(Row(row));
 		Host.Press(Task + "ButtonAccOrDelTask");
 		Boot.Until(() => TaskManager.getInstance()._acceptedTaskNum == 1);
-		OpenHeld();
 		Host.Press(Task + "TavernClose");
 		Boot.Until(() => GameManager.GetUI() == UiType.None && !GameScript.IsActive());
+		if (relog)
+		{
+			MessagesTests.Relogin(account);
+			Boot.CloseAll();
+		}
 		try
 		{
 			Host.Press("MapBig/Monster01");
@@ -458,27 +463,22 @@ public class TasksTests
 	}
 
 	[Fact]
-	public void TakingIsRefusedForATaskTakenOrAFullList()
+	public void ATaskTakenLeavesTheRowsAndAFullListIsRefused()
 	{
 		ToQuietMap();
 		OpenTavern(1);
-		int row = AcceptDaily(-1);
+		string taken = RowTask(AcceptDaily())._id;
 		Boot.Until(() => TaskManager.getInstance()._acceptedTaskNum == 1);
-		Host.Press(Row(row));
-		Host.Press(Task + "ButtonAccOrDelTask");
-		Boot.Until(() => TipsManager.isOpenTip());
-		Assert.Equal(StaticTableData.GetTips("111016"), Tip());
-		Assert.Equal(2, Heard(49).Count);
-		Host.Press("UI Tip/Camera/Anchor/Panel/TButtonEnsure");
+		for (int i = 0; Boot.Shown(Row(i)); i++) Assert.NotEqual(taken, RowTask(i)._id);
 		for (int n = 2; n <= 5; n++)
 		{
-			row = AcceptDaily(row);
+			AcceptDaily();
 			Boot.Until(() => TaskManager.getInstance()._acceptedTaskNum == n);
 		}
-		AcceptDaily(-1);
+		AcceptDaily();
 		Assert.Equal(StaticTableData.GetTips("111009"), Tip());
 		Host.Frames(10);
-		Assert.Equal(6, Heard(49).Count);
+		Assert.Equal(5, Heard(49).Count);
 	}
 
 	// The held tasks' reply is cut at a fixed prefix: 32 characters before the first object, 33 from ten tasks on.

@@ -283,6 +283,7 @@ namespace GameServer
 			s.Send(Msg(Ids.BuildingList).Add("build_data", a.Buildings.ToArray<object>()));
 			s.Send(Msg(Ids.MapOpened).Add("map_opened", a.MapOpened));
 			PushEvents(s);
+			TasksHeld(s, r);
 			s.Send(Msg(Ids.DailyGift).Add("code", a.GiftTaken ? 1 : 0).Add("day", a.GiftStreak));
 			s.Send(Msg(Ids.OfflineExp).Add("exp", a.OfflineExp).Add("exp_hero", a.OfflineExp).Add("cur_time", offline));
 			var notice = new Obj().Add("chat_id", 1).Add("gid", 0).Add("type", 1).Add("name", "Notice")
