@@ -16,8 +16,9 @@ public class Tk2dClick : MonoBehaviour
 
 public static partial class Host
 {
-	// The board: a spine of tiles going north from the origin "1" to the chief boss "13"; beside each spine tile
-	// a dead-end tile, east and west in turn, named 21..31 and holding these events (null: the transport to "3").
+	// The board: a spine of tiles going north from the origin "1" to the chief boss "13"; beside each spine tile but the
+	// chief's a dead-end tile, west and east in turn, named 20..31: a boss (a TileBoss, not the chief) beside the origin,
+	// then these events (null: the transport to "3").
 	static readonly object[] BoardSides = {
 		AdventureEvent.Buff, AdventureEvent.Debuff, AdventureEvent.PowerDown, AdventureEvent.PowerUp, AdventureEvent.Sale,
 		AdventureEvent.Treasure, AdventureEvent.Equip, AdventureEvent.Item, AdventureEvent.LoseGold, null, AdventureEvent.Battle };
@@ -110,6 +111,7 @@ public static partial class Host
 			Tile((a + 1).ToString(), a, 0);
 		Add<TileOrigin>("1");
 		Add<TileBoss>(Tile("13", 12, 0)).mIsChiefU3D = true;
+		Add<TileBoss>(Tile("20", 0, -1));
 		for (int a = 1; a <= 11; a++)
 		{
 			string side = Tile((a + 20).ToString(), a, a % 2 == 1 ? 1 : -1);
@@ -133,7 +135,7 @@ public static partial class Host
 	// Work: the hero ("Player") with its camera, dice and direction buttons, and the board's screens.
 	static void SceneWork()
 	{
-		Adventure adv = Add<Adventure>("Player");
+		Adventure adv = Add<Adventure>("Player", false);
 		adv.GetComponent<BoxCollider>().size = new Vector3(2, 2, 2);
 		Camera cam = Obj("Player/Main Camera").GetComponent<Camera>();
 		cam.transform.localPosition = new Vector3(0, 100, 0);
@@ -193,6 +195,18 @@ public static partial class Host
 		adv.mObjUIResultCamera = Obj("UIResult/Camera");
 		adv.mObjUIResultWin = Obj(result + "win");
 		adv.mObjUIResultLose = Obj(result + "lose");
+		string win = result + "win/1400100080/jiesuanjiemian/", lose = result + "lose/1400100079/jiesuanjiemian/";
+		foreach (string n in new[] { "mLblAwardExpWin", "mLblAwardGoldWin", "LResultTitleWin", "mLblAwardExpLose", "mLblAwardGoldLose", "LResultTitleLose", "LResultDescribing" })
+			typeof(Adventure).GetField(n).SetValue(adv, Obj((n.EndsWith("Win") ? win : lose) + n).GetComponent<UILabel>());
+		adv.mLblButtonLabel = Obj(win + "BtnComfirm/Label").GetComponent<UILabel>();
+		adv.ResultParticleSystem = Obj(win + "ResultParticleSystem").GetComponent<ParticleSystem>();
+		adv.mObjResultRoleInfoWin = new GameObject[3];
+		adv.mObjResultRoleInfoLose = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			adv.mObjResultRoleInfoWin[i] = Obj(win + "ResultRoleInfoWin_" + i);
+			adv.mObjResultRoleInfoLose[i] = Obj(lose + "ResultRoleInfoLose_" + i);
+		}
 		Fill(adv);
 
 		string dice = "UIMagicDice/Camera/Anchor/Panel/";
@@ -252,8 +266,8 @@ public static partial class Host
 		b.mIsOpenChildU3D = id != PropBagIdType.ID_Magic_Dice;
 	}
 
-	// A tap on the screen where the object shows through the board's camera (on the screen's centre with no object):
-	// the mouse goes down for two frames, then up.
+	// A tap on the screen where the object shows through the camera of its screen (the camera it sits under, else the
+	// board's), on the screen's centre with no object: the mouse goes down for two frames, then up.
 	public static void Tap(string path)
 	{
 		Vector3 p = new Vector3(Screen.width / 2, Screen.height / 2, 0);
@@ -261,7 +275,9 @@ public static partial class Host
 		{
 			GameObject g = Target(path);
 			if (g == null) return;
-			Camera cam = GameManager.adventure != null ? GameManager.adventure.mCameraU3D : Camera.main;
+			Camera cam = null;
+			for (Transform t = g.transform; t != null && cam == null; t = t.parent) cam = Has<Camera>(t.gameObject);
+			if (cam == null) cam = GameManager.adventure != null ? GameManager.adventure.mCameraU3D : Camera.main;
 			p = cam.WorldToScreenPoint(g.transform.position);
 		}
 		Engine.MousePosition = new Vector3(p.x, p.y, 0);

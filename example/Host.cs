@@ -179,13 +179,13 @@ public static partial class Host
 	public static GameObject Obj(string path) { return GameObject.Find(path); }
 
 	// Adds a script as the scene holds it: its object waits inactive (no Awake) until the scene is set up,
-	// and the inspector references it leaves unset get placeholders first.
-	public static T Add<T>(string path) where T : Component
+	// and the inspector references it leaves unset get placeholders first (unless the caller fills them after setting its own).
+	public static T Add<T>(string path, bool fill = true) where T : Component
 	{
 		GameObject g = Obj(path);
 		if (!held.Contains(g)) { held.Add(g); heldActive.Add(g.active); g.active = false; }
 		T c = g.AddComponent<T>();
-		Fill(c);
+		if (fill) Fill(c);
 		return c;
 	}
 
@@ -321,7 +321,17 @@ public static partial class Host
 		GameObject g = Lookup(path);
 		if (g == null) Console.WriteLine("host: no object " + path);
 		else if (!Shown(g)) { Console.WriteLine("host: " + PathOf(g) + " is hidden"); g = null; }
+		else if (Off(g)) { Console.WriteLine("host: " + PathOf(g) + " is disabled"); g = null; }
 		return g;
+	}
+
+	// A touch lands on the object's collider: one switched off (all a disabled UIButton is) or a switched-off tk2dButton
+	// reaches nothing. An object without a collider here stands for one the scene holds.
+	static bool Off(GameObject g)
+	{
+		Collider c = Has<Collider>(g);
+		tk2dButton b = Has<tk2dButton>(g);
+		return c != null && !c.enabled || b != null && !b.enabled;
 	}
 
 	public static void Press(string path)

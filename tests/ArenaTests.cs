@@ -65,7 +65,7 @@ public class ArenaTests
 		Assert.Equal(won ? 1 : 0, GameManager.m_Fight.ArenaResultMsgCode);
 		Fight f = GameManager.m_Fight;
 		Boot.Until(() => Host.Shown(f.m_UIEnd_w) || Host.Shown(f.m_UIEnd_l), 4000);
-		Host.Press(won ? "ButtonOk" : "ButtonBackWorld");
+		Host.Press(won ? FightTests.Ok : FightTests.Leave);
 		Assert.Equal(UiType.Arena, GameManager.GetUI());
 		Assert.True(Boot.Shown("UIArena/Camera"));
 		Assert.Equal(StaticTableData.GetTips(109038), PopUp());
@@ -300,7 +300,7 @@ public class ArenaTests
 		Assert.Equal(won ? 0 : 1, SnatchLogic.Get().snatchCodeID);
 		Fight f = GameManager.m_Fight;
 		Boot.Until(() => Host.Shown(f.m_UIEnd_w) || Host.Shown(f.m_UIEnd_l), 4000);
-		Host.Press(won ? "ButtonOk" : "ButtonBackWorld");
+		Host.Press(won ? FightTests.Ok : FightTests.Leave);
 		Assert.Equal(UiType.PlayerEquip, GameManager.GetUI());
 		Assert.True(Boot.Shown("UI Tip/Camera"));
 		Assert.Equal(StaticTableData.GetTips(won ? "113008" : "113010"), Tip());

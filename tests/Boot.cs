@@ -35,24 +35,22 @@ public static class Boot
 		Assert.True(cond(), "condition not reached in " + maxFrames + " frames (state " + GameManager.GetState() + ", panel open " + GameManager.isOpenUI() + ", tip open " + TipsManager.isOpenTip() + " " + Host.Lookup("UI Tip/Camera/Anchor/Panel/Tip").GetComponent<UILabel>().text + ")");
 	}
 
-	// The login screen, logging out of the world map first (MapWorldManage's Exit) when the game is in it.
+	// The login screen, logging out of the world map first (MapWorldManage's Exit) when the game is in it, off a board
+	// (a map, the tower) back to the world map first by the board's own button.
 	public static void AtLogin()
 	{
 		Start();
 		if (GameManager.GetState() != state.login)
 		{
 			CloseAll();
-			if (GameManager.GetState() == state.WorldMap) Host.Click("ButtonWorld Exit");
-			else
+			if (GameManager.GetState() != state.WorldMap)
 			{
-				// Off the world map (a board, the tower) a test leaves as the world map's Exit does.
-				GameManager.Set_state(state.login);
-				MyMsgLogic.Get().SendLogout();
-				MyNetLogic.Get().Disconnect();
-				MyNetLogic.Get().init();
-				Waitting.connSucc(false);
-				Waitting.endLoad();
+				Host.Click("BtnBackToWorld");
+				Until(() => GameManager.GetState() == state.WorldMap && GameManager.worldManage != null && !GameManager.IsLoading);
+				Host.Frames(5);
+				CloseAll();
 			}
+			Host.Click("ButtonWorld Exit");
 		}
 		Until(() => GameManager.GetState() == state.login && LoginUIManager._cameraList.ContainsKey(0) && ((GameObject)LoginUIManager._cameraList[0]).active);
 	}

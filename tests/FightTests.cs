@@ -6,6 +6,9 @@ using Xunit;
 // The fight: started by a board's tile, computed and played out, confirmed or fought again; then the rules it rests on.
 public class FightTests
 {
+	// The end screens' "Leave" buttons: Ok on a win, BackWorld on a loss.
+	internal const string Ok = "PanelEnd/win/1400100080/jiesuanjiemian/Buttons/Button1", Leave = "PanelEnd/lose/1400100079/jiesuanjiemian/Buttons/Button1";
+
 	// A fresh account on map 101001's board (entered as the world's map list does), the hero on its first tile; after the
 	// play, the fight's end screen is closed by its own button and the board left for the world map.
 	static void OnBoard(System.Action<Fight> play)
@@ -19,8 +22,8 @@ public class FightTests
 		}
 		finally
 		{
-			if (Host.Shown(f.m_UIEnd_w)) Host.Press("ButtonOk");
-			if (Host.Shown(f.m_UIEnd_l)) Host.Press("ButtonBackWorld");
+			if (Host.Shown(f.m_UIEnd_w)) Host.Press(Ok);
+			if (Host.Shown(f.m_UIEnd_l)) Host.Press(Leave);
 			Boot.CloseAll();
 			if (GameManager.GetState() == state.AdventureMap)
 			{
@@ -44,10 +47,10 @@ public class FightTests
 		Host.Frames(5);
 	}
 
-	// The hero set down on a tile (walking the board is the world's part); its event sends ID_start_battle.
+	// The hero walked to a tile (as the world's tests walk); its event sends ID_start_battle.
 	static void Land(string tile)
 	{
-		GameManager.adventure.transform.position = GameObject.Find(tile).transform.position;
+		WorldTests.WalkTo(tile);
 		Boot.Until(() => GameManager.GetUI() == UiType.Fight);
 	}
 
@@ -61,7 +64,7 @@ public class FightTests
 	{
 		Land("13");
 		Played(f);
-		Host.Press("ButtonOk");
+		Host.Press(Ok);
 		Boot.Until(() => Boot.Shown("UIResult/Camera/Anchor/Panel/win"));
 		Host.Click("BtnComfirm");
 		ToWorld();
@@ -70,7 +73,7 @@ public class FightTests
 	// The speed button pressed until the play runs at that speed.
 	static void Speed(Fight f, float speed)
 	{
-		if (f.speedAnimation != speed) Host.Press("ButtonFightSpeed");
+		if (f.speedAnimation != speed) Host.Press("BtnSpeed");
 	}
 
 	static string Label(GameObject screen, string path)
@@ -91,7 +94,7 @@ public class FightTests
 			Assert.Equal("Wolf", f.team_R[1].Get_name());
 			Assert.Equal(HeroTeam.Get().RoleTeam[0].Get_string_Name(), f.Name_L.text);
 			Played(f);
-			Host.Press("ButtonOk");
+			Host.Press(Ok);
 			Boot.Until(() => GameManager.GetUI() == UiType.None && GameManager.adventure.GetAction() == AdventureAction.StandBy);
 
 			Land("13");
@@ -135,39 +138,40 @@ public class FightTests
 			Land("31");
 			Assert.False(f.BtnSkip.GetComponent<UIButton>().isEnabled);
 			Speed(f, 1);
-			Host.Press("ButtonFightSpeed");
+			Host.Press("BtnSpeed");
 			Assert.Equal(2f, f.speedAnimation);
 			Assert.Equal(2f, Time.timeScale);
-			Assert.Equal(StaticTableData.GetTips("102069"), Host.Lookup("ButtonFightSpeed/Label").GetComponent<UILabel>().text);
+			Assert.Equal(StaticTableData.GetTips("102069"), Host.Lookup("BtnSpeed/Label").GetComponent<UILabel>().text);
 			Boot.Until(() => f.BtnSkip.GetComponent<UIButton>().isEnabled);
 			Assert.False(f.m_UIEnd_w.active);
 			Host.Press("BtnSkip");
 			Assert.True(f.m_UIEnd_w.active);
 			Host.Frames(5);
 			Assert.NotEqual("0/180", f.showRHp.text);
-			Host.Press("ButtonFightSpeed");
+			Host.Press("BtnSpeed");
 			Assert.Equal(1f, Time.timeScale);
-			Assert.Equal(StaticTableData.GetTips("103081"), Host.Lookup("ButtonFightSpeed/Label").GetComponent<UILabel>().text);
+			Assert.Equal(StaticTableData.GetTips("103081"), Host.Lookup("BtnSpeed/Label").GetComponent<UILabel>().text);
 		});
 	}
 
+	// Diamonds spent on the board's items, the magic die's 1 taking the hero to the fork beside the boss (not the chief);
+	// its fight lost, fought again for its price till the diamonds run out, left for the lose screen's Upgrade; then, on
+	// the map again, a won fight's Ok.
 	[Fact]
-	public void OkCreditsAWinAndALostFightIsFoughtAgainForItsPriceThenLeft()
+	public void ALostFightIsFoughtAgainForItsPriceTillTheDiamondsRunOutThenLeftAndOkCreditsAWin()
 	{
 		OnBoard(f =>
 		{
-			Land("31");
-			Played(f);
-			int money = Bag.GetBagInstance().Get_int_Money();
-			int[] hp = f.team_L.Select(m => m == null ? 0 : m.Get_hp() + m.Get_int_MaxHp() / 10).ToArray();
-			Host.Press("ButtonOk");
-			Boot.Until(() => GameManager.GetUI() == UiType.None && Bag.GetBagInstance().Get_int_Money() == money + 40);
-			for (int i = 0; i < GameData.teamCountL; i++)
-				Assert.Equal(Mathf.Max(1, Mathf.Min(hp[i], HeroTeam.Get().RoleTeam[i].Get_int_SumMaxHp())), HeroTeam.Get().RoleTeam[i].Get_int_Hp());
-
-			Fight._fightType = 2;   // a boss tile that is not the chief's (TileBoss)
-			MapMsgLogic.Get().sendStartBattleMsg();
-			Boot.Until(() => GameManager.GetUI() == UiType.Fight);
+			string[][] items = { new[] { "BtnHealingPotion", "PanelHealingPotion/BtnOkey" }, new[] { "BtnAngelBlessing", "PanelAngelBlessing/BtnOkey" },
+				new[] { "BtnMagicDice", "UIMagicDice/Camera/Anchor/Panel/Dice1", "UIMagicDice/Camera/Anchor/Panel/BtnOkey" } };
+			int[] left = { 40, 20, 10 };
+			for (int i = 0; i < 3; i++)
+			{
+				foreach (string b in items[i]) Host.Press(b);
+				Boot.Until(() => Bag.GetBagInstance().Get_int_Diamond() == left[i]);
+			}
+			Land("20");
+			Assert.Equal(2, Fight._fightType);
 			float speed = f.speedAnimation;
 			Speed(f, 2);
 			Played(f);
@@ -175,19 +179,41 @@ public class FightTests
 			Assert.Equal(2, Fight._resultFight);
 			Boot.Until(() => f.m_UILabelReGold.text == "5");
 			Assert.False(f.m_BtnComposeSkill.active || f.m_BtnConscribeRole.active || f.m_BtnStrengthenEquip.active);
-			int diamonds = Bag.GetBagInstance().Get_int_Diamond();
+			for (int diamonds = 10; diamonds > 0; diamonds -= 5)
+			{
+				Host.Press(Host.PathOf(f.m_BtnReChallenge));
+				Boot.Until(() => !f.m_UIEnd_l.active && Bag.GetBagInstance().Get_int_Diamond() == diamonds - 5);
+				FightMan hero = f.team_L[0];
+				Assert.Equal(hero.int_Dc + hero.int_Dc * 10 / 100, hero.int_skill_Dc);
+				Played(f);
+				Assert.True(f.m_UIEnd_l.active);
+			}
 			Host.Press(Host.PathOf(f.m_BtnReChallenge));
-			Boot.Until(() => !f.m_UIEnd_l.active && Bag.GetBagInstance().Get_int_Diamond() == diamonds - 5);
-			FightMan hero = f.team_L[0];
-			Assert.Equal(hero.int_Dc + hero.int_Dc * 10 / 100, hero.int_skill_Dc);
-			Played(f);
+			Boot.Until(() => TipsManager.isOpenTip());
+			Assert.Equal(StaticTableData.GetTips("106029"), Host.Lookup("UI Tip/Camera/Anchor/Panel/Tip").GetComponent<UILabel>().text);
+			Host.Press("UI Tip/Camera/Anchor/Panel/TButtonEnsure");
 			Assert.True(f.m_UIEnd_l.active);
 			Speed(f, speed);
-			Host.Press("ButtonBackWorld");
+			Host.Press(Leave);
 			Assert.False(GameManager.isFighting);
 			Assert.True(Boot.Shown("UIResult/Camera/Anchor/Panel/lose"));
-			Host.Press("UIResult/Camera/Anchor/Panel/lose/1400100079/jiesuanjiemian/BtnComfirm");
+			Assert.False(Host.Lookup("1400100079/jiesuanjiemian/btnComposeSkill").GetComponent<Collider>().enabled);   // no research (109001) yet
+			Host.Press("1400100079/jiesuanjiemian/btnStrengthenEquip");
+			Boot.Until(() => GameManager.GetState() == state.WorldMap && GameManager.GetUI() == UiType.PlayerEquip);
+			Assert.Equal(2, GameManager._resultExitType);
+			Host.Press("UI ROLE INFO/Camera/Anchor/Panel/BackGround/ButtonXRole");
+			Assert.Equal(-1, GameManager._resultExitType);
+
 			ToWorld();
+			EnterMap();
+			Land("31");
+			Played(f);
+			int money = Bag.GetBagInstance().Get_int_Money();
+			int[] hp = f.team_L.Select(m => m == null ? 0 : m.Get_hp() + m.Get_int_MaxHp() / 10).ToArray();
+			Host.Press(Ok);
+			Boot.Until(() => GameManager.GetUI() == UiType.None && Bag.GetBagInstance().Get_int_Money() == money + 40);
+			for (int i = 0; i < GameData.teamCountL; i++)
+				Assert.Equal(Mathf.Max(1, Mathf.Min(hp[i], HeroTeam.Get().RoleTeam[i].Get_int_SumMaxHp())), HeroTeam.Get().RoleTeam[i].Get_int_Hp());
 		});
 	}
 
@@ -197,28 +223,18 @@ public class FightTests
 		OnBoard(f =>
 		{
 			Land("31");
-			Tap(f, f.gobj_card_LR[3]);
+			Host.Tap("Card3");
 			Assert.True(f.m_UILabel.active);
 			Assert.Equal("Goblin", f.m_UILabelName.text);
 			Assert.Equal("1", f.m_UILabelLevel.text);
 			Assert.Equal(f.team_R[0].Get_Dc().ToString(), f.m_UILabel0.text);
 			Assert.Equal(f.team_R[0].Get_SpeedLv().ToString(), f.m_UILabel6.text);
-			Tap(f, f.gobj_card_LR[0]);
+			Host.Tap("Card0");
 			Assert.Equal(f.team_L[0].Get_name(), f.m_UILabelName.text);
-			Tap(f, null);
+			Host.Tap("");
 			Assert.False(f.m_UILabel.active);
 			Played(f);
 		});
-	}
-
-	// A touch where the object shows through the fight's camera (off every card with no object).
-	static void Tap(Fight f, GameObject card)
-	{
-		Engine.MousePosition = card == null ? new Vector3(5, 5, 0) : f.mCamera.WorldToScreenPoint(card.transform.position);
-		Engine.MouseDown = true;
-		Host.Frames(2);
-		Engine.MouseDown = false;
-		Host.Frames(1);
 	}
 
 	// ---- rules: one side's card against the other's, computed by Fight.StartSet as a fight starts ----

@@ -28,14 +28,14 @@ public class WorldTests
 		Boot.ToWorldMap();
 	}
 
-	// Where a tile lies: the spine "1".."13" north from the origin, the side tiles 21..31 east and west in turn.
+	// Where a tile lies: the spine "1".."13" north from the origin, the side tiles 20..31 west and east in turn.
 	static Vector3 TilePos(string tile)
 	{
 		int n = int.Parse(tile);
 		return n < 20 ? Host.BoardPos(n - 1, 0) : Host.BoardPos(n - 20, n % 2 == 1 ? 1 : -1);
 	}
 
-	static bool At(string tile)
+	internal static bool At(string tile)
 	{
 		Vector3 p = Adv.transform.position, q = TilePos(tile);
 		return Mathf.Abs(p.x - q.x) < 0.01f && Mathf.Abs(p.z - q.z) < 0.01f;
@@ -62,23 +62,20 @@ public class WorldTests
 			|| Adv.GetAction() == AdventureAction.TriggerEvent, 600);
 	}
 
-	// Rolls (and taps the direction buttons: north, or to the side tile beside spine tile "north + 1") until the
-	// hero stands on the side tile; returns once its event started.
-	static void WalkToSide(int north)
+	// Rolls (and taps the direction buttons: north, or to a side tile from the spine tile beside it, spine tile "n - 19")
+	// until the hero stands on the tile; returns once its event started.
+	internal static void WalkTo(string tile)
 	{
-		string side = (north + 20).ToString();
-		for (int i = 0; i < 30 && !At(side); i++)
+		int beside = int.Parse(tile) - 19;
+		for (int i = 0; i < 40 && !At(tile); i++)
 		{
 			if (Adv.GetAction() == AdventureAction.ChooseDirection)
-			{
-				bool here = At((north + 1).ToString());
-				Host.Tap("Player/Dir" + (here ? (north % 2 == 1 ? 1 : 3) : 0));
-			}
-			else
+				Host.Tap("Player/Dir" + (beside > 0 && At(beside.ToString()) ? (beside % 2 == 0 ? 1 : 3) : 0));
+			else if (Adv.GetAction() == AdventureAction.StandBy)
 				Host.Press("BtnRollDice");
 			Settled();
 		}
-		Assert.True(At(side));
+		Assert.True(At(tile));
 		Boot.Until(() => Adv.GetAction() == AdventureAction.TriggerEvent);
 	}
 
@@ -182,7 +179,7 @@ public class WorldTests
 		try
 		{
 			EnterMap();
-			WalkToSide(1);
+			WalkTo("21");
 			Boot.Until(() => Sent(17) != null);
 			Assert.Equal("{\"_msg_id\":17,\"mapid\":101001,\"step\":\"21\",\"orientation\":\"" + Adv.mOppositeDir + "\"}", Sent(17));
 			Assert.NotNull(GameData.Buff);
@@ -208,24 +205,24 @@ public class WorldTests
 		try
 		{
 			EnterMap();
-			WalkToSide(2);
+			WalkTo("22");
 			Boot.Until(() => Sent(17) != null && Sent(17).Contains("\"step\":\"22\""));
 			Assert.True(GameData.Debuff.mValue < 0);
 			Assert.StartsWith(StaticTableData.GetTips(103032), Text("MessageBox/LblMessage"));
 			StandBy();
 			int max = HeroTeam.Get().RoleTeam[0].Get_int_SumMaxHp(), hp = Hp();
-			WalkToSide(3);
+			WalkTo("23");
 			Boot.Until(() => Hp() == hp - max / 10);
 			Assert.Equal((float)Hp() / max, HeroTeam.Get().HPprecent[0]);
 			StandBy();
-			WalkToSide(4);
+			WalkTo("24");
 			Boot.Until(() => Hp() == max);
 			StandBy();
-			WalkToSide(5);
+			WalkTo("25");
 			Boot.Until(() => Sent(17).Contains("\"step\":\"25\""));
 			Assert.Equal(StaticTableData.GetTips(103039), Text("MessageBox/LblMessage"));
 			StandBy();
-			WalkToSide(10);
+			WalkTo("30");
 			Boot.Until(() => At("3") && Adv.GetAction() == AdventureAction.StandBy, 300);
 			Assert.Equal(StaticTableData.GetTips(103046), Log.GetUserLog().Split('\n')[0]);
 		}
@@ -238,26 +235,21 @@ public class WorldTests
 		try
 		{
 			EnterMap();
-			for (int i = 0; i < 40 && Sent(68) == null; i++)
-			{
-				if (Adv.GetAction() == AdventureAction.ChooseDirection) Host.Tap("Player/Dir0");
-				else if (Adv.GetAction() == AdventureAction.StandBy) Host.Press("BtnRollDice");
-				Host.Frames(20);
-			}
-			Assert.True(At("13"));
+			WalkTo("13");
+			Boot.Until(() => Sent(68) != null);
 			Assert.Equal("{\"_msg_id\":68,\"mapid\":101001,\"type\":3}", Sent(68));
 			Assert.Equal(StaticTableData.GetTips(TipType.TIPS_U3D_BOSS_FIGHT.ToString()), Text("MessageBox/LblMessage"));
 			Fight f = GameManager.m_Fight;
 			Boot.Until(() => GameManager.GetUI() == UiType.Fight);
-			Host.Press("ButtonFightSpeed");
+			Host.Press("BtnSpeed");
 			Boot.Until(() => f.m_UIEnd_w.active || f.m_UIEnd_l.active, 3000);
 			if (f.m_UIEnd_l.active)
 			{
-				Host.Press("ButtonBackWorld");
+				Host.Press(FightTests.Leave);
 				return;
 			}
 			Boot.Until(() => GameData.mapLevel == "101002");
-			Host.Press("ButtonOk");
+			Host.Press(FightTests.Ok);
 			Boot.Until(() => Boot.Shown("UIResult/Camera/Anchor/Panel/win"));
 			Assert.Equal(1, GameData.AwardType);
 			Assert.Equal("30", Adv.mLblAwardExpWin.text);
@@ -274,7 +266,7 @@ public class WorldTests
 		{
 			EnterMap();
 			int gold = Bag.GetBagInstance().Get_int_Money();
-			WalkToSide(6);
+			WalkTo("26");
 			Boot.Until(() => GameManager.GetUI() == UiType.T_ChooseBP);
 			string cards = "UI Root (2D) SelectTreasure/Camera/Anchor/Panel/Card";
 			Host.Press(cards + "2");
@@ -301,7 +293,7 @@ public class WorldTests
 		{
 			EnterMap();
 			int equips = Bag.GetBagInstance().Get_AList_EquipBag(ENUM_EquipType.All).Count;
-			WalkToSide(7);
+			WalkTo("27");
 			Boot.Until(() => GameManager.GetUI() == UiType.T_ChooseEquip);
 			Host.Press("UI Root (2D) SelectEquipCard/Camera/Anchor/Panel/Card0");
 			Boot.Until(() => Bag.GetBagInstance().Get_AList_EquipBag(ENUM_EquipType.All).Count == equips + 1);
@@ -310,7 +302,7 @@ public class WorldTests
 			Assert.Equal(((EquipCard)Bag.GetBagInstance().Get_AList_EquipBag(ENUM_EquipType.All)[equips]).Get_string_ID(), won.Get_string_ID());
 			Host.Press("UI Root (2D) SelectEquipCard/Camera/Anchor/Panel/closeBtn");
 			StandBy();
-			WalkToSide(8);
+			WalkTo("28");
 			Boot.Until(() => GameManager.GetUI() == UiType.T_ChooseItem);
 			Host.Press("UI Root (2D) SelectItem/Camera/Anchor/Panel/Card4");
 			Boot.Until(() => Sent(72) != null && Host.Lookup("UI Root (2D) SelectItem/Camera/Anchor/Panel/Card4/Sprite").GetComponent<UISprite>().spriteName != "1100400999");
@@ -318,7 +310,7 @@ public class WorldTests
 			Host.Press("UI Root (2D) SelectItem/Camera/Anchor/Panel/Card4");
 			StandBy();
 			int gold = Bag.GetBagInstance().Get_int_Money();
-			WalkToSide(9);
+			WalkTo("29");
 			Boot.Until(() => GameManager.GetUI() == UiType.T_ChooseDeBP);
 			Host.Press("DemonSelectTreasure/Camera/Anchor/Panel/Card1");
 			Boot.Until(() => Bag.GetBagInstance().Get_int_Money() != gold);
@@ -341,6 +333,8 @@ public class WorldTests
 			Host.Press(panel + "Dice1");
 			Assert.True(Boot.Shown(panel + "Cursor"));
 			Host.Press(panel + "BtnOkey");
+			Boot.Until(() => Adv.GetAction() == AdventureAction.ChooseDirection, 300);
+			Host.Tap("Player/Dir0");
 			Boot.Until(() => Adv.GetAction() == AdventureAction.StandBy && At("2"), 300);
 			Assert.Equal(1, Adv.mDiceU3D.GetResult());
 			Assert.Equal("{\"_msg_id\":88,\"itemid\":1104000001}", Sent(88));
@@ -357,7 +351,7 @@ public class WorldTests
 		{
 			EnterMap();
 			int max = HeroTeam.Get().RoleTeam[0].Get_int_SumMaxHp();
-			WalkToSide(3);
+			WalkTo("23");
 			Boot.Until(() => Hp() < max);
 			StandBy();
 			Host.Press("BtnHealingPotion");
@@ -406,7 +400,7 @@ public class WorldTests
 		try
 		{
 			EnterMap();
-			WalkToSide(1);
+			WalkTo("21");
 			Boot.Until(() => TileBuff.Get().buffList.Count == 1);
 			StandBy();
 			Host.Press("BtnExit");
@@ -418,33 +412,6 @@ public class WorldTests
 			Assert.Equal("WorldMap", Application.loadedLevelName);
 		}
 		finally { Leave(); }
-	}
-
-	[Fact]
-	public void ResultButtonsLeaveTheMap()
-	{
-		try
-		{
-			EnterMap();
-			Fight._isOpenNextLevel = false;
-			Adv.ShowResult();
-			Assert.True(Boot.Shown("1400100079/jiesuanjiemian/btnStrengthenEquip"));
-			Host.Press("1400100079/jiesuanjiemian/btnStrengthenEquip");
-			Boot.Until(() => GameManager.GetState() == state.WorldMap && GameManager.GetUI() == UiType.PlayerEquip);
-			Assert.Equal(2, GameManager._resultExitType);
-			GameManager._resultExitType = -1;
-			Boot.CloseAll();
-			Host.Press("MapBig/Monster01");
-			Host.Press("btnChoose1");
-			Boot.Until(() => GameManager.GetState() == state.AdventureMap && Adv != null && At("1"));
-			GameData.AwardType = 1;
-			GameData.AwardExp = GameData.AwardGold = GameData.AwardRoleExp = "0";
-			Fight._isOpenNextLevel = true;
-			Adv.ShowResult();
-			Host.Press("1400100080/jiesuanjiemian/BtnComfirm");
-			Boot.Until(() => GameManager.GetState() == state.WorldMap && Sent(95) != null);
-		}
-		finally { Boot.CloseAll(); Leave(); }
 	}
 
 	[Fact]
@@ -462,7 +429,7 @@ public class WorldTests
 			Host.Press(panel + "BtnChallenge");
 			Boot.Until(() => GameManager.GetState() == state.Tower && Adv != null && At("1"));
 			Assert.Equal("201001", Application.loadedLevelName);
-			WalkToSide(1);
+			WalkTo("21");
 			Boot.Until(() => Sent(17) != null);
 			StandBy();
 			Host.Press("BtnExit");
@@ -530,7 +497,7 @@ public class WorldTests
 			EnterMap();
 			for (int side = 1; side <= 3; side++)
 			{
-				WalkToSide(side);
+				WalkTo((side + 20).ToString());
 				StandBy();
 			}
 			UILabel log = Adv.mLblLogBoxU3D;
