@@ -1,5 +1,5 @@
-// The host's part: the arena panel's scripts in Main (tabs, rank list with its first row, shop, a rival's team view),
-// the pop-up line (GEquipDraw) and the altar's hero slots.
+// The host's part: the arena panel's scripts in Main (its close, tabs, rank list with its first row, shop, a rival's
+// team view), the pop-up line (GEquipDraw) and the altar's hero slots.
 using UnityEngine;
 
 public static partial class Host
@@ -10,6 +10,7 @@ public static partial class Host
 	{
 		ArenaManager m = Add<ArenaManager>(ArenaAnchor + "Panel");
 		m.ArenaCamera = Obj("UIArena/Camera");
+		Add<CloseUI>(ArenaAnchor + "Panel/BtnClose");
 		Add<ArenaSwitchFunction>(PathOf(m.objButtonRank)).id = "Rank";
 		Add<ArenaSwitchFunction>(PathOf(m.objButtonShop)).id = "Shop";
 		Add<ArenaRankManager>(ArenaAnchor + "RankList").GetComponent<UIPanel>();

@@ -1,4 +1,4 @@
-// The host's part for the store, the diamond and gift shops and VIP: the objects their scenes hold.
+// The host's part for the store, the prop, diamond and gift shops and VIP: the objects their scenes hold.
 using UnityEngine;
 
 public static partial class Host
@@ -12,6 +12,7 @@ public static partial class Host
 		Add<StoreUIButton>(store + "PropItem");
 		Add<StoreUIButton>(store + "BaiduStoreObj/BaiduChageButton");
 		Obj(store + "BaiduStoreObj/BaiduNumInput").GetComponent<UIInput>();
+		Active(store + "BaiduStoreObj", false);   // shown by the code only after an SDK_BD login, which no start sets
 		Add<OpenVIPBoard>(store + "StoreGold/BtnVIP");
 		Add<StartStore>("UI Store Gift");
 
@@ -19,6 +20,7 @@ public static partial class Host
 		const string list = "DiamondShopUI/DiamondShopCamera/DiamondShopAnchor/DiamondShopPanel/DiamondShopRoleList/";
 		Obj(list + "UIPanel (Clipped View)/ShopItem/BuyButton");
 		Add<DiamondShopPropBtn>(list + "PropInfo/back").id = "0";
+		Add<CloseUI>("DiamondShopUI/DiamondShopCamera/DiamondShopAnchor/DiamondShopPanel/backGround/BtnClose");
 		EnableDiamondShop shop = Has<EnableDiamondShop>(Obj("DiamondShopUI"));
 		shop.show = Obj("DiamondShopUI/DiamondShopCamera").GetComponent<Camera>();
 		shop.input = shop.show.GetComponent<UICamera>();
@@ -26,15 +28,19 @@ public static partial class Host
 
 		Add<GiftShopUI>("GiftShopUI");
 		Add<BtnGiftShopBuy>("GiftShopUI/Camera/Anchor/Panel/giftPanel/giftList_0/BtnBuy");
+		Add<CloseUI>("GiftShopUI/Camera/Anchor/Panel/BK/btnClose/btnX");
 
 		Has<VIPUIManager>(Obj("UIVIP")).VIPCamera = Obj("UIVIP/Camera");
 		Obj("UIVIP/Camera/Anchor/Panel/VIPBoard/VIP0").GetComponent<BoxCollider>();
 		Add<CloseVIPUIBtn>("UIVIP/Camera/Anchor/Panel/BG/BtnClose");
 	}
 
-	// WorldMap: the top-up button and the shops' buttons; the store's world button opens the top-up tab.
-	static void StoreWorldMap()
+	// WorldMap: the top-up button and the shops' buttons; the store's world button opens the top-up tab; the four
+	// prop shops (locked until the script opens them).
+	static void StoreWorldMap(MapWorldManage world)
 	{
+		for (int i = 1; i <= 4; i++)
+			Building("Shop" + i, "to_Shop_20100" + i, world);
 		const string panel = "UI Root (2D)WorldMap/Camra/AnchorTopLeft/Panel/";
 		Add<Pay>(panel + "Pay");
 		Add<InDiamondShopBtn>(panel + "InDiamondShopBtn");

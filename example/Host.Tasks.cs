@@ -6,7 +6,7 @@ public static partial class Host
 {
 	const string Activities = "UIActivities/Camera/Anchor/Panel/";
 
-	// Main: the task-finish screen, the mission list and its award, the activities' buttons and pages.
+	// Main: the task-finish screen, the mission list and its award, the activities' buttons and pages, their close buttons.
 	static void TasksMain()
 	{
 		const string finish = "UITaskFinish/TaskFinishCamera/Anchor/Panel/";
@@ -22,9 +22,11 @@ public static partial class Host
 		Obj("UIMission/Camera/Anchor/Panel/List/Mission0");
 		Add<MissionUIManager>("UIMission");
 		Add<HideAward>("UIMission/Camera/Anchor/Panel/Award/BtnHideAward");
+		Add<CloseUI>("UIMission/Camera/Anchor/Panel/BG/BtnClose");
 		Active("UIMission/Camera/Anchor/Panel/Award", false);
 
 		Add<ActivityManager>("UIActivities");
+		Add<CloseUI>(Activities + "BackGround/BtnClose");
 		int length = ArrayLength;
 		ArrayLength = 0;   // the pages' arrays are set below
 		foreach (string id in new[] { "101001", "101002", "101003", "102001", "102002", "102003", "102004", "102005" })

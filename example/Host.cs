@@ -45,8 +45,12 @@ public static partial class Host
 		else
 		{
 			Add<LoadMain>("LoadMain");
-			Obj("UI Root/Camera/Anchor/Panel").GetComponent<UIPanel>();
-			Add<Preface>("UI Root/Camera/Anchor/Panel/Preface").GetComponent<UILabel>();
+			Obj("UI Root/Camera/Anchor/Panel").GetComponent<UIPanel>().clipRange = new Vector4(0, 0, 480, 120);
+			Preface preface = Add<Preface>("UI Root/Camera/Anchor/Panel/Preface");
+			preface.GetComponent<UILabel>();
+			// The text (80 high) starts at the clip's bottom edge and scrolls out over its top at 50 a second: four seconds.
+			preface.transform.localPosition = new Vector3(0, -60, 0);
+			preface.transform.localScale = new Vector3(480, 80, 1);
 			Add<Skip>("UI Root/Camera/Anchor/Skip");
 		}
 		Release();
@@ -162,13 +166,13 @@ public static partial class Host
 		MapWorldManage world = Add<MapWorldManage>("mapWorldManage");
 		MessagesWorldMap();
 		foreach (UiType id in new[] { UiType.Exit, UiType.Store, UiType.Task, UiType.PlayerEquip, UiType.ETotem, UiType.EveryDayLogin,
-			UiType.Setting, UiType.VIP, UiType.Mission, UiType.Activity, UiType.Arena, UiType.EngageArmy, UiType.DiamondShop, UiType.GiftShop })
+			UiType.Setting, UiType.Mission, UiType.Activity, UiType.Arena, UiType.EngageArmy, UiType.DiamondShop, UiType.GiftShop })
 		{
 			ButtonWorld b = Add<ButtonWorld>("mapWorldManage/Buttons/ButtonWorld " + id);
 			b.ID = id;
 			b.target = world;
 		}
-		StoreWorldMap();
+		StoreWorldMap(world);
 		RolesWorldMap();
 		WorldMapParts(world);
 		TasksWorldMap(world);
@@ -339,6 +343,25 @@ public static partial class Host
 		if (g != null) g.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
 	}
 
+	// A key held down for one frame, then let go for one (the back key is Escape).
+	public static void Key(string key)
+	{
+		KeyCode k = (KeyCode)Enum.Parse(typeof(KeyCode), key);
+		Engine.KeysDown.Add(k);
+		Frames(1);
+		Engine.KeysDown.Remove(k);
+		Frames(1);
+	}
+
+	// Start options standing for the device: an Android platform, and a user signed in to the platform's
+	// game service (null: signed out).
+	public static void Android() { Engine.Platform = RuntimePlatform.Android; }
+
+	public static void SignIn(string name)
+	{
+		Social.SignedInUser = name == null ? null : new UnityEngine.SocialPlatforms.LocalUserStandIn(name, "G:" + name, false);
+	}
+
 	public static void Drag(string path, float dx, float dy)
 	{
 		GameObject g = Target(path);
@@ -390,6 +413,7 @@ public static partial class Host
 				case "click": Click(rest); break;
 				case "frames": case "wait": Frames(int.Parse(rest)); break;
 				case "labels": Labels(rest); break;
+				case "key": Key(rest); break;
 				case "tap": Tap(rest); break;
 				case "swipe": Swipe(rest.Substring(0, rest.LastIndexOf(' ')), float.Parse(rest.Substring(rest.LastIndexOf(' ') + 1))); break;
 				case "quit": return false;
@@ -403,7 +427,7 @@ public static partial class Host
 						if (Lookup(rest.Substring(0, i)) != null) { path = rest.Substring(0, i); text = rest.Substring(i + 1); break; }
 					Type(path, text);
 					break;
-				default: Console.WriteLine("host: unknown command " + cmd + " (press, click, drag, type, frames, wait, labels, quit)"); break;
+				default: Console.WriteLine("host: unknown command " + cmd + " (press, click, drag, type, key, frames, wait, labels, quit)"); break;
 			}
 		}
 		catch (Exception e)

@@ -16,8 +16,10 @@ public static class Program
 				case "--trace": trace = true; break;
 				case "--repo": repo = args[++i]; break;
 				case "--frames": frames = int.Parse(args[++i]); break;
+				case "--android": Host.Android(); break;
+				case "--gamecenter": Host.SignIn(args[++i]); break;
 				default:
-					Console.Error.WriteLine("usage: Example [--uc] [--no-server] [--repo DIR] [--frames N] [--trace] < commands");
+					Console.Error.WriteLine("usage: Example [--uc] [--no-server] [--repo DIR] [--frames N] [--trace] [--android] [--gamecenter NAME] < commands");
 					return 2;
 			}
 		Host.Setup(Host.FindRepo(repo));
@@ -36,7 +38,7 @@ public static class Program
 		Host.Boot(uc);
 		Host.Frames(frames);
 		string line;
-		while ((line = Console.ReadLine()) != null && Host.Run(line)) { }
+		while (!UnityEngine.Engine.QuitRequested && (line = Console.ReadLine()) != null && Host.Run(line)) { }
 		if (srv != null) srv.Stop();
 		return 0;
 	}

@@ -27,11 +27,11 @@ public class ArenaTests
 
 	static GameObject Row(int i) { return Host.Lookup(Arena + "RankList/Team" + i); }
 
-	// Opens the arena from the map's building and waits for the rank list with the player's own row.
+	// Opens the arena from the map's button and waits for the rank list with the player's own row.
 	static int OpenArena()
 	{
 		HeroTeam.Get().rank = 0;
-		GameManager.worldManage.SendMessage("to_Arena");
+		Host.Press("mapWorldManage/Buttons/ButtonWorld Arena");
 		Boot.Until(() => HeroTeam.Get().rank > 0 && Boot.Shown(Arena + "RankList/Team" + (HeroTeam.Get().rank - 1)));
 		return HeroTeam.Get().rank;
 	}
@@ -179,7 +179,7 @@ public class ArenaTests
 	{
 		Boot.ToWorldMap();
 		EngageData._storeList.Clear();
-		GameManager.worldManage.SendMessage("to_EngageArmy_204001");
+		Host.Press("mapWorldManage/Buttons/ButtonWorld EngageArmy");
 		Boot.Until(() => Boot.Shown("UI Engage/Camera") && EngageData._storeList.Count == 4 && EngageData.getInstance()._updateEngageListDelayTime > 0);
 		for (int i = 0; i < 3; i++)
 			Assert.True(Held(Seat(i)));
@@ -227,7 +227,7 @@ public class ArenaTests
 	static string HireOne()
 	{
 		EngageData._storeList.Clear();
-		GameManager.worldManage.SendMessage("to_EngageArmy_204001");
+		Host.Press("mapWorldManage/Buttons/ButtonWorld EngageArmy");
 		Boot.Until(() => Boot.Shown("UI Engage/Camera") && EngageData._storeList.Count == 4);
 		int slot = Unheld(-1);
 		string tid = EngageData.getInstance()._storeKeys[slot];
@@ -272,8 +272,7 @@ public class ArenaTests
 	public void RaidListsRivalsForAMissingFragmentAndFightsOne()
 	{
 		const string role = "UI ROLE INFO/Camera/Anchor/", chips = role + "SkillComposePanel/chipPanel/", grab = role + "GrabPanel/PanelClip/Grab1/";
-		Boot.ToWorldMap();
-		if (!MapWorldManage.buildingActivity.ContainsKey("109001")) MapWorldManage.buildingActivity.Add("109001", true);
+		Boot.ToQuietMap();
 		Host.Press("mapWorldManage/Buttons/BtnOpenComposing");
 		Host.Press(role + "SkillComposePanel/PanelClip/mComSkill1");
 		SkillFormula formula = SkillResearch.GetInstance().GetSkillFormula(1);
@@ -312,7 +311,7 @@ public class ArenaTests
 	{
 		const string plant = "UI CardPlant/Camera/Anchor/";
 		Boot.ToWorldMap();
-		GameManager.worldManage.SendMessage("toCardPlant");
+		Host.Press("mapWorldManage/Buttons/ButtonWorld ETotem");
 		Boot.Until(() => Boot.Shown(plant + "Panel/ETotem_btn3"));
 		int held = Bag.GetBagInstance().Get_AList_EquipBag(ENUM_EquipType.All).Count;
 		Host.Press(plant + "Panel/ETotem_btn3");

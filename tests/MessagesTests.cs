@@ -24,7 +24,7 @@ public class MessagesTests
 		Assert.Equal(UiType.SystemMessage, GameManager.GetUI());
 		Host.Press("UISystemMessage/Camera/Anchor/ButtonX_OLMsg");
 		Assert.False(Boot.Shown("UISystemMessage/Camera"));
-		Assert.Equal(UiType.EveryDayLogin, GameManager.GetUI());   // the day's gift, not taken yet, comes next
+		Assert.Equal(UiType.None, GameManager.GetUI());   // the day's gift was taken on the first visit
 	}
 
 	// Logs the account in again from the world map, as LoginTests does; the game sends what waited (107).
@@ -242,29 +242,20 @@ public class MessagesTests
 		Assert.False(TipsManager.isOpenTip());
 	}
 
-	// The back key goes down for a frame and up again.
-	static void Back()
-	{
-		Engine.KeysDown.Add(KeyCode.Escape);
-		Host.Frames(1);
-		Engine.KeysDown.Clear();
-		Host.Frames(1);
-	}
-
 	[Fact]
 	public void BackKeyOnAndroidAsksThenQuits()
 	{
 		Boot.AtLogin();
-		Back();
+		Host.Run("key Escape");
 		Assert.False(TipsManager.isOpenTip());   // not on this platform
 		try
 		{
-			Engine.Platform = RuntimePlatform.Android;
-			Back();
+			Host.Android();   // as the start option --android
+			Host.Run("key Escape");
 			Assert.Equal(StaticTableData.GetTips(121042), Tip());
 			Host.Click("TButtonCancel");
 			Assert.False(Engine.QuitRequested);
-			Back();
+			Host.Run("key Escape");
 			Host.Click("TButtonEnsure");
 			Assert.True(Engine.QuitRequested);
 		}
@@ -280,7 +271,7 @@ public class MessagesTests
 	{
 		Boot.ToWorldMap();
 		Assert.False(DataManager.Get().IsMeAuth());   // no one signed in: the login screen waits for the player
-		Social.SignedInUser = new UnityEngine.SocialPlatforms.LocalUserStandIn("gcplayer1", "G:1", false);
+		Host.SignIn("gcplayer1");   // as the start option --gamecenter gcplayer1
 		try
 		{
 			Host.Click("ButtonWorld Exit");
@@ -293,7 +284,7 @@ public class MessagesTests
 		}
 		finally
 		{
-			Social.SignedInUser = null;
+			Host.SignIn(null);
 		}
 		Host.Press("SelectActor/Camera/Anchor/Panel/AButtonBack");
 		Boot.Until(() => Boot.Shown("UI LOGIN/Camera"));

@@ -101,11 +101,12 @@ public class RolesTests
 	public void SellOnePieceThenAllOfTheTickedQualities()
 	{
 		OpenBag();
+		int money = Bag.GetBagInstance().Get_int_Money();
 		Assert.Equal("13/100", Text(Role + "ItemPanel/PanelClipEquip/cardNum"));
 		Host.Press(Role + "ItemPanel/PanelClipEquip/page2/page_22");
 		Assert.Equal("Wooden Sword", Text(Role + "ETipPanel/info/value/name"));
 		Host.Press(Role + "ETipPanel/BtnChangeEquip");
-		Boot.Until(() => Bag.GetBagInstance().Get_int_Money() == 1020);
+		Boot.Until(() => Bag.GetBagInstance().Get_int_Money() == money + 20);
 		Assert.Equal("Sold for +20", PopUp());
 		Assert.Equal(12, MarkPageForData.getInstance().equipNum);
 		// The worn Dragon Sword (purple) asks first; the server keeps a worn piece.
@@ -142,6 +143,7 @@ public class RolesTests
 	{
 		const string Streng = Role + "StrengPanel/info/value/";
 		OpenRoleScreen();
+		int money = Bag.GetBagInstance().Get_int_Money();
 		Host.Press("head1");
 		Host.Press("EquipSlot1");
 		Host.Press(Role + "ETipSuitPanel/BctUpEquip");
@@ -162,7 +164,7 @@ public class RolesTests
 		Assert.Equal(10, sent.Split("\"_msg_id\":75").Length - 1);
 		// Ten more levels: Atk 40 + 11 x 4; the costs of levels 2 to 11 (22 + 24 + ... + 68 = 402) paid in gold.
 		Assert.Equal(new[] { "12", "84", "88", "78" }, new[] { "level", "attcur", "attnext", "price" }.Select(l => Text(Streng + l)));
-		Assert.Equal(1000 - 20 - 402, Bag.GetBagInstance().Get_int_Money());
+		Assert.Equal(money - 20 - 402, Bag.GetBagInstance().Get_int_Money());
 		Assert.Equal("159", Stat("Atk/value"));
 	}
 
@@ -211,7 +213,7 @@ public class RolesTests
 		Host.Press("mapWorldManage/Buttons/BtnOpenComposing");
 		Assert.Equal("This feature is not open yet.", Tip());
 		Host.Press("UI Tip/Camera/Anchor/Panel/TButtonMidEnsure");
-		MapWorldManage.buildingActivity.Add("109001", true);   // as the story's ActivateFunction line opens the compose building
+		Boot.PlayOpening();   // the opening script opens the research hall
 		Host.Press("mapWorldManage/Buttons/BtnOpenComposing");
 		Assert.True(Boot.Shown(Compose + "PanelClip/mComSkill0"));
 		Assert.Equal(new[] { "Power Strike", "Fire Ball" }, new[] { "mComSkill0", "mComSkill1" }.Select(r => Text(Compose + "PanelClip/" + r + "/name")));
@@ -275,10 +277,11 @@ public class RolesTests
 		Host.Press(Cell(Items, "Diamond Ore"));
 		Assert.Equal(new[] { "Diamond Ore", "Open for diamonds.", "Use" },
 			new[] { "prop/name", "prop/Des", "BtnUseItem/Label" }.Select(l => Text(Role + "PropTipPanel/" + l)));
+		int diamonds = Bag.GetBagInstance().Get_int_Diamond();
 		string sent = Received(() =>
 		{
 			Host.Press(Role + "PropTipPanel/BtnUseItem");
-			Boot.Until(() => Bag.GetBagInstance().Get_int_Diamond() == 55);
+			Boot.Until(() => Bag.GetBagInstance().Get_int_Diamond() == diamonds + 5);
 		});
 		Assert.Contains("\"_msg_id\":46,\"item_id\":1104000010", sent);
 		Assert.Equal("You got: Diamond Ore: X5", Tip());
@@ -334,14 +337,15 @@ public class RolesTests
 		Host.Press(Success + "AnyKeyCardPlant");
 		Assert.False(Boot.Shown(Success + "Info"));
 
+		int diamonds = Bag.GetBagInstance().Get_int_Diamond();
 		Host.Press(Wall + "Panel/ETotem_btn1");
-		Boot.Until(() => Bag.GetBagInstance().Get_int_Diamond() == 40);
+		Boot.Until(() => Bag.GetBagInstance().Get_int_Diamond() == diamonds - 10);
 		Assert.True(Boot.Shown(Success + "Info/name"));
 		Host.Press(Success + "AnyKeyCardPlant");
-		Host.Press(Wall + "Panel/ETotem_btn2");
+		Host.Press(Wall + "Panel/ETotem_btn3");
 		Boot.Until(() => Bag.GetBagInstance().Get_AList_EquipBag(ENUM_EquipType.All).Count == 16);
 		Host.Press(Success + "AnyKeyCardPlant");
-		Host.Press(Wall + "Panel/ETotem_btn2");   // 50 diamonds, 40 held
+		Host.Press(Wall + "Panel/ETotem_btn3");   // 100 diamonds, fewer held (50, and today's gift gives 10 at most)
 		Boot.Until(() => TipsManager.isOpenTip());
 		Assert.Equal("Not enough diamonds. Go to the shop?", Tip());
 		Assert.Equal(16, Bag.GetBagInstance().Get_AList_EquipBag(ENUM_EquipType.All).Count);
@@ -402,6 +406,7 @@ public class RolesTests
 	{
 		const string Words = Role + "TransferExpPanel/TransferExpInfo/TransferExpInfoWord/";
 		OpenRoleScreen();
+		int diamonds = Bag.GetBagInstance().Get_int_Diamond();
 		PickTransfer("Mage", "Knight");
 		// The level-3 Knight offers levels 1 and 2 (100 + 200) and its 50: the free half reaches level 2, all of it level 3.
 		Assert.Equal(new[] { "350", "1", "2", "3" }, new[] { "LOfferExpNum", "LCommonLvFrom", "LCommonLvTo", "LExclusiveLvTo" }.Select(l => Text(Words + l)));
@@ -419,7 +424,7 @@ public class RolesTests
 		PickTransfer("Mage", "Archer");
 		Assert.Equal(new[] { "350", "2", "2", "3" }, new[] { "LOfferExpNum", "LCommonLvFrom", "LCommonLvTo", "LExclusiveLvTo" }.Select(l => Text(Words + l)));
 		Host.Press(Role + "TransferExpPanel/Button/btnExclusive");
-		Boot.Until(() => HeroTeam.Get().RoleTeam[0].Get_int_Level() == 3 && Bag.GetBagInstance().Get_int_Diamond() == 30);
+		Boot.Until(() => HeroTeam.Get().RoleTeam[0].Get_int_Level() == 3 && Bag.GetBagInstance().Get_int_Diamond() == diamonds - 20);
 		Assert.Equal(75 + 350 - 200, HeroTeam.Get().RoleTeam[0].Get_int_Exp());
 	}
 }

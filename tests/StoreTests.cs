@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using cn.uc.gamesdk.unity3d;
 using UnityEngine;
 using Xunit;
 
@@ -20,7 +19,6 @@ public class StoreTests
 	static void AtMap()
 	{
 		Boot.ToWorldMap();
-		while (GameManager.isOpenUI()) GameManager.CloseNowUI();
 		GEquipDraw.resetData();
 	}
 
@@ -55,8 +53,8 @@ public class StoreTests
 	// handler is called as NGUI's press would call it.
 	static void EquipmentTab()
 	{
-		AtMap();
-		GameManager.worldManage.SendMessage("to_Shop_201001");
+		Boot.ToQuietMap();
+		Host.Press("MapBig/Shop1");
 		Boot.Until(() => !StoreData.getInstance().isPropListIsNull());
 		Host.Lookup(Store + "StoreEquip").GetComponent<StoreUIButton>().myPress(false);
 		Boot.Until(() => !StoreData.getInstance().isEquipListIsNull() && Boot.Shown(Store + "SButtonUpdate"));
@@ -103,29 +101,14 @@ public class StoreTests
 		Assert.True(Has(net, "->", 12, "\"err\":1"));
 		Assert.False(Has(net, "->", 64));
 		Assert.Equal(diamonds, Bag.Get_int_Diamond());
-
-		// BaiduChageButton pays through the UC SDK; its input is bound by initStoreUIObj under an SDK_BD login only.
-		StoreUIManager.baiduNumInput = Host.Lookup(Store + "BaiduStoreObj/BaiduNumInput");
-		try
-		{
-			Host.Type(Store + "BaiduStoreObj/BaiduNumInput", "25");
-			int calls = UCGameSdk.PayCalls;
-			net = Traffic(() => Host.Press(Store + "BaiduStoreObj/BaiduChageButton"), () => true);
-			Assert.Equal(calls + 1, UCGameSdk.PayCalls);
-			Assert.Equal(25, UCGameSdk.LastPayAmount);
-			Assert.Equal("{\"server_id\":\"1\"}", UCGameSdk.LastPayCustomInfo);
-			Assert.False(UCGameSdk.LastPayPaid);
-			Assert.Empty(net);
-			Assert.Equal(diamonds, Bag.Get_int_Diamond());
-		}
-		finally { StoreUIManager.baiduNumInput = null; }
 	}
 
 	[Fact]
 	public void PropStoreListsAndSells()
 	{
-		AtMap();
-		List<string> net = Traffic(() => GameManager.worldManage.SendMessage("to_Shop_201001"), () => !StoreData.getInstance().isPropListIsNull());
+		Boot.ToQuietMap();
+		GEquipDraw.resetData();
+		List<string> net = Traffic(() => Host.Press("MapBig/Shop1"), () => !StoreData.getInstance().isPropListIsNull());
 		Assert.True(Has(net, "<-", 43));
 		Assert.Equal(1, StoreManager._areaStore);
 		Assert.True(Boot.Shown(Store + "Clipped1/PropItem3"));
@@ -242,7 +225,8 @@ public class StoreTests
 		Assert.True(Has(net, "<-", 139, "\"store_id\":21"));
 		Assert.Equal(Tips("105023"), Text("UI PopUp/Camera/Anchor/Panel/Label"));
 
-		GameManager.CloseNowUI();
+		Host.Press("GiftShopUI/Camera/Anchor/Panel/BK/btnClose/btnX");
+		Assert.False(Boot.Shown("GiftShopUI/Camera"));
 		Traffic(() => Host.Press(Map + "BtnGiftShopShow"), () => Host.Lookup("giftList_0/SpBought").transform.localScale != Vector3.zero);
 		Assert.Equal(new Vector3(79, 50, 1), Host.Lookup("giftList_0/SpBought").transform.localScale);
 		Traffic(() => Host.Press("giftList_0/BtnBuy"), () => Boot.Shown(Tip + "TButtonMidEnsure"));

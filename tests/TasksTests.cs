@@ -26,24 +26,11 @@ public class TasksTests
 		Engine.MouseDown = false;
 	}
 
-	// The world map with nothing open: the world script played through (its messages, the task board it points
-	// at, the tavern it opens, the first mission's award).
+	// The world map with nothing open: the world script played through.
 	static string ToQuietMap()
 	{
 		Listen();
-		string account = Boot.ToWorldMap();
-		Boot.Until(() =>
-		{
-			if (MissionUIManager.GetInstance().isAwardShown()) Host.Press("BtnHideAward");
-			else if (Boot.Shown("UIScript/Camera/AnchorMessage/MessageBox")) Click();
-			else if (Boot.Shown("UIScript/Camera/AnchorGuide/Guide")) Host.Press("ButtonWorld Task");
-			else if (GameManager.GetUI() == UiType.Task && !GameScript.IsActive()) Host.Press(Task + "TavernClose");
-			return (string)GameScript.mhstEvents["1001001"] == "1" && GameScript.mhstEvents.Contains("1001002")
-				&& !GameScript.IsActive() && GameManager.GetUI() == UiType.None;
-		}, 1000);
-		Host.Frames(2);
-		Assert.Equal(UiType.None, GameManager.GetUI());
-		return account;
+		return Boot.ToQuietMap();
 	}
 
 	static void Listen()
@@ -195,10 +182,11 @@ public class TasksTests
 	public void PoolCountsDownAndIsRefreshedForDiamonds()
 	{
 		ToQuietMap();
+		int asked = Heard(53).Count;   // the task board the opening points at may have asked already
 		OpenTavern(1);
-		Boot.Until(() => Heard(53).Count > 0);
+		Boot.Until(() => Heard(53).Count > asked);
 		Host.Frames(5);
-		Assert.Equal("{\"_msg_id\":53,\"store_id\":1}", Heard(53)[0]);
+		Assert.Equal("{\"_msg_id\":53,\"store_id\":1}", Heard(53)[asked]);
 		Assert.InRange(TaskManager.getInstance()._delayMaxTime, 3500, 3600);
 		Assert.Matches("^00:5[89]:[0-5][0-9]$", Text(Task + "static/UpdateTime"));
 		Assert.Equal(StaticTableData.GetTips("101018"), Text(Task + "ButtonTaskUpdate/Label"));
@@ -346,10 +334,11 @@ public class TasksTests
 	[Fact]
 	public void DailyGiftDrawsACardAndGivesIt()
 	{
-		ToQuietMap();
-		Assert.Equal(StaticTableData.GetTips("101046"), Text("UI EveryLogin/Camera/Anchor/Panel/static/LEveryDay"));
-		Host.Press("ButtonWorld EveryDayLogin");
+		Listen();
+		Boot.ToWorldMap(false);
+		Host.Press("ButtonX_OLMsg");   // the notices close onto today's gift
 		Boot.Until(() => GameManager.GetUI() == UiType.EveryDayLogin && LoginGiftManager._cameraGift.active);
+		Assert.Equal(StaticTableData.GetTips("101046"), Text("UI EveryLogin/Camera/Anchor/Panel/static/LEveryDay"));
 		const string gift = "UI EveryLogin/Camera/Anchor/Panel/";
 		for (int i = 0; i < 5; i++) Assert.Equal("", Text(gift + "RewardShow" + i + "/Label"));
 		Host.Press(gift + "RewardShow2");
@@ -397,12 +386,8 @@ public class TasksTests
 		Assert.Contains(StaticTableData.GetTips(118004) + "1[-]" + StaticTableData.GetTips(102088) + "[FFFFFF]9[-]", Text(value + "lb_upVip"));
 		Assert.Matches("^00:00:0[1-9]$", Text(value + "lb_delayTime"));
 
-		// The notices close onto today's gift, and the gift onto the offline experience.
+		// Today's gift was taken on the first visit: the notices close onto the offline experience.
 		Host.Press("ButtonX_OLMsg");
-		Boot.Until(() => GameManager.GetUI() == UiType.EveryDayLogin);
-		Host.Press("RewardShow0");
-		Boot.Until(() => LoginGiftManager._isRxtractReward);
-		Host.Press("ButtonGetReward");
 		Boot.Until(() => GameManager.GetUI() == UiType.LeavelGaming && Boot.Shown("UI LeavelGaming/Camera"));
 		int before = HeroTeam.Get().TeamExp;
 		Host.Press("UI LeavelGaming/Camera/Anchor/Panel/ButtonResure");
@@ -450,7 +435,15 @@ public class TasksTests
 
 		Host.Press(award + "BtnHideAward");
 		Assert.False(Boot.Shown("UIMission/Camera"));
-		Boot.Until(() => GameScript.mhstEvents.Contains("1001002") && !GameScript.IsActive());
+		// With the second mission the shops and the research hall open.
+		const string box = "UIScript/Camera/AnchorMessage/MessageBox/LblMessageBox";
+		Boot.Until(() => GameScript.mhstEvents.Contains("1001002") && Boot.Shown(box));
+		Assert.StartsWith("The shops and the research hall", Text(box));
+		Click();
+		Boot.Until(() => !GameScript.IsActive());
+		List<string> opened = Heard(115).ConvertAll(m => m.Substring(m.Length - 8, 6));
+		Assert.Equal(new[] { "104001", "109001" }, opened.GetRange(opened.Count - 2, 2));
+		Assert.True(Host.Lookup("MapBig/Shop1").GetComponent<tk2dButton>().enabled);
 		Host.Press("ButtonWorld Mission");
 		Boot.Until(() => Boot.Shown("UIMission/Camera"));
 		Assert.Equal(Table("1001002").Get_StrValue_ForKey("Name"), Text(list + "Mission0/LblTitle"));

@@ -134,10 +134,11 @@ public class WorldTests
 			Boot.Until(() => TipsManager.isOpenTip());
 			Assert.StartsWith(StaticTableData.GetTips("103071") + "\n" + StaticTableData.GetTips("113021") + "10", Text(Tip));
 			Assert.Contains("0/2", Text(Tip));
+			int diamonds = Bag.GetBagInstance().Get_int_Diamond();
 			Host.Press(Ensure);
 			Boot.Until(() => HeroTeam.Get().TeamAbility == 10);
 			Assert.Contains("\"type\":\"1\"", Sent(128));
-			Assert.Equal(40, Bag.GetBagInstance().Get_int_Diamond());
+			Assert.Equal(diamonds - 10, Bag.GetBagInstance().Get_int_Diamond());
 			Assert.Equal(state.WorldMap, GameManager.GetState());
 		}
 		finally { Boot.CloseAll(); Leave(); }
@@ -334,6 +335,7 @@ public class WorldTests
 		try
 		{
 			EnterMap();
+			int diamonds = Bag.GetBagInstance().Get_int_Diamond();
 			Host.Press("BtnMagicDice");
 			Assert.Equal(AdventureAction.UseItem, Adv.GetAction());
 			Assert.Equal(StaticTableData.GetTips(103006), Text("UIMagicDice/Camera/Anchor/Panel/LblDescription"));
@@ -344,7 +346,7 @@ public class WorldTests
 			Boot.Until(() => Adv.GetAction() == AdventureAction.StandBy && At("2"), 300);
 			Assert.Equal(1, Adv.mDiceU3D.GetResult());
 			Assert.Equal("{\"_msg_id\":88,\"itemid\":1104000001}", Sent(88));
-			Assert.Equal(40, Bag.GetBagInstance().Get_int_Diamond());
+			Assert.Equal(diamonds - 10, Bag.GetBagInstance().Get_int_Diamond());
 			Assert.False(Boot.Shown("UIMagicDice/Camera"));
 		}
 		finally { Leave(); }
@@ -356,7 +358,7 @@ public class WorldTests
 		try
 		{
 			EnterMap();
-			int max = HeroTeam.Get().RoleTeam[0].Get_int_SumMaxHp();
+			int max = HeroTeam.Get().RoleTeam[0].Get_int_SumMaxHp(), diamonds = Bag.GetBagInstance().Get_int_Diamond();
 			WalkToSide(3);
 			Boot.Until(() => Hp() < max);
 			StandBy();
@@ -370,7 +372,7 @@ public class WorldTests
 			Host.Press("PanelAngelBlessing/BtnOkey");
 			Boot.Until(() => TileBuff.Get().buffList.Contains("Angel"));
 			Assert.True(GameData.IsBlessed);
-			Boot.Until(() => Bag.GetBagInstance().Get_int_Diamond() == 20);
+			Boot.Until(() => Bag.GetBagInstance().Get_int_Diamond() == diamonds - 30);
 			Assert.Equal("{\"_msg_id\":88,\"itemid\":1104000003}", Sent(88));
 		}
 		finally { Leave(); }
