@@ -124,7 +124,7 @@ public static class Boot
 			{
 				Fight f = GameManager.m_Fight;
 				Until(() => Host.Shown(f.m_UIEnd_w) || Host.Shown(f.m_UIEnd_l), 4000);
-				Host.Press(Host.Shown(f.m_UIEnd_w) ? "ButtonOk" : "ButtonBackWorld");
+				Host.Press(Host.Shown(f.m_UIEnd_w) ? FightTests.Ok : FightTests.Leave);
 			}
 			else Host.Press(Closer(GameManager.m_Ui[(int)GameManager.GetUI()].gameObject));
 			Host.Frames(2);

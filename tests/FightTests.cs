@@ -164,11 +164,12 @@ public class FightTests
 		{
 			string[][] items = { new[] { "BtnHealingPotion", "PanelHealingPotion/BtnOkey" }, new[] { "BtnAngelBlessing", "PanelAngelBlessing/BtnOkey" },
 				new[] { "BtnMagicDice", "UIMagicDice/Camera/Anchor/Panel/Dice1", "UIMagicDice/Camera/Anchor/Panel/BtnOkey" } };
-			int[] left = { 40, 20, 10 };
+			int start = Bag.GetBagInstance().Get_int_Diamond();   // 50, or more when the day's gift gave diamonds
+			int[] spent = { 10, 30, 40 };
 			for (int i = 0; i < 3; i++)
 			{
 				foreach (string b in items[i]) Host.Press(b);
-				Boot.Until(() => Bag.GetBagInstance().Get_int_Diamond() == left[i]);
+				Boot.Until(() => Bag.GetBagInstance().Get_int_Diamond() == start - spent[i]);
 			}
 			Land("20");
 			Assert.Equal(2, Fight._fightType);
@@ -179,7 +180,7 @@ public class FightTests
 			Assert.Equal(2, Fight._resultFight);
 			Boot.Until(() => f.m_UILabelReGold.text == "5");
 			Assert.False(f.m_BtnComposeSkill.active || f.m_BtnConscribeRole.active || f.m_BtnStrengthenEquip.active);
-			for (int diamonds = 10; diamonds > 0; diamonds -= 5)
+			for (int diamonds = start - 40; diamonds >= 5; diamonds -= 5)
 			{
 				Host.Press(Host.PathOf(f.m_BtnReChallenge));
 				Boot.Until(() => !f.m_UIEnd_l.active && Bag.GetBagInstance().Get_int_Diamond() == diamonds - 5);
