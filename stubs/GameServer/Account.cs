@@ -40,6 +40,8 @@ namespace GameServer
 		/// <summary>The totem wall: when each of its three draws is free again, and the free low draws left.</summary>
 		public DateTime[] TotemFree = new DateTime[3];
 		public int TotemCount = 5;
+		/// <summary>Diamonds spent and fights won, all told (the spend and battle rewards count them).</summary>
+		public int Spent, Won;
 	}
 
 	public class Role

@@ -1,5 +1,6 @@
 // Stand-in for the game's server (plain, not the game's rules): the arena (ladder 25, challenge 57 and its
-// result 26, a rival's team 131, shop 58/59, points 47), the altar's mercenaries (27-29, 31, 33, 121) and raids (102-104).
+// result 26, a rival's team 131, shop 58/59, points 47), the altar's mercenaries (27-29, 31, 33, 121) and raids (102-104);
+// an account beaten in the arena or raided gets a letter.
 namespace GameServer
 {
 	partial class Handlers
@@ -43,7 +44,9 @@ namespace GameServer
 			public Dictionary<string, int> Bought = new Dictionary<string, int>();
 			public List<string> Offer = new List<string>();
 			public string Chip;
-			public List<string[]> RaidRivals = new List<string[]>();
+			/// <summary>The raid's rivals (rival rows and accounts) and the one fought.</summary>
+			public List<object> RaidRivals = new List<object>();
+			public object Target;
 		}
 
 		readonly Dictionary<Account, ArenaCamp> arenaCamps = new Dictionary<Account, ArenaCamp>();
@@ -160,7 +163,8 @@ namespace GameServer
 		Obj PvpNoEnergy(int id, Account a) => Msg(id).Add("code", id == ArenaChallenge ? 2 : 1).Add("diamond", PvpRefillPrice).Add("energy", a.EnergyMax)
 			.Add("vip", a.Vip).Add("energy_count", 0).Add("energy_count_max", a.Vip + 1);
 
-		/// <summary>A win over a better-ranked rival swaps their rungs (1); a win that no longer climbs is 3; a loss 0.</summary>
+		/// <summary>A win over a better-ranked rival swaps their rungs (1); a win that no longer climbs is 3; a loss 0.
+		/// A beaten account gets a letter (9), and one (8) with the winner's new rank when it lost its rung.</summary>
 		void ArenaFightResult(Session s, Req r)
 		{
 			Account a = s.Account;
@@ -169,12 +173,19 @@ namespace GameServer
 			if (r.Str("win") == "1")
 			{
 				code = 3;
+				a.Won++;
 				if (rival != null && LadderRank(rival) < LadderRank(a))
 				{
 					int mine = arenaLadder.IndexOf(a), theirs = arenaLadder.IndexOf(rival);
 					arenaLadder[mine] = rival;
 					arenaLadder[theirs] = a;
 					code = 1;
+				}
+				if (rival is Account beaten)
+				{
+					Mail(beaten, new Letter { Type = 9, From = a.Role.Name });
+					if (code == 1)
+						Mail(beaten, new Letter { Type = 8, From = a.Role.Name, Ranking = LadderRank(a) });
 				}
 			}
 			s.Send(Msg(ArenaResult).Add("code", code));
@@ -282,7 +293,8 @@ namespace GameServer
 			AltarOfferList(s);
 		}
 
-		/// <summary>Code 1: not on offer or already held; 5: too few diamonds; 0: hired, then diamonds (64), the heroes (30) and the offer (27).</summary>
+		/// <summary>Code 1: not on offer or already held; 5: too few diamonds; 0: hired, then diamonds (64), the heroes (30),
+		/// the offer (27) and a broadcast (119).</summary>
 		void AltarHireHero(Session s, Req r)
 		{
 			Account a = s.Account;
@@ -296,6 +308,7 @@ namespace GameServer
 			s.Send(Msg(Ids.RoleGold).Add("gold", a.Diamonds));
 			PushHeroes(s);
 			AltarOfferList(s);
+			Broadcast(10, a, tid);
 		}
 
 		/// <summary>A held hero out of the team leaves (0); any other is refused (1).</summary>
@@ -329,20 +342,28 @@ namespace GameServer
 
 		// ---- raids ----
 
-		/// <summary>Three rivals said to hold the fragment: name, level, three heroes.</summary>
+		/// <summary>Three rivals said to hold the fragment: the other accounts that hold it, the last made first,
+		/// then rivals of the ladder's first rungs; each as name, level, three heroes.</summary>
 		void RaidListRivals(Session s, Req r)
 		{
 			ArenaCamp c = ArenaCampOf(s.Account);
 			c.Chip = r.Str("chip_id");
 			c.RaidRivals.Clear();
+			c.RaidRivals.AddRange(accounts.Values.Where(o => o != s.Account && o.Role != null && o.Fragments.GetValueOrDefault(c.Chip) > 0)
+				.OrderByDescending(o => o.Gid).Take(3));
 			var pool = new List<string[]>(ArenaRivals);
-			var reply = Msg(RaidList);
-			for (int i = 0; i < 3; i++)
+			while (c.RaidRivals.Count < 3)
 			{
 				string[] row = pool[random.Next(pool.Count)];
 				pool.Remove(row);
 				c.RaidRivals.Add(row);
-				reply.Add("r" + (i + 1), row.Cast<object>().ToArray());
+			}
+			var reply = Msg(RaidList);
+			for (int i = 0; i < 3; i++)
+			{
+				object e = c.RaidRivals[i];
+				reply.Add("r" + (i + 1), e is Account o ? new object[] { o.Role.Name, o.Role.Level.ToString() }
+					.Concat(LadderTeam(o).Select(h => (object)h.Item1)).ToArray() : ((string[])e).Cast<object>().ToArray());
 			}
 			s.Send(reply);
 		}
@@ -361,18 +382,34 @@ namespace GameServer
 				return;
 			}
 			SpendPvpEnergy(s);
-			s.Send(Msg(RaidStart).Add("code", 0).Add("data", RivalSeats(LadderTeam(c.RaidRivals[i]))));
+			c.Target = c.RaidRivals[i];
+			s.Send(Msg(RaidStart).Add("code", 0).Add("data", RivalSeats(LadderTeam(c.Target))));
 		}
 
-		/// <summary>A win (0) takes the fragment, then the fragments (101); a loss is 1.</summary>
+		/// <summary>A win (0) takes the fragment, then the fragments (101); a loss is 1. A raided account
+		/// gets a letter: 10 it lost the fragment, 11 the raid failed.</summary>
 		void RaidEndFight(Session s, Req r)
 		{
 			Account a = s.Account;
 			ArenaCamp c = ArenaCampOf(a);
 			bool won = r.Str("result") == "1" && c.Chip != null;
 			if (won)
+			{
+				a.Won++;
 				a.Fragments[c.Chip] = a.Fragments.GetValueOrDefault(c.Chip) + 1;
+			}
+			if (c.Chip != null && c.Target is Account victim)
+			{
+				if (won && victim.Fragments.GetValueOrDefault(c.Chip) > 0)
+				{
+					victim.Fragments[c.Chip]--;
+					foreach (Session v in server.InGame(victim))
+						PushFragments(v);
+				}
+				Mail(victim, new Letter { Type = won ? 10 : 11, From = a.Role.Name, SkillChip = int.Parse(c.Chip) });
+			}
 			c.Chip = null;
+			c.Target = null;
 			s.Send(Msg(RaidEnd).Add("code", won ? 0 : 1));
 			if (won)
 				PushFragments(s);

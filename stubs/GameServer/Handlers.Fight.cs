@@ -72,6 +72,7 @@ namespace GameServer
 				return;
 			}
 			battles.Remove(a);
+			a.Won++;
 			object[] exp = b.Levels.Select(lv => (object)(10 * lv)).ToArray(), money = b.Levels.Select(lv => (object)(20 * lv)).ToArray();
 			int gained = 10 * b.Levels.Sum();
 			a.Gold += 20 * b.Levels.Sum();

@@ -1,27 +1,10 @@
 // Stand-in for the game's server (plain, not the game's rules): mail (the list on entering 107, a new
-// one 113, marking read 109, handled 117), broadcasts 119, and the level-up push 63 after any action.
+// one 113, marking read 109, handled 117), broadcasts 119, and after any action the level-up push 63
+// and the diamonds it spent counted.
 namespace GameServer
 {
 	public partial class Server
 	{
-		/// <summary>Leaves a mail for the role of that name, pushed at once (113) when it is in the game;
-		/// false when no role has that name. Types: 8 arena rank, 9 arena beaten, 10/11 fragment taken
-		/// or not (skill_chip_id), 12 maintenance at date (content what happens).</summary>
-		public bool Mail(string role, int type, string from, string content = "", int skillChip = 0, int ranking = 0, string date = null)
-		{
-			return handlers.Mail(role, new Handlers.Letter { Type = type, From = from, Content = content, SkillChip = skillChip,
-				Ranking = ranking, Date = date ?? DateTime.Now.ToString("yyyy-MM-dd HH:mm") });
-		}
-
-		/// <summary>Pushes a broadcast (119) to every account in the game: 6 equipment (goods_id) got
-		/// from content, 7 skill learned, 9 skill made from content, 10 role hired, else content.</summary>
-		public void Broadcast(int type, string name, string goodsId, string content)
-		{
-			var msg = new Obj().Add("_msg_id", Handlers.BroadCast).Add("type", type).Add("name", name).Add("goods_id", goodsId).Add("content", content);
-			foreach (Session s in InGame(null))
-				s.Send(msg);
-		}
-
 		internal List<Session> InGame(Account a)
 		{
 			lock (sessions)
@@ -33,7 +16,7 @@ namespace GameServer
 	{
 		public const int LevelUp = 63, AllOffLine = 107, ReadMail = 109, NewMail = 113, DisposeMail = 117, BroadCast = 119;
 
-		internal class Letter { public int Id, Type, SkillChip, Ranking; public string From, Content, Date; public bool Read; }
+		class Letter { public int Id, Type, SkillChip, Ranking; public string From, Date; public bool Read; }
 
 		readonly Dictionary<Account, List<Letter>> letters = new Dictionary<Account, List<Letter>>();
 		int nextLetterId = 1;
@@ -51,12 +34,16 @@ namespace GameServer
 			};
 		}
 
-		/// <summary>Runs a handler; when it raised the level of the role in play, pushes the level-up (63) and the role info.</summary>
+		/// <summary>Runs a handler; counts the diamonds it took from the account as spent; when it raised the level
+		/// of the role in play, pushes the level-up (63) and the role info.</summary>
 		void Run(Action<Session, Req> handler, Session s, Req r)
 		{
-			Role role = s.Account?.Role;
-			int from = role?.Level ?? 0;
+			Account a = s.Account;
+			Role role = a?.Role;
+			int from = role?.Level ?? 0, diamonds = a?.Diamonds ?? 0;
 			handler(s, r);
+			if (a != null && a.Diamonds < diamonds)
+				a.Spent += diamonds - a.Diamonds;
 			if (role == null || role != s.Account?.Role || role.Level <= from)
 				return;
 			s.Send(Msg(LevelUp).Add("exp_max", ExpMax(role.Level)).Add("exp", role.Exp).Add("level", role.Level));
@@ -65,7 +52,7 @@ namespace GameServer
 
 		static Obj Fields(Letter l)
 		{
-			var o = new Obj().Add("mail_id", l.Id).Add("type", l.Type).Add("name", l.From).Add("content", l.Content).Add("date", l.Date)
+			var o = new Obj().Add("mail_id", l.Id).Add("type", l.Type).Add("name", l.From).Add("content", "").Add("date", l.Date)
 				.Add("skill_chip_id", l.SkillChip).Add("ranking", l.Ranking).Add("read", l.Read ? 1 : 0).Add("is_earn", 0)
 				.Add("attack", 0).Add("money", 0).Add("gold", 0).Add("exp", 0);
 			for (int i = 1; i <= 5; i++)
@@ -73,21 +60,27 @@ namespace GameServer
 			return o;
 		}
 
-		internal bool Mail(string role, Letter l)
+		/// <summary>Leaves a letter for the account, pushed at once (113) when it is in the game. Types: 8 a rival
+		/// now holds that rank (ranking), 9 a rival beat it in the arena, 10/11 a raider took its fragment (skill_chip_id)
+		/// and won or failed.</summary>
+		void Mail(Account a, Letter l)
 		{
-			lock (accounts)
-			{
-				Account a = accounts.Values.FirstOrDefault(x => x.Role?.Name == role);
-				if (a == null)
-					return false;
-				l.Id = nextLetterId++;
-				if (!letters.TryGetValue(a, out var list))
-					letters[a] = list = new List<Letter>();
-				list.Add(l);
-				foreach (Session s in server.InGame(a))
-					s.Send(Msg(NewMail).Add("mail", new object[] { Fields(l) }));
-				return true;
-			}
+			l.Id = nextLetterId++;
+			l.Date = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
+			if (!letters.TryGetValue(a, out var list))
+				letters[a] = list = new List<Letter>();
+			list.Add(l);
+			foreach (Session s in server.InGame(a))
+				s.Send(Msg(NewMail).Add("mail", new object[] { Fields(l) }));
+		}
+
+		/// <summary>Pushes a broadcast (119) to every account in the game: 6 equipment (goods_id) got from content,
+		/// 7 a skill learned, 9 a skill made from content, 10 a hero hired; name is the role's.</summary>
+		void Broadcast(int type, Account a, string goodsId, string content = "")
+		{
+			var msg = Msg(BroadCast).Add("type", type).Add("name", a.Role.Name).Add("goods_id", goodsId).Add("content", content);
+			foreach (Session s in server.InGame(null))
+				s.Send(msg);
 		}
 
 		/// <summary>109 {count, mid1..midN}: marks those mails read.</summary>

@@ -1,7 +1,8 @@
 // Stand-in for the game's server (plain, not the game's rules): the heroes' equipment, skill cards, fragments
 // and items (wear 41, sell 42 and 76, star up 75, skill slot 77, skill upgrade 100 and 126, compose 99, use 46
 // and 112), the totem wall (37, 62), seat swaps (106) and experience transfer (125); after each action it pushes
-// what changed: team 105, equipment 39, items 45, skill cards 79, formulas and fragments 101, heroes 30.
+// what changed: team 105, equipment 39, items 45, skill cards 79, formulas and fragments 101, heroes 30; a skill
+// made and a totem draw are broadcast (119).
 namespace GameServer
 {
 	partial class Handlers
@@ -354,6 +355,7 @@ namespace GameServer
 			if (!ok) return;
 			PushFragments(s);
 			PushSkills(s);
+			Broadcast(9, a, skill, "fragments");
 		}
 
 		// ---- items ----
@@ -430,6 +432,7 @@ namespace GameServer
 			PushEquips(s);
 			PushTotem(s);
 			if (!free) PushRole(s);
+			Broadcast(6, a, p.Tid, "the totem wall");
 		}
 
 		// ---- seats and experience ----

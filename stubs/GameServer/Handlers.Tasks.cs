@@ -82,12 +82,13 @@ namespace GameServer
 
 		// ---- the taverns' pools ----
 
-		/// <summary>A store's pool: the tavern tasks not held, in table order turned one further each draw.</summary>
+		/// <summary>A store's pool: the tavern's daily tasks (type 1) not held, in table order turned one further each draw.</summary>
 		List<string> Pool(TaskBook b, int store)
 		{
 			if (!b.Pools.ContainsKey(store) || PoolLeft(b, store) == 0)
 			{
-				var ids = TaskRows.Select(t => t.Split(' ')[0]).Where(id => id.StartsWith("1107") && !b.Held.Any(h => h.Id == id)).ToList();
+				var ids = TaskRows.Select(t => t.Split(' ')).Where(f => f[0].StartsWith("1107") && f[1] == "1" && !b.Held.Any(h => h.Id == f[0]))
+					.Select(f => f[0]).ToList();
 				int skip = b.Draws++ % ids.Count;
 				b.Pools[store] = ids.Skip(skip).Concat(ids.Take(skip)).Take(PoolSize).ToList();
 				b.Drawn[store] = DateTime.Now;
@@ -315,8 +316,9 @@ namespace GameServer
 			s.Send(Msg(133).Add("aid", aid).Add("step", step).Add("time", ms));
 		}
 
-		/// <summary>Reward rows (1020xx): progress toward max_count1/2; 102001 counts the login days.</summary>
-		int Progress(Account a, string aid) => aid == "102001" ? a.GiftStreak : 0;
+		/// <summary>Reward rows (1020xx): progress toward max_count1/2; 102001 counts the login days, 102003 the diamonds
+		/// spent, 102004 the fights won; nothing here tops up (102002) or invites (102005).</summary>
+		int Progress(Account a, string aid) => aid == "102001" ? a.GiftStreak : aid == "102003" ? a.Spent : aid == "102004" ? a.Won : 0;
 
 		void ActivityRole(Session s, Req r)
 		{
@@ -342,7 +344,8 @@ namespace GameServer
 				.Add("next_level", 10).Add("next_gold", 50).Add("code", open ? "0" : "1"));
 		}
 
-		/// <summary>Taking part: a spring step (func_id the step) gives energy, a prayer a card, a reward row diamonds.</summary>
+		/// <summary>Taking part: a spring step (func_id the step) gives energy, a prayer a card (broadcast: 6 a piece
+		/// of equipment, 7 a skill), a reward row diamonds.</summary>
 		void DoActivity(Session s, Req r)
 		{
 			Account a = s.Account;
@@ -367,6 +370,7 @@ namespace GameServer
 					string card = aid == "101002" ? "110200000" + random.Next(1, 7) : "110300000" + random.Next(1, 6);
 					Give(s, card);
 					reply.Add("func_id", card).Add("count", taken + 1);
+					Broadcast(aid == "101002" ? 6 : 7, a, card, aid == "101002" ? "a prayer" : "");
 				}
 			}
 			s.Send(reply.Add("code", code));
