@@ -28,7 +28,7 @@ public class ArenaTests
 	static GameObject Row(int i) { return Host.Lookup(Arena + "RankList/Team" + i); }
 
 	// Opens the arena from the map's building and waits for the rank list with the player's own row.
-	static int OpenArena()
+	internal static int OpenArena()
 	{
 		HeroTeam.Get().rank = 0;
 		GameManager.worldManage.SendMessage("to_Arena");
@@ -55,7 +55,7 @@ public class ArenaTests
 	}
 
 	// Challenges the rival just above, plays the fight out and leaves it (Ok on a win, BackWorld on a loss); true on a win.
-	static bool Challenge(int rank)
+	internal static bool Challenge(int rank)
 	{
 		GameManager.m_Fight.ArenaResultMsgCode = -1;
 		Host.Press(Arena + "RankList/Team" + (rank - 2) + "/BtnChallenge");
@@ -224,7 +224,7 @@ public class ArenaTests
 	}
 
 	// Hires a hero the team lacks at the altar, then closes the altar; its template id.
-	static string HireOne()
+	internal static string HireOne()
 	{
 		EngageData._storeList.Clear();
 		GameManager.worldManage.SendMessage("to_EngageArmy_204001");
@@ -269,28 +269,22 @@ public class ArenaTests
 	}
 
 	[Fact]
-	public void RaidListsRivalsForAMissingFragmentAndFightsOne()
+	public void RaidOnAPlayerForAFragmentLeavesHimALetter()
 	{
-		const string role = "UI ROLE INFO/Camera/Anchor/", chips = role + "SkillComposePanel/chipPanel/", grab = role + "GrabPanel/PanelClip/Grab1/";
-		Boot.ToWorldMap();
+		const string role = "UI ROLE INFO/Camera/Anchor/", chips = role + "SkillComposePanel/chipPanel/", grab = role + "GrabPanel/PanelClip/Grab";
+		string account = Boot.ToWorldMap(), victim = HeroTeam.Get().TeamName;
+		Boot.ToWorldMap();   // another player makes Power Strike from its pages, then raids the first for page 1
+		string raider = HeroTeam.Get().TeamName;
 		if (!MapWorldManage.buildingActivity.ContainsKey("109001")) MapWorldManage.buildingActivity.Add("109001", true);
 		Host.Press("mapWorldManage/Buttons/BtnOpenComposing");
-		Host.Press(role + "SkillComposePanel/PanelClip/mComSkill1");
-		SkillFormula formula = SkillResearch.GetInstance().GetSkillFormula(1);
-		Assert.Equal(0, formula.GetFragmentCount(2));
-		Assert.Equal("Grab", Host.Has<UISprite>(Host.Lookup(chips + "Skill2/bid")).spriteName);
-		List<string> sent = Sent(() =>
-		{
-			Host.Press(chips + "Skill2");
-			Boot.Until(() => Boot.Shown(role + "GrabPanel"));
-		});
-		Assert.Contains(sent, m => m.Contains("\"skill_id\":\"" + formula.GetSkill().Id + "\",\"chip_id\":\"" + formula.GetFragment(2).Id + "\""));
-		string rival = Text(grab + "name");
-		Assert.Contains(rival, new[] { "Aldric", "Brenna", "Cedric", "Dagny", "Eamon", "Fiona" });
-		Assert.Equal("10", Text(role + "GrabPanel/Energy/Energy_now"));
+		Host.Press(role + "SkillComposePanel/BtnComSkill");
+		Boot.Until(() => MessagesTests.Marquee("[fd9a00]" + raider + "[-] made [fd9a00]Power Strike[-] from fragments!") && Text(chips + "Skill0/Num") == "0");
+		Assert.Equal("Grab", Host.Has<UISprite>(Host.Lookup(chips + "Skill0/bid")).spriteName);
+		Host.Press(chips + "Skill0");
+		Boot.Until(() => Boot.Shown(role + "GrabPanel") && Text(grab + "1/name") == victim);
 
 		SnatchLogic.Get().snatchCodeID = -1;
-		Host.Press(grab + "BtnGrab1");
+		Host.Press(grab + "1/BtnGrab1");
 		Boot.Until(() => GameManager.GetUI() == UiType.Fight && SnatchLogic.Get().snatchCodeID >= 0);
 		Assert.Equal(fightType.PvP_skill_chip_snatch, GameData.fight_type);
 		Assert.Equal(5, HeroTeam.Get().TeamEnergy);
@@ -304,7 +298,13 @@ public class ArenaTests
 		Assert.Equal(UiType.PlayerEquip, GameManager.GetUI());
 		Assert.True(Boot.Shown("UI Tip/Camera"));
 		Assert.Equal(StaticTableData.GetTips(won ? "113008" : "113010"), Tip());
-		Boot.Until(() => SkillResearch.GetInstance().GetSkillFormula(1).GetFragmentCount(2) == (won ? 1 : 0));
+		Boot.Until(() => SkillResearch.GetInstance().GetSkillFormula(0).GetFragmentCount(0) == (won ? 1 : 0));
+
+		MessagesTests.Relogin(account);
+		Assert.Equal("[fd9a00]" + raider + "[-] took your fragment [fd9a00]Power Strike Page 1[-] and " + (won ? "won." : "failed."),
+			((LeaveMessage)MessMsgLogic.MsgAList[0]).content);
+		Assert.Equal(won ? 0 : 1, SkillResearch.GetInstance().GetSkillFormula(0).GetFragmentCount(0));
+		MessagesTests.LeaveEntryScreens();
 	}
 
 	[Fact]
@@ -320,6 +320,7 @@ public class ArenaTests
 		EquipCard drawn = (EquipCard)Bag.GetBagInstance().Get_AList_EquipBag(ENUM_EquipType.All)[held];
 		Assert.Equal(drawn.Get_string_Name(), Text(plant + "SuccessFinish/Info/name"));
 		Assert.Equal(drawn.Get_string_HID(), Host.Lookup(plant + "SuccessFinish/Info/eid").GetComponent<UISprite>().spriteName);
+		Boot.Until(() => MessagesTests.Marquee("[fd9a00]" + HeroTeam.Get().TeamName + "[-] got [fd9a00]" + drawn.Get_string_Name() + "[-] from the totem wall!"));
 		Host.Press(plant + "SuccessFinish/AnyKeyCardPlant");
 		Assert.False(Boot.Shown(plant + "SuccessFinish"));
 	}

@@ -1,10 +1,11 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 // Issue "Notices, mail, the marquee, settings and the small screens", from the program's start.
 public class MessagesTests
 {
-	static string Text(string path) { return Host.Lookup(path).GetComponent<UILabel>().text; }
+	static string Text(string path) { GameObject g = Host.Lookup(path); return g == null ? "" : g.GetComponent<UILabel>().text; }
 
 	[Fact]
 	public void NoticesOpenAfterEnteringAndReopen()
@@ -28,7 +29,7 @@ public class MessagesTests
 	}
 
 	// Logs the account in again from the world map, as LoginTests does; the game sends what waited (107).
-	static void Relogin(string account)
+	internal static void Relogin(string account)
 	{
 		Boot.AtLogin();
 		Host.Type("UI LOGIN/Camera/AnchorCenter/Panel/InputID/Label", account);
@@ -40,27 +41,43 @@ public class MessagesTests
 		Host.Frames(5);
 	}
 
+	// Closes what entering again opened, as the player does: the notices, today's gift, the experience earned away.
+	internal static void LeaveEntryScreens()
+	{
+		Host.Press("ButtonX_OLMsg");
+		if (GameManager.GetUI() == UiType.EveryDayLogin)
+		{
+			Host.Press("RewardShow0");
+			Boot.Until(() => LoginGiftManager._isRxtractReward);
+			Host.Press("ButtonGetReward");
+		}
+		if (GameManager.GetUI() == UiType.LeavelGaming) Host.Press("UI LeavelGaming/Camera/Anchor/Panel/ButtonResure");
+	}
+
 	[Fact]
-	public void MailCountsOnTheBadgeAndReadsInTheLog()
+	public void ArenaLettersCountOnTheBadgeAndReadInTheLog()
 	{
 		string account = Boot.ToWorldMap();
-		string role = HeroTeam.Get().TeamName;
-		int unread = MessMsgLogic.NotReadMsgAlist.Count;
-		Assert.True(Boot.Server.Mail(role, 8, "Rival", ranking: 7));
-		Boot.Until(() => MessMsgLogic.NotReadMsgAlist.Count == unread + 1);
-		Host.Frames(1);
-		Assert.Equal((unread + 1).ToString(), Text("mapWorldManage/LblCount"));
-		Assert.True(Boot.Server.Mail(role, 12, "", "restart", date: "2026-12-24 08:00"));
-		Boot.Until(() => MessMsgLogic.NotReadMsgAlist.Count == unread + 2);
+		int rank = ArenaTests.OpenArena();
+		Boot.ToWorldMap();   // another player joins the ladder under the first and beats him
+		string rival = HeroTeam.Get().TeamName;
+		Assert.Equal(rank + 1, ArenaTests.OpenArena());
+		Assert.True(ArenaTests.Challenge(rank + 1) || ArenaTests.Challenge(rank + 1));
+		Boot.CloseAll();   // the win counts toward the battle reward
+		Host.Click("ButtonWorld Activity");
+		Boot.Until(() => Boot.Shown("UIActivities/Camera/Anchor/Panel/List/102004"));
+		Host.Press("UIActivities/Camera/Anchor/Panel/List/102004");
+		Boot.Until(() => Text("UIActivities/Camera/Anchor/Panel/Content/102004/Label13") == StaticTableData.GetTips(207004) + "[FFFFFF]1[-]/[FFFFFF]3[-]");
 
 		Relogin(account);
+		LeaveEntryScreens();
 		Assert.Equal(2, PVPMsgManager.PVPMsgr.Count);
 		Assert.Equal("2", Text("mapWorldManage/LblCount"));
 		Assert.True(Boot.Shown("mapWorldManage/LblBj"));
 		Host.Click("BtnOpenPVPMessage");
 		Assert.True(Boot.Shown("UIMessage/Camera"));
-		Assert.Equal("[fd9a00]Rival[-] is now rank 7", Text("Message_Panel/Grid/PVPMsg0/Log"));
-		Assert.Equal("On [fd9a00]2026-12-24 08:00[-] the server will [fd9a00]restart[-]. Please be ready.", Text("Message_Panel/Grid/PVPMsg1/Log"));
+		Assert.Equal("[fd9a00]" + rival + "[-] beat you in the arena.", Text("Message_Panel/Grid/PVPMsg0/Log"));
+		Assert.Equal("[fd9a00]" + rival + "[-] is now rank " + rank, Text("Message_Panel/Grid/PVPMsg1/Log"));
 		Boot.Until(() => MessMsgLogic.NotReadMsgAlist.Count == 0);
 		Host.Frames(1);
 		Assert.False(Boot.Shown("mapWorldManage/LblBj"));
@@ -70,30 +87,30 @@ public class MessagesTests
 		Relogin(account);   // read on the server: nothing unread comes back
 		Assert.Equal(2, PVPMsgManager.PVPMsgr.Count);
 		Assert.Empty(MessMsgLogic.NotReadMsgAlist);
+		LeaveEntryScreens();
+	}
+
+	// Whether the marquee shows the line or holds it in its queue.
+	internal static bool Marquee(string line)
+	{
+		return Text("ScrollingMessage/label") == line || ScrollingMessage.messageList.Cast<MessMsg>().Any(m => m.content == line);
 	}
 
 	[Fact]
-	public void MarqueeShowsEachKindLowestTypeFirst()
+	public void MarqueeTellsOfAHireAndAPrayerLowestTypeFirst()
 	{
 		Boot.ToWorldMap();
-		UILabel label = Host.Lookup("ScrollingMessage/label").GetComponent<UILabel>();
-		Boot.Server.Broadcast(1, "", "0", "Server restarts at noon.");
-		Boot.Until(() => label.text == "Server restarts at noon.");
-		Boot.Server.Broadcast(10, "Ann", "1101100002", "");
-		Boot.Server.Broadcast(9, "Bob", "1103000002", "the forge");
-		Boot.Server.Broadcast(7, "Cid", "1103000001", "");
-		Boot.Server.Broadcast(6, "Dee", "1102000001", "the tower");
-		Boot.Until(() => ScrollingMessage.messageList.Count == 4);
-		string[] expected = {
-			"[fd9a00]Dee[-] got [fd9a00]Dragon Sword[-] from the tower!",
-			"[fd9a00]Cid[-] learned [fd9a00]Power Strike[-]!",
-			"[fd9a00]Bob[-] made [fd9a00]Fire Ball[-] from the forge!",
-			"[fd9a00]Ann[-] hired [fd9a00]Mage[-]!" };
-		for (int i = 0; i < 4; i++)
-			Assert.Equal(expected[i], ((MessMsg)ScrollingMessage.messageList[i]).content);
-		Assert.Equal("Server restarts at noon.", label.text);
-		Boot.Until(() => label.text == expected[0]);
-		Assert.Equal(3, ScrollingMessage.messageList.Count);
+		string me = "[fd9a00]" + HeroTeam.Get().TeamName + "[-]";
+		string hired = me + " hired [fd9a00]" + StaticTableData.Get_RoleData_ForKey(ArenaTests.HireOne()).Get_StrValue_ForKey("Name") + "[-]!";
+		const string pray = "UIActivities/Camera/Anchor/Panel/Content/101003/Button";
+		Host.Click("ButtonWorld Activity");
+		Boot.Until(() => Boot.Shown("UIActivities/Camera/Anchor/Panel/List/101003"));
+		Host.Press("UIActivities/Camera/Anchor/Panel/List/101003");
+		Boot.Until(() => Boot.Shown(pray) && Host.Lookup(pray).GetComponent<UIButton>().isEnabled && !Waitting.isWaitting());
+		Host.Press(pray);
+		Boot.Until(() => Marquee(hired) && Marquee(me + " learned [fd9a00]" + Text("UIActivities/Camera/Anchor/RewardPanel/imgInfo0/name") + "[-]!"));
+		int[] types = ScrollingMessage.messageList.Cast<MessMsg>().Select(m => m.type).ToArray();
+		Assert.Equal(types.OrderBy(t => t), types);
 	}
 
 	static string Tip() { return Text("UI Tip/Camera/Anchor/Panel/Tip"); }
@@ -307,25 +324,6 @@ public class MessagesTests
 		Assert.Equal(StaticTableData.GetTips(102001), Text("UI BOUND/Camera/Anchor/Panel/LabelID"));
 		Assert.Equal(StaticTableData.GetTips(111014), Text("TaskFinishPanel/TaskFinishBK/LTaskFinishWord"));   // the last MainTipsShow fills
 		Assert.Equal(StaticTableData.GetTips(121011), Text("RecomLoginSever/Item0/Label_1"));   // the last LoginTipsShow fills
-	}
-
-	[Fact]
-	public void EachMailTypeReadsFromItsFields()
-	{
-		Boot.ToWorldMap();
-		string role = HeroTeam.Get().TeamName;
-		int before = MessMsgLogic.MsgAList.Count;
-		Boot.Server.Mail(role, 9, "Rival");
-		Boot.Server.Mail(role, 10, "Thief", skillChip: 1105000002);
-		Boot.Server.Mail(role, 11, "Thief", skillChip: 1105000001);
-		Boot.Until(() => MessMsgLogic.MsgAList.Count == before + 3);
-		string[] expected = {
-			"[fd9a00]Rival[-] beat you in the arena.",
-			"[fd9a00]Thief[-] took your fragment [fd9a00]Power Strike Page 2[-] and won.",
-			"[fd9a00]Thief[-] took your fragment [fd9a00]Power Strike Page 1[-] and failed." };
-		for (int i = 0; i < 3; i++)
-			Assert.Equal(expected[i], ((LeaveMessage)MessMsgLogic.MsgAList[before + i]).content);
-		Assert.False(Boot.Server.Mail("nobody here", 9, "Rival"));
 	}
 
 	[Fact]

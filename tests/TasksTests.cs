@@ -90,9 +90,10 @@ public class TasksTests
 		ToQuietMap();
 		OpenTavern(1);
 		int count = TaskManager.getInstance()._normalTaskPool.Count;
-		Assert.Equal(9, count);
+		Assert.Equal(6, count);   // the daily tasks alone: the main list's tab is hidden
 		for (int i = 0; i < count; i++)
 		{
+			Assert.Equal("1", RowTask(i)._type);
 			TableData data = Table(TaskUIManager._listIndex[i].ToString());
 			Assert.Equal(data.Get_StrValue_ForKey("Name"), Text(Row(i) + "/Label"));
 			int stars = Convert.ToInt32(data.Get_StrValue_ForKey("Rating"));
@@ -212,8 +213,17 @@ public class TasksTests
 		Host.Press("UI Tip/Camera/Anchor/Panel/TButtonEnsure");
 		Boot.Until(() => !TaskManager.getInstance()._normalTaskPool.ContainsKey(held) && Bag.GetBagInstance().Get_int_Diamond() == diamonds - Util._goldConvert);
 		int count = TaskManager.getInstance()._normalTaskPool.Count;
-		Assert.Equal(9, count);
+		Assert.Equal(5, count);
 		for (int i = 0; i < count; i++) Assert.Equal(RowTask(i)._name, Text(Row(i) + "/Label"));
+
+		// The diamonds spent count toward the spend reward, which can then be claimed.
+		Host.Press(Task + "TavernClose");
+		Host.Press("ButtonWorld Activity");
+		Boot.Until(() => Boot.Shown(Activity + "List/102003"));
+		Host.Press(Activity + "List/102003");
+		Boot.Until(() => Text(Activity + "Content/102003/Label13") == StaticTableData.GetTips("206004") + "[FFFFFF]" + Util._goldConvert + "[-]/[FFFFFF]3[-]");
+		Host.Press(Activity + "Content/102003/Button1");
+		Boot.Until(() => Bag.GetBagInstance().Get_int_Diamond() == diamonds - Util._goldConvert + 10);
 	}
 
 	// The board as the world issue lays it out: the fork at spine tile "2" (north 1), its side tile "21" east holding
