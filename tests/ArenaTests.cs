@@ -303,7 +303,7 @@ public class ArenaTests
 		Assert.Equal("[fd9a00]" + raider + "[-] tried to take your fragment [fd9a00]Power Strike Page 1[-] and " + (won ? "succeeded." : "failed."),
 			((LeaveMessage)MessMsgLogic.MsgAList[0]).content);
 		Assert.Equal(won ? 0 : 1, SkillResearch.GetInstance().GetSkillFormula(0).GetFragmentCount(0));
-		MessagesTests.LeaveEntryScreens();
+		Boot.CloseAll();
 	}
 
 	[Fact]

@@ -41,19 +41,6 @@ public class MessagesTests
 		Host.Frames(5);
 	}
 
-	// Closes what entering again opened, as the player does: the notices, today's gift, the experience earned away.
-	internal static void LeaveEntryScreens()
-	{
-		Host.Press("ButtonX_OLMsg");
-		if (GameManager.GetUI() == UiType.EveryDayLogin)
-		{
-			Host.Press("RewardShow0");
-			Boot.Until(() => LoginGiftManager._isRxtractReward);
-			Host.Press("ButtonGetReward");
-		}
-		if (GameManager.GetUI() == UiType.LeavelGaming) Host.Press("UI LeavelGaming/Camera/Anchor/Panel/ButtonResure");
-	}
-
 	[Fact]
 	public void ArenaLettersCountOnTheBadgeAndReadInTheLog()
 	{
@@ -70,7 +57,7 @@ public class MessagesTests
 		Boot.Until(() => Text("UIActivities/Camera/Anchor/Panel/Content/102004/Label13") == StaticTableData.GetTips(207004) + "[FFFFFF]1[-]/[FFFFFF]3[-]");
 
 		Relogin(account);
-		LeaveEntryScreens();
+		Boot.CloseAll();
 		Assert.Equal(2, PVPMsgManager.PVPMsgr.Count);
 		Assert.Equal("2", Text("mapWorldManage/LblCount"));
 		Assert.True(Boot.Shown("mapWorldManage/LblBj"));
@@ -87,7 +74,7 @@ public class MessagesTests
 		Relogin(account);   // read on the server: nothing unread comes back
 		Assert.Equal(2, PVPMsgManager.PVPMsgr.Count);
 		Assert.Empty(MessMsgLogic.NotReadMsgAlist);
-		LeaveEntryScreens();
+		Boot.CloseAll();
 	}
 
 	// Whether the marquee shows the line or holds it in its queue.
