@@ -7,8 +7,9 @@ public static partial class Host
 	const string RoleAnchor = "UI ROLE INFO/Camera/Anchor/", TotemAnchor = "UI CardPlant/Camera/Anchor/";
 
 	// Main: the bag's three pages (items, skills, equipment) with the backs a swipe turns them by, the equipment
-	// list's row, the equipment tips' closes, the totem wall with its close, three draws and success effect, the role
-	// screen's pop-up panels and the draw's success hidden until shown, and the pop-up's root scale (NGUI's UIRoot).
+	// list's row, the equipment and skill tips' closes, the totem wall with its close, three draws and success effect,
+	// the role screen's pop-up panels and the draw's success hidden until shown, and the pop-up's root scale (NGUI's
+	// UIRoot).
 	static void RolesMain()
 	{
 		string[] clips = { "PanelClipItem", "PanelClipSkill", "PanelClipEquip" };
@@ -18,7 +19,7 @@ public static partial class Host
 			Add<ActorUIButton>(RoleAnchor + "ItemPanel/" + clips[i] + "/back");
 		}
 		Add<Equip_Mono>(RoleAnchor + "EListPanel/PanelClip/Equip");
-		foreach (string tip in new[] { "ETipPanel", "ETipSuitPanel" })
+		foreach (string tip in new[] { "ETipPanel", "ETipSuitPanel", "STipPanel" })
 			Add<CloseContent>(RoleAnchor + tip + "/BtnClose").pPanel = Obj(RoleAnchor + tip);
 		Add<TotemUIManager>("UI CardPlant");
 		Add<CloseUI>(TotemAnchor + "Panel/BtnClose");

@@ -41,9 +41,9 @@ public class WorldTests
 		return Mathf.Abs(p.x - q.x) < 0.01f && Mathf.Abs(p.z - q.z) < 0.01f;
 	}
 
-	static void EnterMap()
+	static void EnterMap(bool fresh = true)
 	{
-		ToWorldMap();
+		if (fresh) ToWorldMap();
 		Host.Press("MapBig/Monster01");
 		Host.Press("btnChoose1");
 		Boot.Until(() => GameManager.GetState() == state.AdventureMap && Adv != null && At("1"));
@@ -446,29 +446,6 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void TrainIsGatedByLevelAndTakesPoints()
-	{
-		try
-		{
-			ToWorldMap();
-			Host.Press("BtnOpenTrain");
-			Assert.Equal(StaticTableData.GetTips("120017"), Text(Tip));
-			Assert.Null(Sent(137));
-			Boot.CloseAll();
-			EnableTower.GetInstance().type = 2;
-			GameManager.OpenUI(UiType.Tower);
-			Boot.Until(() => Boot.Shown("UITower/Camera"));
-			Assert.Equal(StaticTableData.GetTips(120016), Text("UITower/Camera/Anchor/Panel/LblTitle"));
-			Host.Press("UITower/Camera/Anchor/Panel/BtnChallenge");
-			Boot.Until(() => GameManager.GetState() == state.Tower && Adv != null && At("1"));
-			Assert.Equal("{\"_msg_id\":137,\"type\":\"2\"}", Sent(137));
-			Assert.Equal("301001", GameData.mapLevel);
-			Assert.Equal(5, HeroTeam.Get().TeamAbility);
-		}
-		finally { Leave(); }
-	}
-
-	[Fact]
 	public void WorldScriptShowsItsBoxesAddsATaskWaitsForTheButtonAndOpensTheTavern()
 	{
 		ToWorldMap();
@@ -521,16 +498,42 @@ public class WorldTests
 		finally { Leave(); }
 	}
 
+	// The opening's task, the first map's chief and the mission for it raise the team to level 2 (63): its popup on the
+	// world map, and training, refused before, opens.
 	[Fact]
-	public void LevelUpShowsItsPopupOnTheWorldMap()
+	public void FirstMapsMissionRaisesTheLevelItsPopupShowsAndTrainingOpens()
 	{
-		ToWorldMap();
-		MyNetMsg.Get().GetMsgByID("63").Execute("{\"_msg_id\":63,\"exp_max\":200,\"exp\":5,\"level\":2}");
-		Boot.Until(() => GameManager.GetUI() == UiType.MessageBox);
-		Assert.True(Boot.Shown("UIMessageBox/Camera/Anchor/Panel/LevelUp"));
-		Assert.Equal("2", Text("LevelUp/LblLevel"));
-		Host.Press("LevelUp/BtnOk");
-		Assert.Equal(UiType.None, GameManager.GetUI());
-		Assert.False(Boot.Shown("UIMessageBox/Camera"));
+		try
+		{
+			ToWorldMap();
+			Boot.PlayOpening();
+			Host.Press("BtnOpenTrain");
+			Assert.Equal(StaticTableData.GetTips("120017"), Text(Tip));
+			Boot.CloseAll();
+			EnterMap(false);
+			WalkTo("13");
+			Boot.Until(() => Host.Shown(GameManager.m_Fight.m_UIEnd_w), 3000);
+			Host.Press(FightTests.Ok);
+			Boot.Until(() => Boot.Shown("UIResult/Camera/Anchor/Panel/win"));
+			Host.Click("BtnComfirm");
+			Boot.Until(() => MissionUIManager.GetInstance().isAwardShown());
+			Host.Press("BtnHideAward");
+			Boot.Until(() => GameManager.GetUI() == UiType.MessageBox);
+			Assert.Equal("{\"_msg_id\":83,\"funcid\":\"1001002\"}", Sent(83));
+			Assert.True(Boot.Shown("UIMessageBox/Camera/Anchor/Panel/LevelUp"));
+			Assert.Equal("2", Text("LevelUp/LblLevel"));
+			Host.Press("LevelUp/BtnOk");
+			Assert.False(Boot.Shown("UIMessageBox/Camera"));
+			Assert.Null(Sent(137));
+			Host.Press("BtnOpenTrain");
+			Boot.Until(() => Boot.Shown("UITower/Camera"));
+			Assert.Equal(StaticTableData.GetTips(120016), Text("UITower/Camera/Anchor/Panel/LblTitle"));
+			Host.Press("UITower/Camera/Anchor/Panel/BtnChallenge");
+			Boot.Until(() => GameManager.GetState() == state.Tower && Adv != null && At("1"));
+			Assert.Equal("{\"_msg_id\":137,\"type\":\"2\"}", Sent(137));
+			Assert.Equal("301001", GameData.mapLevel);
+			Assert.Equal(0, HeroTeam.Get().TeamAbility);
+		}
+		finally { Leave(); }
 	}
 }

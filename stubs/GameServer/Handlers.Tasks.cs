@@ -200,14 +200,15 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>Team exp, hero exp and gold (and diamonds, an item) of a task row to the account.</summary>
+		/// <summary>Team exp and hero exp (each raising its level as a fight's does), gold (and diamonds, an item) of a task
+		/// row to the account.</summary>
 		void Reward(Session s, string[] row)
 		{
 			Account a = s.Account;
-			a.Role.Exp += int.Parse(row[4]);
+			for (a.Role.Exp += int.Parse(row[4]); a.Role.Exp >= ExpMax(a.Role.Level); a.Role.Level++) a.Role.Exp -= ExpMax(a.Role.Level);
 			foreach (Hero hero in a.Role.Team)
 				if (hero != null)
-					hero.Exp += int.Parse(row[5]);
+					for (hero.Exp += int.Parse(row[5]); hero.Exp >= ExpMax(hero.Level); hero.Level++) hero.Exp -= ExpMax(hero.Level);
 			a.Gold += int.Parse(row[6]);
 			if (row[7] != "0")
 				Give(s, row[7]);
