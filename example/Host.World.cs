@@ -28,7 +28,7 @@ public static partial class Host
 		return Adventure.sDirections[0] * north + Adventure.sDirections[1] * east;
 	}
 
-	// Main: the map list's buttons, the reward cards' screens, the tower's button, the result buttons, the script's screen.
+	// Main: the map list's buttons, the reward cards' screens, the tower's button, the script's screen.
 	static void MainWorld()
 	{
 		ChooseMap choose = Has<ChooseMap>(Obj("UI Root (2D) StroyShow"));
@@ -62,10 +62,8 @@ public static partial class Host
 		foreach (string root in new[] { "UI Root (2D) SelectTreasure", "DemonSelectTreasure", "UI Root (2D) SelectEquipCard", "UI Root (2D) SelectItem" })
 			Card(root + "/Camera/Anchor/Panel/closeBtn", 0, null);
 		Add<BtnEnter>("UITower/Camera/Anchor/Panel/BtnChallenge");
+		Add<CloseUI>("UITower/Camera/Anchor/Panel/BtnClose");
 		Add<CloseUI>("UIMessageBox/Camera/Anchor/Panel/LevelUp/BtnOk");
-		Add<BtnLevelComplete>("UIResult/Camera/Anchor/Panel/win/1400100080/jiesuanjiemian/BtnComfirm");
-		foreach (string b in new[] { "BtnComfirm", "btnComposeSkill", "btnConscribeRole", "btnStrengthenEquip" })
-			Add<BtnComfirmResult>("UIResult/Camera/Anchor/Panel/lose/1400100079/jiesuanjiemian/" + b);
 		Object.DontDestroyOnLoad(Obj("UIScript"));
 		Active("UIScript/Camera", false);
 	}
@@ -132,7 +130,7 @@ public static partial class Host
 		return name;
 	}
 
-	// Work: the hero ("Player") with its camera, dice and direction buttons, and the board's screens.
+	// Work: the hero ("Player") with its camera, dice and direction buttons, and the board's screens (its result screen too).
 	static void SceneWork()
 	{
 		Adventure adv = Add<Adventure>("Player", false);
@@ -208,6 +206,10 @@ public static partial class Host
 			adv.mObjResultRoleInfoLose[i] = Obj(lose + "ResultRoleInfoLose_" + i);
 		}
 		Fill(adv);
+		Add<BtnLevelComplete>(win + "BtnComfirm");
+		foreach (string b in new[] { "BtnComfirm", "btnComposeSkill", "btnConscribeRole", "btnStrengthenEquip" })
+			Add<BtnComfirmResult>(lose + b);
+		Active("UIResult/Camera", false);
 
 		string dice = "UIMagicDice/Camera/Anchor/Panel/";
 		BtnRollMagicDice roll = Add<BtnRollMagicDice>(dice + "BtnOkey");

@@ -76,7 +76,7 @@ public static partial class Host
 		"UI Root (2D) Fight", "UI Root (2D) StroyShow", "UITower", "UI Root (2D) SelectTreasure", "UI Root (2D) SelectEquipCard",
 		"UI Root (2D) SelectItem", "DemonSelectTreasure", "UIMessageBox", "UI TASK", "UITaskFinish", "UI ROLE INFO", "UI CardPlant",
 		"UI Engage", "UI Army", "UI Store", "UI Store Gift", "DiamondShopUI", "GiftShopUI", "UIVIP", "UI EveryLogin", "UI LeavelGaming",
-		"UIMission", "UIActivities", "UI Setting", "UI BOUND", "UI Rename", "UI PopUp", "UIArena", "UISystemMessage", "UIMessage", "UIResult" };
+		"UIMission", "UIActivities", "UI Setting", "UI BOUND", "UI Rename", "UI PopUp", "UIArena", "UISystemMessage", "UIMessage" };
 
 	static readonly string[] mainShown = { "GameManager", "UIScreenCover", "UILoading", "GameInput", "Audio", "MainTipsShow", "UITaskFinish" };
 

@@ -81,6 +81,34 @@ public class FightTests
 		return screen.transform.Find(path).GetComponent<UILabel>().text;
 	}
 
+	// The first map played through (its chief, its mission, the level-up): the world script opens the barracks (102001),
+	// so the lose screen's Change Heroes, greyed before, leads to the hiring screen.
+	[Fact]
+	public void AfterTheFirstMapALostFightsChangeHeroesOpensTheHiringScreen()
+	{
+		Boot.ToQuietMap();
+		Fight f = GameManager.m_Fight;
+		EnterMap();
+		WinTheChief(f);
+		Boot.Until(() => MissionUIManager.GetInstance().isAwardShown());
+		Host.Press("BtnHideAward");
+		Boot.Until(() => GameManager.GetUI() == UiType.MessageBox);
+		Host.Press("LevelUp/BtnOk");
+		Boot.Until(() => Boot.Shown("UIScript/Camera/AnchorMessage/MessageBox"));
+		Host.Tap("");
+		Boot.Until(() => !GameScript.IsActive());
+		Host.Click("MapBig/Monster01");
+		Host.Press("btnChoose2");
+		Boot.Until(() => GameManager.adventure != null && GameManager.adventure.GetAction() == AdventureAction.StandBy);
+		Land("20");
+		Played(f);
+		Host.Press(Leave);
+		Boot.Until(() => Boot.Shown("UIResult/Camera/Anchor/Panel/lose"));
+		Host.Press("1400100079/jiesuanjiemian/btnConscribeRole");
+		Boot.Until(() => GameManager.GetState() == state.WorldMap && Boot.Shown("UI Engage/Camera") && EngageData._storeList.Count == 4);
+		Boot.CloseAll();
+	}
+
 	[Fact]
 	public void ABattleTileAndTheChiefsTileStartFightsWithTheServersMonsters()
 	{

@@ -256,6 +256,9 @@ public class WorldTests
 			Assert.Equal("30", Adv.mLblAwardExpWin.text);
 			Host.Press("1400100080/jiesuanjiemian/BtnComfirm");
 			Boot.Until(() => GameManager.GetState() == state.WorldMap && Sent(95) != null);
+			Boot.CloseAll();
+			EnterMap(false);
+			Assert.False(Boot.Shown("UIResult/Camera"));
 		}
 		finally { Boot.CloseAll(); Leave(); }
 	}
@@ -524,7 +527,26 @@ public class WorldTests
 			Assert.Equal("2", Text("LevelUp/LblLevel"));
 			Host.Press("LevelUp/BtnOk");
 			Assert.False(Boot.Shown("UIMessageBox/Camera"));
+			string box = "UIScript/Camera/AnchorMessage/MessageBox/LblMessageBox";
+			Boot.Until(() => Boot.Shown(box) && Text(box).StartsWith("The barracks"));
+			Host.Tap("");
+			Boot.Until(() => !GameScript.IsActive());
+			lock (sent)
+				foreach (string id in new[] { "102001", "104002", "105002", "108001" })
+					Assert.Contains("{\"_msg_id\":115,\"build_id\":\"" + id + "\"}", sent);
+			Host.Press("MapBig/Shop2");
+			Assert.Equal(UiType.Store, GameManager.GetUI());
+			Boot.CloseAll();
+			Host.Press("MapBig/Tavern2");
+			Boot.Until(() => GameManager.GetUI() == UiType.Task && TaskManager.getInstance()._curStoreId == 2);
+			Boot.CloseAll();
 			Assert.Null(Sent(137));
+			Host.Press("MapBig/Tower1");
+			Boot.Until(() => Boot.Shown("UITower/Camera"));
+			Assert.Equal(StaticTableData.GetTips(120016), Text("UITower/Camera/Anchor/Panel/LblTitle"));
+			Host.Press("UITower/Camera/Anchor/Panel/BtnClose");
+			Assert.False(Boot.Shown("UITower/Camera"));
+			Assert.Equal(UiType.None, GameManager.GetUI());
 			Host.Press("BtnOpenTrain");
 			Boot.Until(() => Boot.Shown("UITower/Camera"));
 			Assert.Equal(StaticTableData.GetTips(120016), Text("UITower/Camera/Anchor/Panel/LblTitle"));
