@@ -113,6 +113,7 @@ public class StoreTests
 		Assert.Equal(1, StoreManager._areaStore);
 		Assert.True(Boot.Shown(Store + "Clipped1/PropItem3"));
 		Assert.Equal("Magic Dice", Text("PropItem0/ItemNameLabel"));
+		Assert.Equal("For Sale", Text("PropItem0/Label"));
 		Assert.Equal("100", Text("PropItem0/DiamodNumLabel"));
 		Assert.Equal("1", Text("PropItem0/ItemNumLabel"));
 		int dice = Bag.getCurPropNum("1104000001");
@@ -190,6 +191,7 @@ public class StoreTests
 		Assert.True(Has(net, "<-", 122));
 		Assert.Equal(UiType.DiamondShop, GameManager.GetUI());
 		Assert.Equal("Magic Dice", Text("ShopItem0/ItemNameLabel"));
+		Assert.Equal("For Sale", Text("ShopItem0/Label"));
 		Assert.Equal("10", Text("ShopItem0/DiamodNumLabel"));
 		Assert.Equal("5", Text("ShopItem0/ItemNumLabel"));
 		int dice = Bag.getCurPropNum("1104000001");

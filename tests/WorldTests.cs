@@ -252,6 +252,7 @@ public class WorldTests
 			Boot.Until(() => GameData.mapLevel == "101002");
 			Host.Press(FightTests.Ok);
 			Boot.Until(() => Boot.Shown("UIResult/Camera/Anchor/Panel/win"));
+			Boot.Until(() => Adv.mLblButtonLabel.text == "Back to Map");   // a result left shown by an earlier map reads the scene's "OK" till this one's
 			Assert.Equal(1, GameData.AwardType);
 			Assert.Equal("30", Adv.mLblAwardExpWin.text);
 			Host.Press("1400100080/jiesuanjiemian/BtnComfirm");
@@ -528,6 +529,7 @@ public class WorldTests
 			Host.Press("BtnOpenTrain");
 			Boot.Until(() => Boot.Shown("UITower/Camera"));
 			Assert.Equal(StaticTableData.GetTips(120016), Text("UITower/Camera/Anchor/Panel/LblTitle"));
+			Assert.Contains("\nTrainings today: [ffffff]0/3[-].\n", Text("UITower/Camera/Anchor/Panel/LblDescription"));
 			Host.Press("UITower/Camera/Anchor/Panel/BtnChallenge");
 			Boot.Until(() => GameManager.GetState() == state.Tower && Adv != null && At("1"));
 			Assert.Equal("{\"_msg_id\":137,\"type\":\"2\"}", Sent(137));
