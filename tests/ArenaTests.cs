@@ -8,7 +8,7 @@ public class ArenaTests
 {
 	const string Arena = "UIArena/Camera/Anchor/";
 
-	static string Text(string path) { return Host.Lookup(path).GetComponent<UILabel>().text; }
+	static string Text(string path) { return Host.Lookup(path)?.GetComponent<UILabel>().text; }
 
 	static string PopUp() { return Text("UI PopUp/Camera/Anchor/Panel/Label"); }
 

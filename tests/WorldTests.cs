@@ -106,7 +106,7 @@ public class WorldTests
 			EnterMap();
 			Assert.Contains("\"mapid\":101001", Sent(67));
 			Assert.Equal("101001", Application.loadedLevelName);
-			Assert.Equal(5, HeroTeam.Get().TeamAbility);
+			Boot.Until(() => HeroTeam.Get().TeamAbility == 5);
 			Assert.False(Boot.Shown("UI Root (2D) StroyShow/Camera"));
 			Assert.Equal(AdventureAction.StandBy, Adv.GetAction());
 			Assert.Equal(HeroTeam.Get().RoleTeam[0].Get_string_Name(), Text("PanelTeam/Mate0/LblName"));
@@ -252,7 +252,7 @@ public class WorldTests
 			Boot.Until(() => GameData.mapLevel == "101002");
 			Host.Press(FightTests.Ok);
 			Boot.Until(() => Boot.Shown("UIResult/Camera/Anchor/Panel/win"));
-			Boot.Until(() => Adv.mLblButtonLabel.text == "Back to Map");   // a result left shown by an earlier map reads the scene's "OK" till this one's
+			Assert.Equal("Back to Map", Adv.mLblButtonLabel.text);
 			Assert.Equal(1, GameData.AwardType);
 			Assert.Equal("30", Adv.mLblAwardExpWin.text);
 			Host.Press("1400100080/jiesuanjiemian/BtnComfirm");
@@ -556,7 +556,7 @@ public class WorldTests
 			Boot.Until(() => GameManager.GetState() == state.Tower && Adv != null && At("1"));
 			Assert.Equal("{\"_msg_id\":137,\"type\":\"2\"}", Sent(137));
 			Assert.Equal("301001", GameData.mapLevel);
-			Assert.Equal(0, HeroTeam.Get().TeamAbility);
+			Boot.Until(() => HeroTeam.Get().TeamAbility == 0);
 		}
 		finally { Leave(); }
 	}
