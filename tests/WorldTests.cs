@@ -503,7 +503,8 @@ public class WorldTests
 	}
 
 	// The opening's task, the first map's chief and the mission for it raise the team to level 2 (63): its popup on the
-	// world map, and training, refused before, opens.
+	// world map; the world script's box opens the barracks, Shop2, Tavern2 and Tower1 (whose screen closes); and training,
+	// refused before, opens.
 	[Fact]
 	public void FirstMapsMissionRaisesTheLevelItsPopupShowsAndTrainingOpens()
 	{
