@@ -222,7 +222,7 @@ public class Action
 
 					ready ();
 				
-					return false;
+					return true;
 			} else {//no animation,no play
 					ready ();
 					
