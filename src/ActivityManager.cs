@@ -73,8 +73,11 @@ public class ActivityManager : MonoBehaviour
             }
         }
 
-        // Opens the first activity; an empty id list throws here.
-        this.SwitchPage(ids[0]);
+        // Opens the first activity when the list is not empty and that activity has a page.
+        if (ids.Length > 0 && this.content.transform.Find(ids[0]) != null && this.list.transform.Find(ids[0] + "/Select") != null)
+        {
+            this.SwitchPage(ids[0]);
+        }
     }
 
     public void SwitchPage(string id)
