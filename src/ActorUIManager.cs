@@ -1437,8 +1437,7 @@ public class ActorUIManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Shows a given skill list in the upgrade panel. The empty check reads skillList, so that
-	/// array must already be set.
+	/// Shows a given skill list in the upgrade panel. The empty check reads the given list.
 	/// </summary>
 	public static void initUpdateSkillList(ArrayList skills) {
 		int size = skills.Count;
@@ -1452,7 +1451,7 @@ public class ActorUIManager : MonoBehaviour {
 		}
 		mUPSkillList.Clear ();
 
-        if (skillList.Length == 0)
+        if (SiftSkillS.Length == 0)
         {
 			mUPSkill.SetActiveRecursively (false);
 		} else {
@@ -1643,9 +1642,10 @@ public class ActorUIManager : MonoBehaviour {
 		bidle.MakePixelPerfect ();
 
 		for (int i = 0; i<6; i++) {
-			// AddComponent runs on every call, so each selection adds another ActorUIButton to the
-			// six slots.
-			chipPanelle.Find ("Skill" + i).gameObject.AddComponent<ActorUIButton>();
+			// The button is added only once per slot, so repeat selections do not stack handlers.
+			if (chipPanelle.Find ("Skill" + i).gameObject.GetComponent<ActorUIButton>() == null) {
+				chipPanelle.Find ("Skill" + i).gameObject.AddComponent<ActorUIButton>();
+			}
 		}
 
 		// Fragment kind 3..6 sets which of six slots are used. Kind 3 uses 0-2. Kind 4 uses
@@ -2174,11 +2174,11 @@ public class ActorUIManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The Hashtable is indexed here with the int mSelectEngageIndex, not a key from mEngageKeys.
+	/// The Hashtable is indexed here with the key in mEngageKeys at mSelectEngageIndex.
 	/// </summary>
 	public static void ensureJoinArmy() {
 		if (EngageData._engageList.Count > 0) {
-			((GameObject)mArmyList [mCurSelectHead]).transform.FindChild ("bid").gameObject.GetComponent<UISprite> ().spriteName = ((EngageActor)EngageData._engageList [mSelectEngageIndex])._headId;
+			((GameObject)mArmyList [mCurSelectHead]).transform.FindChild ("bid").gameObject.GetComponent<UISprite> ().spriteName = ((EngageActor)EngageData._engageList [mEngageKeys [mSelectEngageIndex]])._headId;
 		}
 	}
 
