@@ -42,13 +42,13 @@ public class ArenaShopManager : MonoBehaviour {
         for (int i = 0, iMax = ids.Count; i < iMax; i++)
         {
             GameObject item;
-            // Compares the child count of the shop's parent, not of the shop itself, so whether
-            // slots are cloned or reused depends on how many siblings that parent holds.
-            if (shopList.transform.parent.childCount < iMax)
+            // A slot is cloned only when no slot with this index exists under this object yet;
+            // otherwise the existing slot is reused.
+            if (gameObject.transform.FindChild("ShopItem" + i) == null)
             {
                 item = (GameObject)Instantiate(oriItem);
-                // Clones go under this object, while reused slots are looked up under the
-                // template's parent; both must be the same object for reuse to find them.
+                // Clones go under this object, and reused slots are looked up under this object
+                // as well.
                 item.transform.parent = gameObject.transform;
                 item.transform.localScale = oriItem.transform.localScale;
                 // Slots are laid out left to right 138 units apart from x = -266, so slot 2 sits
@@ -58,7 +58,7 @@ public class ArenaShopManager : MonoBehaviour {
             }
             else
             {
-                item = oriItem.transform.parent.FindChild("ShopItem" + i).gameObject;
+                item = gameObject.transform.FindChild("ShopItem" + i).gameObject;
             }
 
             // An id of an unknown stuff type keeps whatever atlas and sprite the slot already had.
@@ -80,9 +80,12 @@ public class ArenaShopManager : MonoBehaviour {
                 StaticTableData.GetTips(108018) + "[FFFFFF]" + num_ls[i] + "[-]" +  StaticTableData.Get_Item_ForKey(ids[i].ToString()).Get_StrValue_ForKey("Explain");
             item.transform.FindChild("ItemNameLabel").GetComponent<UILabel>().text =StaticTableData.Get_Item_ForKey(ids[i].ToString()).Get_StrValue_ForKey("Name");
             item.transform.FindChild("ItemNumLabel").GetComponent<UILabel>().text = count[i].ToString();
-            // A new ArenaBuyGoods component is added on every refresh, so reused buttons collect
-            // one more each time.
-            item.transform.FindChild("BuyButton").gameObject.AddComponent<ArenaBuyGoods>().id = store[i].ToString();//添加按钮脚本
+            // An ArenaBuyGoods component is added only once per button; reused buttons get their
+            // id updated.
+            ArenaBuyGoods buyGoods = item.transform.FindChild("BuyButton").gameObject.GetComponent<ArenaBuyGoods>();
+            if (buyGoods == null)
+                buyGoods = item.transform.FindChild("BuyButton").gameObject.AddComponent<ArenaBuyGoods>();
+            buyGoods.id = store[i].ToString();//添加按钮脚本
         }
 
         oriItem.SetActiveRecursively(false);
