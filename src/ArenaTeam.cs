@@ -66,15 +66,17 @@ public class ArenaTeam
             if (s != null && s != string.Empty && s != "0")
             {
                 TableData Fate_TD = StaticTableData.Get_FateData_ForKey(s);
-                // A fate is active only when every listed role id is fielded; RIDS.Length includes
-                // empty or "0" entries that are never counted, so such a fate can never match.
+                // A fate is active only when every listed role id is fielded; empty or "0" entries
+                // are skipped and not required.
                 string[] RIDS = Fate_TD.Get_StrValue_ForKey("RoleID").Split(',');
 
                 int Num = 0;
+                int Need = 0;
                 foreach (string rid in RIDS)
                 {
                     if (rid != null && rid != string.Empty && rid != "0")
                     {
+                        Need++;
                         foreach (RoleCard RC in RoleTeam)
                         {
 
@@ -88,7 +90,7 @@ public class ArenaTeam
                     }
                 }
 
-                if (Num == RIDS.Length)
+                if (Need > 0 && Num == Need)
                 {
                     EquipSuitPower ESP = new EquipSuitPower();
                     ESP.e_PowerType = (ENUM_SuitPower)Convert.ToInt32(Fate_TD.Get_StrValue_ForKey("FateType"));
