@@ -18,11 +18,20 @@ public class BoundInfoMsg : MyNetMsg
         BeginFormat();
         // The label order is fixed: account, password, mail, phone. Reordering the list changes
         // which field is sent.
-        FormatValueToJson("account", ((UILabel)BoundManager._boundList[0]).text, JsonType.String);
-        FormatValueToJson("pwd", ((UILabel)BoundManager._boundList[1]).text, JsonType.String);
-        FormatValueToJson("mail", ((UILabel)BoundManager._boundList[2]).text, JsonType.String);
-        FormatValueToJson("phone", ((UILabel)BoundManager._boundList[3]).text, JsonType.String);        
+        FormatValueToJson("account", StripCaret(((UILabel)BoundManager._boundList[0]).text), JsonType.String);
+        FormatValueToJson("pwd", StripCaret(((UILabel)BoundManager._boundList[1]).text), JsonType.String);
+        FormatValueToJson("mail", StripCaret(((UILabel)BoundManager._boundList[2]).text), JsonType.String);
+        FormatValueToJson("phone", StripCaret(((UILabel)BoundManager._boundList[3]).text), JsonType.String);        
         return EndFormat();
+    }
+
+    private static string StripCaret(string text)
+    {
+        if (text != null && text.EndsWith("|"))
+        {
+            return text.Substring(0, text.Length - 1);
+        }
+        return text;
     }
 
     override public void Execute(string strData)
