@@ -26,8 +26,8 @@ public class BtnUseItem : MonoBehaviour {
 		}
 		//这里的Camera是神奇骰子面板的迷之名字，当用道具打开面板时，初始化数值。
 		//其实，这个是触碰神奇骰子道具后，初始化代表道具面板文字的相关数据。
-		if(mObjPanelSwitchU3D.name.Equals("Camera")){
-			// Called without a null check; it needs BtnRollMagicDice.Start to have run first.
+		if((BtnRollMagicDice.mInitDelgate != null) && mObjPanelSwitchU3D.name.Equals("Camera")){
+			// Only set once BtnRollMagicDice.Start has run.
 			BtnRollMagicDice.mInitDelgate();
 		}
 		//当用道具打开回复药水面板时，初始化药水数量
