@@ -30,8 +30,9 @@ public class EngageUIButton : ButtonParent {
 		case 1:
 			if(EngageData._engageList.Count > 0 && gameObject.name.Contains("as")){
 				int index = System.Convert.ToInt32(gameObject.name.Substring(2));
-				// This tab does not check for an empty key, so a slot with no hero throws on the
-				// cast.
+				// A slot with no hero keeps its old label.
+				if(EngageData.getInstance()._keys[index] == string.Empty || EngageData.getInstance()._keys[index] == null)
+					return;
 				if(!((EngageActor)EngageData._engageList[EngageData.getInstance()._keys[index]])._isInArmy){
 					transform.FindChild("Label").gameObject.GetComponent<UILabel>().text = StaticTableData.GetTips(101032.ToString());
 				}else{
@@ -109,8 +110,8 @@ public class EngageUIButton : ButtonParent {
 	}
 	
 	public void resureBuyByGold(){
+		// Sends the hire only; a reply of code 5 (too few diamonds) offers the store.
 		EngageMsgLogic.Get().sendEngageHireMsg("1");
-		TipsManager.openTip(StaticTableData.GetTips(110011.ToString()), string.Empty, (TipsManager.ButtonSubmit)this.resureStoreGold, null);
 	}
 	
 	private void keyToEngageList(int index){
