@@ -424,6 +424,11 @@ public class EngageUIManager : MonoBehaviour
 				= ((EngageActor)EngageData._armyList[keys.Current.ToString()])._starLevel;
 			i++;
 		}
+		while (i < 2)
+		{
+			((GameObject)_armyDetailInfo[1 - i]).SetActiveRecursively(false);
+			i++;
+		}
 	}
 
 	//Engage动效
