@@ -398,7 +398,7 @@ public class Fight : MonoBehaviour
 		
 		for (int i = 0; i < 3; i++)
 		{
-			if (HeroTeam.Get().RoleTeam[i] != null)
+			if (HeroTeam.Get().RoleTeam[i] != null && team_L[i] != null)
 			{
 				
 				if (!GameData.IsLevelUp)
@@ -4024,7 +4024,7 @@ private int play_get(FightMan hit, FightMan behit, act_time a)
 			//多hit，组合伤害
 			if(behit.IsHaveBuff(Buff.EffectType.DamageInputChange))
 			{
-				behit.Add_injure(Get_hitHp(hit, behit, 100 - (int)behit.GetBuffByType(Buff.EffectType.DamageInputChange).EffectValue * 100));
+				behit.Add_injure(Get_hitHp(hit, behit, 100 - (int)(behit.GetBuffByType(Buff.EffectType.DamageInputChange).EffectValue * 100)));
 			}
 			else
 			{
@@ -4103,7 +4103,7 @@ private int play_get(FightMan hit, FightMan behit, act_time a)
 		case Skill.EffectType.Revive:
 			//复活
 			//血量直接刷成百分比
-			hit.Set_injure((int)(-skillTempUsed.EffectValue) * hit.Get_int_MaxHp());
+			hit.Set_injure((int)(-skillTempUsed.EffectValue * hit.Get_int_MaxHp()));
 			break;	
 		case Skill.EffectType.ClearSelf:
 					//自身解除负面效果
@@ -4199,7 +4199,7 @@ private int play_get(FightMan hit, FightMan behit, act_time a)
 			break;
 		case Skill.EffectType.Blank6:
 			//anti-mana
-			behit.Add_injure(injure.mp_immediate, -behit.Get_int_MaxMp(), (int)skillTempUsed.EffectValue * 100);
+			behit.Add_injure(injure.mp_immediate, -behit.Get_int_MaxMp(), (int)(skillTempUsed.EffectValue * 100));
 			break;
 		default:
 			break;
@@ -4245,7 +4245,7 @@ private int play_get(FightMan hit, FightMan behit, act_time a)
 			int dsn = 0;
 			if (hit.buff_get(i).Effect == Buff.EffectType.HPChange)
 			{
-				dsn += (int)hit.buff_get(i).EffectValue;
+				dsn += (int)(hit.buff_get(i).EffectValue * 100);
 				hit.Add_injure(-dsn * hit.Get_int_MaxHp() / int_skill_no);
 			}
 			dsn = 0;
