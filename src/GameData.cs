@@ -460,9 +460,9 @@ public static class GameData
 		{
 			for (int i = 0; i < GameData.f_teamCountR; i++)
 			{
-				// Skips team entries equal to "0" as empty slots and credits a task for each other
+				// Skips null team entries as empty slots and credits a task for each other
 				// enemy in adventure fights.
-				if (GameData.fight_type == fightType.PvM_Adventure && !GameData.f_teamM[i].Equals("0"))
+				if (GameData.fight_type == fightType.PvM_Adventure && GameData.f_teamM[i] != null)
 				{
 					GameData.Finish_task(GameData.f_teamM[i].Get_string_ID());
 				}
