@@ -263,7 +263,7 @@ public class GameManager : MonoBehaviour {
                 }
                 
                 // The fight panel may not be registered yet on first login, hence the null check
-                // here. The WorldMap branch has no such check.
+                // here. The WorldMap branch has the same check.
                 if (m_Ui[(int)UiType.Fight] != null)
                 {
                     m_Ui[(int)UiType.Fight].gameObject.GetComponent<Fight>().state_set(GameState.wait);
@@ -280,7 +280,10 @@ public class GameManager : MonoBehaviour {
                 GameData.tileId = string.Empty;
                 GameData.playerDir = 0;
                 isBegin = false;
-                m_Ui[(int)UiType.Fight].gameObject.GetComponent<Fight>().state_set(GameState.wait);
+                if (m_Ui[(int)UiType.Fight] != null)
+                {
+                    m_Ui[(int)UiType.Fight].gameObject.GetComponent<Fight>().state_set(GameState.wait);
+                }
                 Time.timeScale = 1;
                 //恢复血量
                 GameData.HealAll();
@@ -404,6 +407,15 @@ public class GameManager : MonoBehaviour {
         // Opening the panel that is already current, or None, does nothing, so the back-chain
         // never points to itself. The world map still loses input first.
         if (nowUi == ui || ui == UiType.None) return;
+        // A panel already in the back-chain is taken out of it before it moves to the front.
+        for (UiType u = nowUi; u != UiType.None; u = LastUiType[(int)u])
+        {
+            if (LastUiType[(int)u] == ui)
+            {
+                LastUiType[(int)u] = LastUiType[(int)ui];
+                break;
+            }
+        }
         LastUiType[(int)ui] = nowUi;
         nowUi = ui;
         // If another panel was in front, only its input is turned off. It stays visible underneath
