@@ -216,9 +216,13 @@ public class GameNet
 				disconnect();
 			}
 		}
-		catch (System.Exception)
+		catch (System.Exception ex)
 		{
-
+			// Any other error, a handler's included, drops the connection and the frame with it, so
+			// the frame is not handled again on the next read.
+			Debug.Log(ex.Message);
+			Debug.Log("disconnect 5");
+			disconnect();
 		}
 	}
 	
