@@ -219,7 +219,7 @@ public static class GameScript
 						}
 					} break;
 				}
-				mObjPointer.transform.Translate (mPointerVel * Time.deltaTime, Space.Self);
+				mObjPointer.transform.Translate (mPointerVel * Time.deltaTime, Space.World);
 				// CheckButtonWaited clears mButtonName when the awaited button is pressed; that is
 				// the signal to close the guide and continue.
 				if ((mButtonName == string.Empty) && (!Waitting.isWaitting ()))
@@ -306,7 +306,8 @@ public static class GameScript
 				// id in slot mEquipIndex of the first role.
 				if (((mEquipID == "99999") 
 					&& (HeroTeam.Get ().RoleTeam [0].Get_EquipCardS_EquipList () [mEquipIndex] != null)) 
-					|| HeroTeam.Get ().RoleTeam [0].Get_EquipCardS_EquipList () [mEquipIndex].Get_string_ID () == mEquipID)
+					|| ((HeroTeam.Get ().RoleTeam [0].Get_EquipCardS_EquipList () [mEquipIndex] != null)
+					&& (HeroTeam.Get ().RoleTeam [0].Get_EquipCardS_EquipList () [mEquipIndex].Get_string_ID () == mEquipID)))
 				{
 					mEquipIndex = -1;
 					mEquipID = string.Empty;
@@ -317,9 +318,10 @@ public static class GameScript
 		case Function.WaitForSkillSetting:
 			{
 				// "99999" accepts any skill whose Id is not "0"; any other value needs that exact
-				// skill id in slot mSkillIndex.
-				if (((mSkillID == "99999") && (HeroTeam.Get ().RoleTeam [0].Get_SkillList () [mSkillIndex].Id != "0"))
-					|| HeroTeam.Get ().RoleTeam [0].Get_SkillList () [mSkillIndex].Id == mSkillID)
+				// skill id in slot mSkillIndex; an empty slot matches neither.
+				if ((HeroTeam.Get ().RoleTeam [0].Get_SkillList () [mSkillIndex] != null)
+					&& (((mSkillID == "99999") && (HeroTeam.Get ().RoleTeam [0].Get_SkillList () [mSkillIndex].Id != "0"))
+					|| HeroTeam.Get ().RoleTeam [0].Get_SkillList () [mSkillIndex].Id == mSkillID))
 				{
 					mSkillIndex = -1;
 					mSkillID = string.Empty;
@@ -401,6 +403,7 @@ public static class GameScript
 				
 				// Judge functions.
 				mCurrentFunction = (Function)System.Enum.Parse (typeof (Function), func);
+				int endIfSumBefore = mIntEndIfSum;
 				switch (mCurrentFunction)
 				{
 				case Function.EndIf:
@@ -414,8 +417,8 @@ public static class GameScript
 					} break;
 				
 				// Each If whose condition fails adds one level of skipping, and its matching EndIf
-				// removes it. Nested Ifs inside a skipped block fail or pass on their own, so they
-				// still need their own EndIf.
+				// removes it. Nested Ifs inside a skipped block add a level whether they pass or
+				// fail, so their own EndIf removes only that level.
 				case Function.IfPlayerProfession:
 					{
 						if ((int)HeroTeam.Get().RoleTeam[0].Get_enum_Profession () != Convert.ToInt32 (mParameters [0]))
@@ -498,6 +501,11 @@ public static class GameScript
 						}
 						Debug.Log ("Script line -> " + line);
 					} break;
+				}
+				
+				if ((endIfSumBefore > 0) && (mIntEndIfSum == endIfSumBefore) && func.StartsWith ("If"))
+				{
+					mIntEndIfSum++;
 				}
 				
 				// Process functions.
