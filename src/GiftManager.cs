@@ -21,7 +21,7 @@ public class GiftManager
 
     /// <summary>
     /// Needs the Camera/Anchor/Panel/Clipped/UIGrid/GiftItem hierarchy under "UI Store Gift"; any
-    /// missing node throws.
+    /// missing node other than GiftItem throws.
     /// </summary>
     public void initGiftObject()
     {
@@ -31,13 +31,17 @@ public class GiftManager
         GameObject anchor = panel.transform.FindChild("Anchor").gameObject;
         GameObject t_panel = anchor.transform.FindChild("Panel").gameObject;
         GameObject whenClose = t_panel.transform.FindChild("ButtonX").gameObject as GameObject;
-        whenClose.AddComponent<StoreUIButton>();
+        if (whenClose.GetComponent<StoreUIButton>() == null)
+        {
+            whenClose.AddComponent<StoreUIButton>();
+        }
 
         GameObject clip = t_panel.transform.FindChild("Clipped").gameObject;
 
         _giftCamera = panel;
         _clipViewManager = clip.transform.FindChild("UIGrid").gameObject;
-        _giftItem = _clipViewManager.transform.FindChild("GiftItem").gameObject;
+        Transform giftTemplate = _clipViewManager.transform.FindChild("GiftItem");
+        _giftItem = giftTemplate != null ? giftTemplate.gameObject : null;
 
         // Only the first call creates items, because the template is destroyed after cloning.
         initGiftItem(10);
