@@ -96,9 +96,12 @@ public class HeroTeam
                 TableData data = StaticTableData.Get_FateData_ForKey(FateID);
                 string[] roles = data.Get_StrValue_ForKey("RoleID").Split(',');
                 int i = 0;
+                int need = 0;
                 foreach (string str in roles)
                 {
                     if (str != null && str != string.Empty && str != "0")
+                    {
+                        need++;
                         foreach (RoleCard RC in RoleTeam)
                         {
                             if (RC != null && str.Equals(RC.Get_string_ID()))
@@ -106,16 +109,21 @@ public class HeroTeam
                                 i++;
                             }
                         }
+                    }
                 }
-                // Every entry in the split list must match a hero, so an empty or "0" entry makes
-                // the bonus impossible. A hero ID that appears twice in the list can also make the
+                // Every listed hero ID must match a fielded hero; empty or "0" entries are skipped
+                // and not required. A hero ID that appears twice in the list can also make the
                 // count match wrongly.
-                if (i == roles.Length)
+                if (need > 0 && i == need)
                 {
                     EquipSuitPower fatePower = new EquipSuitPower();
                     fatePower.e_PowerType = (ENUM_SuitPower)System.Convert.ToInt32(data.Get_StrValue_ForKey("FateType"));
                     fatePower.Value = System.Convert.ToInt32(data.Get_StrValue_ForKey("FateValue"));
                     FatePowerS.Add(fatePower);
+                }
+                else
+                {
+                    FatePowerS.Add(null);
                 }
             }
         }
