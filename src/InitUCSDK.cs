@@ -54,6 +54,7 @@ public class InitUCSDK : MonoBehaviour {
 				DataManager.Get().m_nCurLoginType = 12;
 				GameManager.Login() ;
 				GameManager.mLblTip.gameObject.SetActiveRecursively(false);
+				ao = null;
 			}
 		}
 	}
