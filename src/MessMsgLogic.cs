@@ -635,7 +635,7 @@ public class RoleExpMsg : MyNetMsg
     {
         BeginFormat();
 
-        FormatValueToJson("exp", (1000 + GameData.f_exp).ToString(), JsonType.Int);
+        FormatValueToJson("exp", GameData.f_exp.ToString(), JsonType.Int);
 
         return EndFormat();
     }
