@@ -59,9 +59,18 @@ public class Net
     // connect to server
     private bool connect()
     {
-        m_s = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp); 
-        IPAddress[] ips = Dns.GetHostAddresses(m_serverip);
-        m_server = new IPEndPoint(ips[0], m_serverport);
+        try
+        {
+            m_s = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp); 
+            IPAddress[] ips = Dns.GetHostAddresses(m_serverip);
+            m_server = new IPEndPoint(ips[0], m_serverport);
+        }
+        catch (Exception e)
+        {
+            Debug.Log(e.Message);
+            this.disconnect();
+            return false;
+        }
         // m_s was just assigned by the constructor, so this branch is not taken.
         if (m_s == null)
         {
