@@ -201,7 +201,7 @@ public class PageContents : ButtonParent
         }
         // Keeps the same slot selected if it still holds an entry after the refresh. Otherwise the
         // selection falls back to the first slot.
-        if (((SBagData)mItemPagesId[mPageCur - 1]).id[mSelectItemIndex] != null)
+        if (mSelectItemIndex >= 0 && mSelectItemIndex < 10 && ((SBagData)mItemPagesId[mPageCur - 1]).id[mSelectItemIndex] != null)
         {
             selectItem(mSelectItemIndex);
         }
