@@ -231,9 +231,12 @@ public class RoleCard : BPCard
         //英雄天赋 
         if (aRoleData.GeniusLevel < 1) { aRoleData.GeniusLevel = 1; }
         // Genius[0] is only created when the role table's Genius column is not "0".
-        RC.Genius[0].SetLevel(aRoleData.GeniusLevel);
-        RC.skills[0] = RC.Genius[0];
-        RC.Value += RC.skills[0].Evaluation;
+        if (RC.Genius[0] != null)
+        {
+            RC.Genius[0].SetLevel(aRoleData.GeniusLevel);
+            RC.skills[0] = RC.Genius[0];
+            RC.Value += RC.skills[0].Evaluation;
+        }
 
         //套装属性
         RC.AddSuitsPower();
@@ -379,9 +382,12 @@ public class RoleCard : BPCard
 
         //英雄天赋 
         if (aRoleData.GeniusLevel < 1) { aRoleData.GeniusLevel = 1; }
-        Genius[0].SetLevel(aRoleData.GeniusLevel);
-        skills[0] = Genius[0];
-        Value += skills[0].Evaluation;
+        if (Genius[0] != null)
+        {
+            Genius[0].SetLevel(aRoleData.GeniusLevel);
+            skills[0] = Genius[0];
+            Value += skills[0].Evaluation;
+        }
 
         //套装属性
         AddSuitsPower();
@@ -423,7 +429,17 @@ public class RoleCard : BPCard
     {
         int_Level = aLevel;
 
+        Skill oldGenius = Genius[0];
         LoadStaticTableData();
+        Genius[0] = oldGenius;
+        for (int i = 0; i < RoleEquipS.Length; i++)
+        {
+            if (RoleEquipS[i] != null) { Value += RoleEquipS[i].Get_int_Value(); }
+        }
+        for (int i = 0; i < skills.Length; i++)
+        {
+            if (skills[i] != null) { Value += skills[i].Evaluation; }
+        }
     }
 
     //加载角色基本信息，包含 天赋
