@@ -758,6 +758,12 @@ public static class StaticTableData
 		{
 			return false;
 		}
+		// A failed download is started again, so the tables load once the bundle can be fetched.
+		if (resTable.error != null)
+		{
+			LoadBundle();
+			return false;
+		}
 		if (Dict_Role == null)
 		{
 			Dict_Role = ReadFile("RoleDes");
