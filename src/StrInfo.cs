@@ -100,13 +100,8 @@ public class MyJsonData
         // Empty or null input yields m_FChar '\0', which matches no branch in ToJson.
         if (S == string.Empty || S == null)
             return Str;
-        char[] CharS = new char[256];
-        // Only the first 256 characters are scanned for a delimiter, so a token longer than that
-        // is cut short.
-        if (S.Length > 256)
-            S.CopyTo(0, CharS, 0, 256);
-        else
-            CharS = S.ToCharArray();
+        // The whole input is scanned for a delimiter, so a token of any length is kept whole.
+        char[] CharS = S.ToCharArray();
         int i;
         for (i = 0; i < CharS.Length; ++i)
         {
