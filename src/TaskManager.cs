@@ -245,7 +245,7 @@ public class TaskManager
 	
 	/// <summary>
 	/// Page 0 shows the shop pool, where confirm accepts and cancel speeds up. Page 1 shows the
-	/// held main list, where confirm drops. On both pages the pool type is reset to 0, and the row
+	/// held daily list, where confirm drops. On both pages the pool type is reset to 0, and the row
 	/// index goes back to the first row.
 	/// </summary>
 	public void openTaskPage(int type)
@@ -269,7 +269,7 @@ public class TaskManager
 			}
 		case 1:
 			{
-				_curTaskPool = _taskMainList;
+				_curTaskPool = _taskNormalList;
 				_delegateFunConfirm = new DelegateFun(dropTask);
 				_delegateFunCancel = new DelegateFun(addSpeedFinishTask);
 				_curTaskPoolType = 0;
@@ -729,8 +729,8 @@ public class TaskManager
 	}
 	
 	/// <summary>
-	/// Fills at most three names from six reward fields. If more than three fields are non-zero,
-	/// writing the fourth goes past the array and throws IndexOutOfRangeException.
+	/// Fills at most three names from the three reward fields, each followed by its count in
+	/// brackets (as the mission list shows it) when that count is non-zero.
 	/// </summary>
 	public string[] getRewardsName(Task task)
 	{
@@ -741,30 +741,27 @@ public class TaskManager
 			s[i] = StaticTableData.Get_EquipData_ForKey(task._awardCardOne+string.Empty).Get_StrValue_ForKey("Name");
 			i++;
 		}
-		if(task._awardCardOneCount!=0)
+		if(task._awardCardOne!=0 && task._awardCardOneCount!=0)
 		{
-			s[i] = StaticTableData.Get_EquipData_ForKey(task._awardCardOneCount+string.Empty).Get_StrValue_ForKey("Name");
-			i++;
+			s[i-1] = s[i-1] + "(" + task._awardCardOneCount + ")";
 		}
 		if(task._awardCardTwo!=0)
 		{
 			s[i] = StaticTableData.Get_EquipData_ForKey(task._awardCardTwo+string.Empty).Get_StrValue_ForKey("Name");
 			i++;
 		}
-		if(task._awardCardTwoCount!=0)
+		if(task._awardCardTwo!=0 && task._awardCardTwoCount!=0)
 		{
-			s[i] = StaticTableData.Get_Item_ForKey((Convert.ToInt32(task._awardCardTwoCount.ToString()))+string.Empty).Get_StrValue_ForKey("Name");
-			i++;
+			s[i-1] = s[i-1] + "(" + task._awardCardTwoCount + ")";
 		}
 		if(task._awardCardThree!=0)
 		{
 			s[i] = StaticTableData.Get_Item_ForKey((Convert.ToInt32(task._awardCardThree.ToString()))+string.Empty).Get_StrValue_ForKey("Name");
 			i++;
 		}
-		if(task._awardCardThreeCount!=0)
+		if(task._awardCardThree!=0 && task._awardCardThreeCount!=0)
 		{
-			s[i] = StaticTableData.Get_Item_ForKey((Convert.ToInt32(task._awardCardThreeCount.ToString()))+string.Empty).Get_StrValue_ForKey("Name");
-			i++;
+			s[i-1] = s[i-1] + "(" + task._awardCardThreeCount + ")";
 		}
 		return s;
 	}
