@@ -77,8 +77,7 @@ public class TileBuff {
 				Transform tmpTransform = tmpMate.transform.FindChild("BuffSet");
 				int buffLen = buffList.Count;
 				int tmpChildCount = tmpTransform.GetChildCount();
-				// Icons are only added, never removed; extra old icons keep their previous names
-				// and sprites.
+				// Icons are only added, never removed; extra old icons are hidden after renaming.
 				if ( buffLen > tmpChildCount) {
 					for (int j = 0; j < buffLen - tmpChildCount; j++) {
 						// serial is 1-based over a grid 5 wide; serial 7 gives row 2 and column 2,
@@ -101,6 +100,10 @@ public class TileBuff {
 					
 					tmpTransform.GetChild(k).gameObject.name = "buff_" + buffList[k].ToString();
 					tmpTransform.GetChild(k).GetComponent<UISprite>().spriteName = buffList[k].ToString();
+					tmpTransform.GetChild(k).gameObject.SetActiveRecursively(true);
+				}
+				for (int k = buffLen; k < tmpTransform.GetChildCount(); k++) {
+					tmpTransform.GetChild(k).gameObject.SetActiveRecursively(false);
 				}
 				
 			}
