@@ -257,6 +257,7 @@ public class TileEvent : TileBase
                         // without a battle.
                         if (mIsTalentShown)
                         {
+                            GameManager.isFighting = false;
                             Done();
                         }
                         else if (mAdventrue.CheckTalent(TalentType.Aggressive))
