@@ -140,7 +140,9 @@ public class Util
 		
 		try
 		{
-			Stream stream = req.GetResponse().GetResponseStream();
+			using (WebResponse resp = req.GetResponse())
+			using (Stream stream = resp.GetResponseStream())
+			{
 			MemoryStream received = new MemoryStream();
 			// Reads in 512-byte chunks until Read returns 0.
 			byte[] data = new byte[512];
@@ -152,6 +154,7 @@ public class Util
 			}
             Encoding code = Encoding.GetEncoding(encoding);
             result += code.GetString(received.ToArray());
+			}
 			return result;			
 		}catch(System.Exception ex)
 		{
