@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -363,5 +364,23 @@ public class FightTests
 		Assert.StartsWith("l30 R r50 L l30 R l30 R r50 r-210 L bR[1100310004] l65 R bR[] l30 R", all);
 		Assert.Single(steps.Where(s => s == "r-210"));
 		Assert.True(steps.Count(s => s == "r50") > 6);
+	}
+
+	[Fact]
+	public void AComboOnAFoeBurnedByFireBallIsChangedByTheBurn()
+	{
+		// The Archer's Double Shot (level 36: cast on every attack; a combo of 100%, 65 - 40 = 25 on the Orc Chief) beside
+		// Fire Ball, whose Burn (damage taken changed by 10%) lasts till the next tick: no hit on the burned foe lands 25.
+		var burned = new List<string>();
+		for (int k = 0; k < 20 && burned.Count == 0; k++)
+		{
+			RoleCard archer = Card("1101100003");
+			archer.SetSkill(new Skill(string.Empty, "1103000003", 36), 0);
+			archer.SetSkill(new Skill(string.Empty, "1103000002", 1), 1);
+			foreach (Match m in Regex.Matches(string.Join(" ", Play(archer, Card("1106000103"))), @"bR\[1100310001\] r77 L (.*?)(bR\[\]|$)"))
+				burned.AddRange(m.Groups[1].Value.Split(' ').Where(s => s.StartsWith("r")));
+		}
+		Assert.NotEmpty(burned);
+		Assert.DoesNotContain("r25", burned);
 	}
 }
