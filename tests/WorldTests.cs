@@ -472,6 +472,21 @@ public class WorldTests
 		Assert.True(MapWorldManage.buildingActivity.ContainsKey("105001"));
 	}
 
+	// The guide's pointer, turned to point down at the task board's button, bobs just above it and stays there.
+	[Fact]
+	public void WorldScriptsPointerBobsAboveTheButtonItWaitsFor()
+	{
+		ToWorldMap();
+		string box = "UIScript/Camera/AnchorMessage/MessageBox", pointer = "UIScript/Camera/AnchorGuide/Guide/SptPointer";
+		Boot.Until(() => { if (Boot.Shown(box)) Host.Tap(""); return Boot.Shown(pointer); });
+		Transform p = Host.Lookup(pointer).transform;
+		float rest = Host.Lookup("ButtonWorld Task").transform.position.y, low = p.position.y, high = low;
+		for (int i = 0; i < 40; i++, Host.Frames(1)) { low = Mathf.Min(low, p.position.y); high = Mathf.Max(high, p.position.y); }
+		Assert.InRange(low, rest - 0.02f, rest + 0.02f);
+		Assert.InRange(high, rest + 0.09f, rest + 0.12f);
+		Boot.PlayOpening();
+	}
+
 	[Fact]
 	public void LogBoxShowsTheNewestLinesPagesWhenDraggedAndGrowsWhenScaled()
 	{
