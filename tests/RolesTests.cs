@@ -238,6 +238,18 @@ public class RolesTests
 	}
 
 	[Fact]
+	public void AFragmentSlotAsksForTheRaidListOnceAfterAnotherFormulaIsPicked()
+	{
+		const string Compose = Role + "SkillComposePanel/";
+		Boot.ToQuietMap();
+		Host.Press("mapWorldManage/Buttons/BtnOpenComposing");
+		Host.Press(Compose + "PanelClip/mComSkill1");   // the panel picked the first formula as it opened
+		Assert.Equal("Grab", Host.Has<UISprite>(Host.Lookup(Compose + "chipPanel/Skill2/bid")).spriteName);   // Fire Ball's third page is missing
+		string sent = Received(() => { Host.Press(Compose + "chipPanel/Skill2"); Boot.Until(() => Boot.Shown(Role + "GrabPanel")); });
+		Assert.Equal(1, sent.Split("\"_msg_id\":104").Length - 1);
+	}
+
+	[Fact]
 	public void PageThroughEquipmentSkillsAndItems()
 	{
 		const string Bag = Role + "ItemPanel/", Equip = Bag + "PanelClipEquip/";
