@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -131,6 +132,26 @@ public class ArenaTests
 		Assert.Equal(StaticTableData.GetTips(108007), Tip());
 		Host.Press("UI Tip/Camera/Anchor/Panel/TButtonMidEnsure");
 		Assert.Equal("70", Text(Arena + "Panel/objMessage/LblScore"));
+	}
+
+	[Fact]
+	public void ShopOpenedAgainKeepsItsFourSlotsAndBuysOnce()
+	{
+		Boot.ToWorldMap();
+		OpenArena();
+		Host.Press(Arena + "Panel/objButtonShop");
+		Boot.Until(() => Boot.Shown(Arena + "ShopPanel/Shop/ShopItem3"));
+		Host.Press(Arena + "Panel/objButtonRank");
+		Host.Press(Arena + "Panel/objButtonShop");
+		Boot.Until(() => Boot.Shown(Arena + "ShopPanel/Shop/ShopItem3"));
+		Assert.Equal(4, Host.Lookup(Arena + "ShopPanel/Shop").transform.Cast<Transform>().Count(t => t.name.StartsWith("ShopItem")));
+		List<string> sent = Sent(() =>
+		{
+			Host.Press(Arena + "ShopPanel/Shop/ShopItem0/BuyButton");
+			Boot.Until(() => Text(Arena + "Panel/objMessage/LblScore") == "70");
+			Host.Frames(10);
+		});
+		Assert.Single(sent, m => m.Contains("\"_msg_id\":59"));
 	}
 
 	[Fact]
