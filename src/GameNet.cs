@@ -64,17 +64,16 @@ public class GameNet
 		                SocketType.Stream,
 		                ProtocolType.Tcp );
 
-		// Only the first resolved address is tried; if there are none, host[0] throws before the
-		// try block.
-		IPAddress[] host = Dns.GetHostAddresses (m_serverip);
-		m_server = new IPEndPoint(host[0], m_serverport);
-		
 		if (m_s == null)
 		{
 			return false;
 		}
 		try
 		{
+			// Only the first resolved address is tried; a failed lookup disconnects and returns
+			// false as a failed connect does.
+			IPAddress[] host = Dns.GetHostAddresses (m_serverip);
+			m_server = new IPEndPoint(host[0], m_serverport);
 			m_s.Connect (m_server);
 			if(m_s.Connected)
 			{
@@ -110,9 +109,6 @@ public class GameNet
 		                SocketType.Stream,
 		                ProtocolType.Tcp );
 
-		IPAddress[] host = Dns.GetHostAddresses (m_serverip);
-		m_server = new IPEndPoint(host[0], m_serverport);
-		
 		if (m_s == null)
 		{
 			return false;
@@ -120,6 +116,8 @@ public class GameNet
 
 		try
 		{
+			IPAddress[] host = Dns.GetHostAddresses (m_serverip);
+			m_server = new IPEndPoint(host[0], m_serverport);
 			SocketAsyncEventArgs e = new SocketAsyncEventArgs();
 			e.RemoteEndPoint = m_server;
 			e.Completed += new EventHandler<SocketAsyncEventArgs>(connect_completed);
