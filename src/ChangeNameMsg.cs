@@ -17,8 +17,13 @@ public class ChangeNameMsg : MyNetMsg
     override public string FormatJsonMsg()
     {
         BeginFormat();
-        // The text is sent as is, with no trimming or length check in this method.
-        FormatValueToJson("name", ReNameManager.getInstance()._renameInput.text, JsonType.String);
+        // A trailing "|" caret is left out, as checkRenameInput leaves it out before checking.
+        string name = ReNameManager.getInstance()._renameInput.text;
+        if (name.EndsWith("|"))
+        {
+            name = name.Substring(0, name.Length - 1);
+        }
+        FormatValueToJson("name", name, JsonType.String);
         return EndFormat();
     }
 
