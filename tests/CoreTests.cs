@@ -23,6 +23,22 @@ public class CoreTests
 	}
 
 	[Fact]
+	public void TablesLoadOnceAFailedDownloadSucceeds()
+	{
+		Boot.Start();
+		string folder = UnityEngine.Engine.BundleFolder;
+		StaticTableData.Dict_Role = null;
+		UnityEngine.Engine.BundleFolder = null;   // the bundle's download fails
+		StaticTableData.LoadBundle();
+		Assert.False(StaticTableData.ReadAllFile());
+		UnityEngine.Engine.BundleFolder = folder;   // back: the next poll starts the download again
+		StaticTableData.ReadAllFile();
+		Assert.True(StaticTableData.ReadAllFile());
+		Assert.NotNull(StaticTableData.Dict_Role);
+		StaticTableData.releaseBundle();
+	}
+
+	[Fact]
 	public void SendMsgFramesAHeaderAndAZlibBody()
 	{
 		var listener = new TcpListener(IPAddress.Loopback, 0);

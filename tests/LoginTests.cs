@@ -60,6 +60,18 @@ public class LoginTests
 	}
 
 	[Fact]
+	public void LoginToAServerNameThatDoesNotResolveSaysSo()
+	{
+		Boot.AtLogin();
+		MyGameNet.Get().Init("gameserver.invalid", Boot.Server.Port);
+		LogIn("player01", "secret1");
+		Assert.Equal(StaticTableData.GetTips("102015"), Tip());
+		Assert.False(Waitting.isWaitting());
+		Boot.CloseAll();
+		MyNetLogic.Get().init();
+	}
+
+	[Fact]
 	public void QuickLoginUsesTheDeviceAsAccount()
 	{
 		Boot.AtLogin();
