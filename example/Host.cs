@@ -159,7 +159,7 @@ public static partial class Host
 			Active(root + "/Camera", false);
 	}
 
-	// WorldMap: the map's manager and its labels (buildings and buttons come with their issues).
+	// WorldMap: the map's manager, its labels and buttons, then each area's part (the buildings in Host.World.cs).
 	static void SceneWorldMap()
 	{
 		Obj("UI Root (2D)WorldMap/Camra/AnchorTopLeft/Panel");

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue "The arena, mercenaries, raids and the plant": from the world map, through the arena's and the altar's screens.
+// The arena, mercenaries, raids and the plant: from the world map, through the arena's and the altar's screens.
 public class ArenaTests
 {
 	const string Arena = "UIArena/Camera/Anchor/";

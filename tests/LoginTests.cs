@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Issue "Start the program…": the start, account, login, servers and roles, through the login screens.
+// The start, account, login, servers and roles, through the login screens.
 public class LoginTests
 {
 	const string Panel = "UI LOGIN/Camera/AnchorCenter/Panel/";

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue "Notices, mail, the marquee, settings and the small screens", from the program's start.
+// Notices, mail, the marquee, settings and the small screens, from the program's start.
 public class MessagesTests
 {
 	static string Text(string path) { GameObject g = Host.Lookup(path); return g == null ? "" : g.GetComponent<UILabel>().text; }

@@ -4,7 +4,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Issue "The store, the diamond and gift shops, VIP, and purchases", from the program's start.
+// The store, the diamond and gift shops, VIP, and purchases, from the program's start.
 public class StoreTests
 {
 	const string Map = "UI Root (2D)WorldMap/Camra/AnchorTopLeft/Panel/";

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Issue "Tasks, missions, activities, the daily gift and offline experience", from the world map.
+// Tasks, missions, activities, the daily gift and offline experience, from the world map.
 public class TasksTests
 {
 	const string Task = "UI TASK/Camera/Anchor/Panel/";
@@ -212,7 +212,7 @@ public class TasksTests
 		Boot.Until(() => Bag.GetBagInstance().Get_int_Diamond() == diamonds - Util._goldConvert + 10);
 	}
 
-	// The board as the world issue lays it out: the fork at spine tile "2" (north 1), its side tile "21" east holding
+	// The board as the host lays it out (Host.World.cs): the fork at spine tile "2" (north 1), its side tile "21" east holding
 	// a blessing (Buff).
 	static bool On(int north, int east)
 	{

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Issue "The world map, the maps and the dice board": the chapter's map list, entering a map, the dice, the board's
+// The world map, the maps and the dice board: the chapter's map list, entering a map, the dice, the board's
 // tiles and reward cards, items on the board, leaving, the towers, the world script, the log box and the level-up popup.
 public class WorldTests
 {
