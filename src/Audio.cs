@@ -32,7 +32,7 @@ public class Audio : MonoBehaviour
         Audio.mMusic.playOnAwake = false;
         Audio.mSounds = this.mSoundSources;
         AudioSource[] audioSourceArray = Audio.mSounds;
-        for (int i = 0; i < (int)audioSourceArray.Length; i++)
+        for (int i = 0; i < audioSourceArray.Length; i++)
         {
             AudioSource audioSource = audioSourceArray[i];
             audioSource.volume = 1f;
@@ -48,8 +48,8 @@ public class Audio : MonoBehaviour
     public static void Init()
     {
         UnityEngine.Object[] objArray = Resources.LoadAll("Audio/Sound");
-        Audio.mClips = new AudioClip[(int)objArray.Length];
-        for (int i = 0; i < (int)Audio.mClips.Length; i++)
+        Audio.mClips = new AudioClip[objArray.Length];
+        for (int i = 0; i < Audio.mClips.Length; i++)
         {
             Audio.mClips[i] = objArray[i] as AudioClip;
         }
@@ -82,7 +82,7 @@ public class Audio : MonoBehaviour
         }
         // A name with no matching clip leaves clip null. The clip is still assigned while paused,
         // so a later Switch(true) plays it.
-        Audio.mMusic.clip = (AudioClip)(Resources.Load(string.Concat("Audio/Music/", name)) as AudioClip);
+        Audio.mMusic.clip = Resources.Load(string.Concat("Audio/Music/", name)) as AudioClip;
         if (!AudioListener.pause)
         {
             Audio.mMusic.Play();
@@ -109,7 +109,7 @@ public class Audio : MonoBehaviour
             return;
         }
         AudioSource[] audioSourceArray = Audio.mSounds;
-        for (int i = 0; i < (int)audioSourceArray.Length; i++)
+        for (int i = 0; i < audioSourceArray.Length; i++)
         {
             AudioSource audioSource = audioSourceArray[i];
             if (!audioSource)
@@ -135,7 +135,7 @@ public class Audio : MonoBehaviour
             return;
         }
         AudioClip[] audioClipArray = Audio.mClips;
-        for (int i = 0; i < (int)audioClipArray.Length; i++)
+        for (int i = 0; i < audioClipArray.Length; i++)
         {
             AudioClip audioClip = audioClipArray[i];
             if (!audioClip)
@@ -157,7 +157,7 @@ public class Audio : MonoBehaviour
             return;
         }
         AudioSource[] audioSourceArray = Audio.mSounds;
-        for (int i = 0; i < (int)audioSourceArray.Length; i++)
+        for (int i = 0; i < audioSourceArray.Length; i++)
         {
             AudioSource audioSource = audioSourceArray[i];
             // A destroyed source ends the loop, so sources after it keep playing.

@@ -69,7 +69,7 @@ public class Bag
     /// </summary>
     public bool addProp(string id, int num)
     {
-        for (int i = 0; i < (int)this._propBagId.Length; i++)
+        for (int i = 0; i < this._propBagId.Length; i++)
         {
             if (this._propBagId[i] == id)
             {
@@ -197,7 +197,7 @@ public class Bag
     {
         ArrayList arrayLists = this.skills.Clone() as ArrayList;
         string[] strArrays = ids;
-        for (int i = 0; i < (int)strArrays.Length; i++)
+        for (int i = 0; i < strArrays.Length; i++)
         {
             string str = strArrays[i];
             if (str != null && !(str == "0"))
@@ -248,7 +248,7 @@ public class Bag
         {
             return 0;
         }
-        for (int i = 0; i < (int)this._propBagId.Length; i++)
+        for (int i = 0; i < this._propBagId.Length; i++)
         {
             if (this._propBagId[i] == id)
             {
@@ -413,7 +413,7 @@ public class Bag
     /// </summary>
     public void updatePropBag(string[] id, int[] num)
     {
-        int length = (int)id.Length;
+        int length = id.Length;
         this._propBagId = new string[length];
         this._propBagIdNum = new int[length];
         int num1 = 0;
