@@ -127,8 +127,8 @@ public class HeroTeam
                 }
             }
         }
-        // Index i is used in both FatePowerS and AList_Fate, so this relies on the two lists
-        // lining up one to one.
+        // FatePowerS holds one entry for each gathered fate, null where it is incomplete, so index
+        // i names the same fate in FatePowerS and AList_Fate.
         for (int i = 0; i < FatePowerS.Count; i++)
         {
             if (FatePowerS[i] != null)
