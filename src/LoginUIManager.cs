@@ -549,7 +549,7 @@ public class LoginUIManager : MonoBehaviour
         }
 
 		PlayerPrefs.SetString("user" ,name );
-		PlayerPrefs.SetString("passWord" , password);
+		PlayerPrefs.DeleteKey("passWord");
 	}
 	
 	
@@ -571,7 +571,7 @@ public class LoginUIManager : MonoBehaviour
         }
 		
 		PlayerPrefs.SetString("user" , name);
-		PlayerPrefs.SetString("passWord" , password);
+		PlayerPrefs.DeleteKey("passWord");
 		
 		((UILabel)_loginInfoList[0]).text = name;
 		((UILabel)_loginInfoList[1]).text = password;

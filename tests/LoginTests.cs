@@ -55,6 +55,7 @@ public class LoginTests
 		LogIn(account, "secret1");
 		Boot.Until(() => Boot.Shown("SelectSever/Camera"));
 		Assert.Equal(account, PlayerPrefs.GetString("user"));
+		Assert.False(PlayerPrefs.HasKey("passWord"));
 		Host.Press("Item0");
 		Boot.Until(() => GameManager.GetState() == state.WorldMap && GameManager.worldManage != null);
 	}
