@@ -324,7 +324,6 @@ public class StoreUIManager : MonoBehaviour
         back1.transform.Find("eback").gameObject.AddComponent<StoreUIButton>();
         //### 添加详情界面的监听end
 
-        initGoldView(5);
         updateMoeny();
     }
 

@@ -72,6 +72,8 @@ public class StoreTests
 		Assert.Equal("30", Text(Store + "Clipped2/UIGrid/GoldItem1/LPresentNum"));
 		Assert.Equal("30", Text(Store + "Clipped2/UIGrid/GoldItem1/price"));
 		Assert.Equal("X3280", Text(Store + "Clipped2/UIGrid/GoldItem4/gNum"));
+		Assert.True(Boot.Shown(Store + "Clipped2/UIGrid/GoldItem5"));
+		Assert.Equal("X6480", Text(Store + "Clipped2/UIGrid/GoldItem5/gNum"));
 		Assert.True(Boot.Shown(Store + "StoreGold/SpDouble"));
 		Assert.Equal(Bag.Get_int_Diamond().ToString(), Text(Store + "gold/Label"));
 		Assert.Equal("diamond680", ((CommondityInfo)StoreData.getInstance().m_arrCommondityList[2]).m_strBandleID);

@@ -16,7 +16,7 @@ namespace GameServer
 		}
 
 		/// <summary>Top-up packs: price, diamonds, bonus diamonds.</summary>
-		static readonly int[,] StorePackRows = { { 6, 60, 0 }, { 30, 300, 30 }, { 68, 680, 80 }, { 128, 1280, 200 }, { 328, 3280, 600 } };
+		static readonly int[,] StorePackRows = { { 6, 60, 0 }, { 30, 300, 30 }, { 68, 680, 80 }, { 128, 1280, 200 }, { 328, 3280, 600 }, { 648, 6480, 1600 } };
 
 		/// <summary>A row on sale: store id, item id, units a purchase gives, price (gold in the store, diamonds in
 		/// the shops), VIP level needed.</summary>
