@@ -62,23 +62,27 @@ public class ArenaShopManager : MonoBehaviour {
             }
 
             // An id of an unknown stuff type keeps whatever atlas and sprite the slot already had.
+            TableData row = null;
             switch (GameData.GetStuffType(ids[i].ToString()))
             {
-                case StuffType.Equip: item.transform.FindChild("ItemSprite").GetComponent <UISprite>().atlas = atlEquip;
+                case StuffType.Equip: row = StaticTableData.Get_EquipData_ForKey(ids[i].ToString());
+                    item.transform.FindChild("ItemSprite").GetComponent <UISprite>().atlas = atlEquip;
                     item.transform.FindChild("ItemSprite").GetComponent<UISprite>().spriteName = StaticTableData.Get_EquipData_ForKey(ids[i].ToString()).Get_StrValue_ForKey("ImageID"); break;
-                case StuffType.Skill: item.transform.FindChild("ItemSprite").GetComponent<UISprite>().atlas = atlSkill;
+                case StuffType.Skill: row = StaticTableData.Get_SkillData_ForKey(ids[i].ToString());
+                    item.transform.FindChild("ItemSprite").GetComponent<UISprite>().atlas = atlSkill;
                      item.transform.FindChild("ItemSprite").GetComponent<UISprite>().spriteName = StaticTableData.Get_SkillData_ForKey(ids[i].ToString()).Get_StrValue_ForKey("ImageID"); break;
-                case StuffType.Item: item.transform.FindChild("ItemSprite").GetComponent<UISprite>().atlas = atlItem;
+                case StuffType.Item: row = StaticTableData.Get_Item_ForKey(ids[i].ToString());
+                    item.transform.FindChild("ItemSprite").GetComponent<UISprite>().atlas = atlItem;
                      item.transform.FindChild("ItemSprite").GetComponent<UISprite>().spriteName = StaticTableData.Get_Item_ForKey(ids[i].ToString()).Get_StrValue_ForKey("ImageID"); break;
             }
 
             item.SetActiveRecursively(true);
             item.transform.FindChild("DiamodNumLabel").GetComponent<UILabel>().text = price[i].ToString();
-            // Description and name are always read from the item table, even for equipment and
-            // skills.
+            // Description and name come from the id's own table; equipment and skill rows have no
+            // Explain, so their description is the owned count alone.
             item.transform.FindChild("ItemInfoLabel").GetComponent<UILabel>().text =
-                StaticTableData.GetTips(108018) + "[FFFFFF]" + num_ls[i] + "[-]" +  StaticTableData.Get_Item_ForKey(ids[i].ToString()).Get_StrValue_ForKey("Explain");
-            item.transform.FindChild("ItemNameLabel").GetComponent<UILabel>().text =StaticTableData.Get_Item_ForKey(ids[i].ToString()).Get_StrValue_ForKey("Name");
+                StaticTableData.GetTips(108018) + "[FFFFFF]" + num_ls[i] + "[-]" +  row.Get_StrValue_ForKey("Explain");
+            item.transform.FindChild("ItemNameLabel").GetComponent<UILabel>().text =row.Get_StrValue_ForKey("Name");
             item.transform.FindChild("ItemNumLabel").GetComponent<UILabel>().text = count[i].ToString();
             // An ArenaBuyGoods component is added only once per button; reused buttons get their
             // id updated.

@@ -123,6 +123,7 @@ public class ArenaTests
 		Assert.Equal("5", Text(item + "ItemNumLabel"));
 		Assert.Equal(StaticTableData.GetTips(108018) + "[FFFFFF]0[-]Roll the number you choose.", Text(item + "ItemInfoLabel"));
 		Assert.Equal("1100400001", Host.Lookup(item + "ItemSprite").GetComponent<UISprite>().spriteName);
+		Assert.Equal("Dragon Sword", Text(Arena + "ShopPanel/Shop/ShopItem2/ItemNameLabel"));
 		int dice = Bag.GetBagInstance().getCurPropNum("1104000001");
 		Host.Press(item + "BuyButton");
 		Boot.Until(() => Text(Arena + "Panel/objMessage/LblScore") == "70" && Bag.GetBagInstance().getCurPropNum("1104000001") == dice + 1);

@@ -33,7 +33,7 @@ namespace GameServer
 		/// <summary>The arena shop: store id, item (Item key), price in points, stock.</summary>
 		static readonly string[,] ArenaGoods =
 		{
-			{ "1", "1104000001", "30", "5" }, { "2", "1104000002", "20", "5" }, { "3", "1104000003", "50", "2" }, { "4", "1104000006", "150", "1" },
+			{ "1", "1104000001", "30", "5" }, { "2", "1104000002", "20", "5" }, { "3", "1102000001", "50", "2" }, { "4", "1104000006", "150", "1" },
 		};
 
 		/// <summary>What an account holds in the arena, at the altar and in a raid.</summary>
@@ -215,7 +215,7 @@ namespace GameServer
 			s.Send(Msg(ArenaShop).Add("item_ls", items).Add("price_ls", prices).Add("count", left).Add("store_ls", ids).Add("num_ls", owned));
 		}
 
-		/// <summary>Code 3: no such goods; 2: sold out; 1: too few points; 0: bought, into the bag, then the points (47) and items (45).</summary>
+		/// <summary>Code 3: no such goods; 2: sold out; 1: too few points; 0: bought, then the points (47) and the goods to their bag.</summary>
 		void ArenaShopBuy(Session s, Req r)
 		{
 			Account a = s.Account;
@@ -229,13 +229,12 @@ namespace GameServer
 			{
 				c.Points -= int.Parse(ArenaGoods[i, 2]);
 				c.Bought[ArenaGoods[i, 0]] = c.Bought.GetValueOrDefault(ArenaGoods[i, 0]) + 1;
-				a.Bag[ArenaGoods[i, 1]] = a.Bag.GetValueOrDefault(ArenaGoods[i, 1]) + 1;
 			}
 			s.Send(Msg(ArenaBuy).Add("code", code.ToString()));
 			if (code != 0)
 				return;
 			s.Send(Msg(ArenaPoints).Add("score", c.Points.ToString()));
-			PushItems(s);
+			Give(s, ArenaGoods[i, 1]);
 		}
 
 		// ---- the altar's mercenaries ----
