@@ -159,10 +159,13 @@ public class EquipMsgLogic
 
             //动态变化装备属性
             string unique_id = ActorDataManager.ChooseEquipCard.Get_string_Grid();
+            EquipCard oldCard = ActorDataManager.ChooseEquipCard;
             // The card is rebuilt from its id and the new equip_level, which drops its unique id,
-            // so the grid id saved above is put back.
+            // fid and fpos, so those saved above are put back.
             ActorDataManager.ChooseEquipCard = EquipCard.CreatEquipCard(ActorDataManager.ChooseEquipCard.Get_string_ID(), JsonForIOS.GetInt32(strData, "equip_level"));
             ActorDataManager.ChooseEquipCard.Set_string_Grid(unique_id);
+            ActorDataManager.ChooseEquipCard.fid = oldCard.fid;
+            ActorDataManager.ChooseEquipCard.fpos = oldCard.fpos;
             ActorUIManager.ShowEffect();
         }
         else if (iCode == 3)
