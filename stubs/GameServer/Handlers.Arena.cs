@@ -30,7 +30,7 @@ namespace GameServer
 			{ "1101100001", "10" }, { "1101100002", "10" }, { "1101100003", "10" }, { "1101100004", "15" }, { "1101100005", "15" }, { "1101100006", "20" },
 		};
 
-		/// <summary>The arena shop: store id, item (Item key), price in points, stock.</summary>
+		/// <summary>The arena shop: store id, goods (an item, equipment or skill key), price in points, stock.</summary>
 		static readonly string[,] ArenaGoods =
 		{
 			{ "1", "1104000001", "30", "5" }, { "2", "1104000002", "20", "5" }, { "3", "1102000001", "50", "2" }, { "4", "1104000006", "150", "1" },
